@@ -1,0 +1,56 @@
+using Falcon.Services;
+using Falcon.Services.Repositories;
+using Falcon.Services.Repositories.Contracts;
+using Galvelin.Common.Templates;
+using System.Collections.Generic;
+
+namespace Falcon.Shafafiya 
+{
+    /// <summary>
+    /// Static facade over the cached HCPCS code list; all callers share one repository instance.
+    /// </summary>
+    public static class HcpcsCodesRepository
+    {
+        /// <summary>
+        /// Built on first use of the class; 1800000 ms is thirty minutes before cached codes are
+        /// reloaded.
+        /// </summary>
+        private static readonly ICodesConsumer<DefaultCode> _codesRepository = new CachedCodesRepository<DefaultCode>(new CodesRepository<DefaultCode>(ConnectionStringManager.GetConnectionDetailsByCodeType(CodeTypeEnum.Hcpcs).ToDbInfrastructure(), new Services.ProtobufServiceCompact<DefaultCode>()), 1800000);
+
+        public static DefaultCode GetCode(string code)
+        {
+            return _codesRepository.GetCode(code);
+        }
+
+        public static IList<DefaultCode> FindCode(string searchString)
+        {
+            return _codesRepository.FindCode(searchString);
+        }
+
+        /// <summary>
+        /// Matches against descriptions instead of codes and may return several entries.
+        /// </summary>
+        public static IList<DefaultCode> FindCodeByDescription(string searchString)
+        {
+            return _codesRepository.FindCodeByDescription(searchString);
+        }
+
+        public static DefaultCode GetCodeByDescription(string description)
+        {
+            return _codesRepository.GetCodeByDescription(description);
+        }
+
+        /// <summary>
+        /// Validity check keyed on description rather than code.
+        /// </summary>
+        public static bool IsCodeValidByDescription(string description)
+        {
+            return _codesRepository.IsCodeValidByDescription(description);
+        }
+
+        public static bool IsCodeValid(string code)
+        {
+            return _codesRepository.IsCodeValid(code);
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using Falcon.Services;
+using Falcon.Services.Contracts;
+using Falcon.Services.Repositories;
+using Falcon.Services.Repositories.Contracts;
+using Galvelin.Common.Templates;
+
+namespace Falcon.Shafafiya
+{
+    /// <summary>
+    /// Tooth numbers are read from the OralCavityCodes table, not a table named for tooth numbers.
+    /// </summary>
+    public static class UniversalToothNumbersRepository
+    {
+        private static readonly ICodesConsumer<DefaultCode> _codesRepository;
+
+        static UniversalToothNumbersRepository()
+        {
+            // Expiry is given in milliseconds: 30 minutes becomes 1,800,000.
+            _codesRepository =
+                new CachedCodesRepository<DefaultCode>(
+                    new CodesRepository<DefaultCode>(
+                        ConnectionStringManager.GetConnectionDetailsByCodeType(CodeTypeEnum.OralCavityCodes).ToDbInfrastructure(),
+                        new ProtobufServiceCompact<DefaultCode>()),
+                    cacheExpiryTime: TimeSpan.FromMinutes(30).TotalMilliseconds);
+        }
+
+        public static DefaultCode GetCode(string code) => _codesRepository.GetCode(code);
+
+        public static IList<DefaultCode> FindCode(string searchString) => _codesRepository.FindCode(searchString);
+
+        public static bool IsCodeValid(string code) => _codesRepository.IsCodeValid(code);
+    }
+}

@@ -1,0 +1,28 @@
+using Galvelin.Connect.Services.Repositories.Xml;
+
+namespace Galvelin.Connect.Services.Repositories.Xml
+{
+    /// <summary>
+    /// Provides constant strings for XML nodes specific to the DOH provider
+    /// </summary>
+    public class DohActivityXmlNodes : ActivityXmlNodes
+    {
+        #region Constructor
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        ///  VAT amount
+        /// </summary>
+        public const string NODE_VAT = "VAT";
+
+        /// <summary>
+        ///  VAT percent
+        /// </summary>
+        public const string NODE_VAT_PERCENT = "VATPercent";
+        #endregion
+
+    }
+}

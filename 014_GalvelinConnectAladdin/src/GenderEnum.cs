@@ -1,0 +1,30 @@
+using System.ComponentModel;
+
+namespace Galvelin.Connect.Aladdin
+{
+    /// <summary>
+    /// The code is the Description letter, not the integer. None is -1, so default(GenderEnum) is
+    /// Unspecified (C).
+    /// </summary>
+    public enum GenderEnum
+    {
+        [Description("")]
+        None = -1,
+        [Description("C")]
+        Unspecified = 0,
+        [Description("A")]
+        ChangedToMale = 1,
+        [Description("B")]
+        ChangedToFemale = 2,
+        [Description("F")]
+        Female = 3,
+        [Description("M")]
+        Male = 4,
+        [Description("N")]
+        Undifferentiated = 5,
+        [Description("K")]
+        Unknown = 6,
+        [Description("U")]
+        Undetermined = 7,
+    }
+}

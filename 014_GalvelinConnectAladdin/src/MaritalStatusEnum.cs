@@ -1,0 +1,24 @@
+using System.ComponentModel;
+
+namespace Galvelin.Connect.Aladdin
+{
+    /// <summary>
+    /// The code is the Description letter; the integers 1 to 6 are ordinal.
+    /// </summary>
+    public enum MaritalStatusEnum
+    {
+        None = 0,
+        [Description("A")]
+        Separated = 1,
+        [Description("D")]
+        Divorced = 2,
+        [Description("M")]
+        Married = 3,
+        [Description("S")]
+        Single = 4,
+        [Description("U")]
+        Unknown = 5,
+        [Description("W")]
+        Widowed = 6,
+    }
+}

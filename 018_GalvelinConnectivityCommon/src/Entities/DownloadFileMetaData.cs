@@ -1,0 +1,10 @@
+using Galvelin.Connectivity.Common.Attributes;
+
+namespace Galvelin.Connectivity.Common.Entities
+{
+    public class DownloadFileMetaData : FileMetaData
+    {
+        [LogIgnore]
+        public byte[] Content { get; set; }
+    }
+}

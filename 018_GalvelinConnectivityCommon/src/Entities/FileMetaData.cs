@@ -1,0 +1,8 @@
+namespace Galvelin.Connectivity.Common.Entities
+{
+    public class FileMetaData
+    {
+        public string Id { get; set; }
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using AppSettings = Galvelin.Submission.AppSettings.Settings;
+
+namespace Galvelin.Submission.Services
+{
+    public class SettingsService : Interfaces.ISettingsService
+    {
+        /// <summary>
+        /// Reads and writes the user setting directly; the setter does not call Save.
+        /// </summary>
+        public string VatTrn
+        {
+            get { return AppSettings.Default.VatTrn; }
+            set { AppSettings.Default.VatTrn = value; }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Galvelin.Submission.UI.Controls {
+    /// <summary>
+    /// Supplies the current values for the search strategy.
+    /// </summary>
+    public delegate string[] GetSearchStrategyParametersHandler();
+}

@@ -1,0 +1,9 @@
+// Stand-in for ErikEJ.SqlCeScripting's ColumnList (not served): a list of column names, as 023 uses it.
+using System.Collections.Generic;
+
+namespace ErikEJ.SqlCeScripting
+{
+    public class ColumnList : List<string>
+    {
+    }
+}

@@ -1,0 +1,53 @@
+// Stand-in for System.Data.SqlServerCe.SqlCeTransaction: a SQLite transaction that answers its SqlCeConnection.
+using System.Data.Common;
+using Microsoft.Data.Sqlite;
+
+namespace System.Data.SqlServerCe
+{
+    public sealed class SqlCeTransaction : DbTransaction
+    {
+        private readonly SqlCeConnection _connection;
+
+        internal SqlCeTransaction(SqlCeConnection connection, SqliteTransaction inner)
+        {
+            _connection = connection;
+            Inner = inner;
+        }
+
+        internal SqliteTransaction Inner { get; private set; }
+
+        public new SqlCeConnection Connection
+        {
+            get { return _connection; }
+        }
+
+        protected override DbConnection DbConnection
+        {
+            get { return _connection; }
+        }
+
+        public override IsolationLevel IsolationLevel
+        {
+            get { return Inner.IsolationLevel; }
+        }
+
+        public override void Commit()
+        {
+            Inner.Commit();
+        }
+
+        public override void Rollback()
+        {
+            Inner.Rollback();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                Inner.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

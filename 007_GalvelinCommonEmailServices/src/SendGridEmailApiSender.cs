@@ -17,7 +17,7 @@ namespace Galvelin.Common.Email.Services
     public class SendGridEmailApiSender : IEmailSender
     {
         private readonly string _apiKey;
-        private const string URL = "https://api.sendgrid.com/v3/mail/send";
+        public static string URL { get; set; } = "https://api.sendgrid.com/v3/mail/send";
 
         public SendGridEmailApiSender(string apiKey)
         {

@@ -1,5 +1,4 @@
 using Falcon.Services;
-using Falcon.Services.Contracts.SoftBridge;
 using Falcon.Services.Repositories;
 using Falcon.Services.Repositories.Contracts;
 using Galvelin.Common.Templates;

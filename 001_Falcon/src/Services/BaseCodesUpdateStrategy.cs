@@ -7,11 +7,9 @@ using System.Linq;
 using Falcon.FalconWebService;
 using Falcon.Services.Contracts;
 using Falcon.Services.Repositories.Contracts;
-using Falcon.Services.Repositories.Db;
 using Galvelin.Common.Extensions;
 using Galvelin.Common.Templates;
 using Galvelin.Common.UnitOfWork;
-using Galvelin.Common.UnitOfWork.WithTimeOut;
 
 namespace Falcon.Services
 {

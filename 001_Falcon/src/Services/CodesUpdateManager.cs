@@ -73,7 +73,7 @@ namespace Falcon.Services
 
                         // Types with no collection name mapping are skipped silently. Each type
                         // runs in parallel on the one shared web service instance.
-                        Parallel.ForEach(codeTypes.Where(x => CommonConstants.COLLECTION_TYPE_PER_COLLECTION_NAME_MAPPER.ContainsKey(x)), parallelOptions,
+                        Parallel.ForEach(codeTypes.Where(x => CommonConstants.COLLECTION_TYPE_PER_COLLECTION_NAME_MAPPER.ContainsKey(x)).Distinct(), parallelOptions,
                             codeType =>
                             {
                                 // Per-type errors are collected so one failing type does not stop

@@ -5,7 +5,6 @@ using System.Linq;
 using Falcon.FalconWebService;
 using Falcon.Services.Contracts;
 using Falcon.Services.Repositories.Contracts;
-using Falcon.Services.Repositories.Db;
 using Galvelin.Common.Templates;
 using Galvelin.Common.UnitOfWork;
 

@@ -3,7 +3,6 @@ using Falcon.Exceptions;
 using Falcon.Services.Contracts;
 using Falcon.Services.Repositories;
 using Falcon.Services.Repositories.Contracts;
-using Falcon.Services.Repositories.Db;
 using Galvelin.Common.Extensions;
 using Galvelin.Common.Templates;
 using Galvelin.Common.UnitOfWork;

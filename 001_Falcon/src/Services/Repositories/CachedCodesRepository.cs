@@ -29,11 +29,11 @@ namespace Falcon.Services.Repositories
         /// </summary>
         private bool _loadCache = true;
 
-        public CachedCodesRepository(ICodesRepository<TEntity> codesRepository, double expirationTimeInMilliseconds = 1800000)
+        public CachedCodesRepository(ICodesRepository<TEntity> codesRepository, double cacheExpiryTime = 1800000)
         {
             this.CodesRepository = codesRepository.ThrowIfNull();
 
-            this._timer = new Timer(expirationTimeInMilliseconds);
+            this._timer = new Timer(cacheExpiryTime);
             // Elapsed runs on a thread-pool thread, so reloads can overlap with lookups on other
             // threads.
             this._timer.Elapsed += this.OnExperationIterationHandler;

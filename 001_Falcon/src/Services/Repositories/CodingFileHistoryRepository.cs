@@ -12,6 +12,7 @@ namespace Falcon.Services.Repositories
     using Galvelin.Common.Entities;
     using Galvelin.Common.Extensions;
     using Galvelin.Common.Helpers;
+    using DateTimeHelper = Falcon.Services.DateTimeHelper;
     using Galvelin.Common.Repositories.Db;
     using Galvelin.Common.Services;
 

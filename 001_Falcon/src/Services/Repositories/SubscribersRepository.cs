@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Falcon.Resources;
 using Galvelin.Common.Entities;
 using Galvelin.Common.Helpers;
 using Galvelin.Common.Repositories.Db;

@@ -98,7 +98,20 @@ namespace Galvelin.Common.Extensions
 
     public static class DateTimeZones
     {
-        public static readonly TimeZoneInfo SAUDI_ARABIA_TIME_ZONE = TimeZoneInfo.FindSystemTimeZoneById("Arab Standard Time");
-        public static readonly TimeZoneInfo UAE_TIME_ZONE = TimeZoneInfo.FindSystemTimeZoneById("Arabian Standard Time");
+        public static readonly TimeZoneInfo SAUDI_ARABIA_TIME_ZONE = FindTimeZone("Arab Standard Time", "Asia/Riyadh");
+        public static readonly TimeZoneInfo UAE_TIME_ZONE = FindTimeZone("Arabian Standard Time", "Asia/Dubai");
+
+        // Windows knows the zones by their Windows ids, other systems (Mono) only by their IANA ids.
+        private static TimeZoneInfo FindTimeZone(string windowsId, string ianaId)
+        {
+            try
+            {
+                return TimeZoneInfo.FindSystemTimeZoneById(windowsId);
+            }
+            catch (TimeZoneNotFoundException)
+            {
+                return TimeZoneInfo.FindSystemTimeZoneById(ianaId);
+            }
+        }
     }
 }

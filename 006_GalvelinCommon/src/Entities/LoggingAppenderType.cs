@@ -1,0 +1,9 @@
+namespace Galvelin.Common.Entities
+{
+    public enum LoggingAppenderType
+    {
+        FileAppender,
+        AsyncAppender,
+        MassTransitAsyncAppender
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Galvelin.Common.Exceptions
+{
+    public class CommonException : Exception
+    {
+        public CommonException(string message) : base(message) { }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Galvelin.Common.UnitOfWork
+{
+    public interface IUnitOfWork : IDisposable
+    {
+        void Commit();
+    }
+}

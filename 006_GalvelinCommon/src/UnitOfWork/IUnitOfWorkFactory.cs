@@ -1,0 +1,7 @@
+namespace Galvelin.Common.UnitOfWork
+{
+    public interface IUnitOfWorkFactory
+    {
+        IUnitOfWork Create();
+    }
+}

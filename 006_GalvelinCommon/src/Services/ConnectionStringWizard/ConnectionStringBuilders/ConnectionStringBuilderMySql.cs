@@ -69,7 +69,10 @@ namespace Galvelin.Common.Services.ConnectionStringWizard.ConnectionStringBuilde
             set { _builder.Password = value; }
         }
 
-        public string DatabaseName { get; set; }
+        public string DatabaseName {
+            get { return _builder.Database; }
+            set { _builder.Database = value; }
+        }
 
         #endregion
     }

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel.Composition;
 using System.Data;
 using System.Data.SqlServerCe;
 using System.Linq;
@@ -10,6 +11,7 @@ using ErikEJ.SqlCe;
 
 namespace Galvelin.Common.SqlCe
 {
+   [Export(typeof(IDbInfrastructure))]
    internal class SqlCeDbInfrastructure : DbRepositoryBase, IDbInfrastructure
    {
       public void Initialize(string connectionString, int commandTimeout = 30)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.Composition;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
@@ -15,6 +16,7 @@ namespace Galvelin.Common.SqlServer
     /// call opens and disposes its own connection; once StartTransaction has run, CudOperation and
     /// BulkInsert reuse the transaction's connection.
     /// </summary>
+    [Export(typeof(IDbInfrastructure))]
     public class SqlDbInfrastructure : DbRepositoryBase, IDbInfrastructure
     {
         private int _commandTimeout = 30;

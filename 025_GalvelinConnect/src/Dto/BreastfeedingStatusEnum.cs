@@ -1,0 +1,7 @@
+namespace Galvelin.Connect.Dto
+{
+    public enum BreastfeedingStatusEnum
+    {
+        Unknown = 0
+    }
+}

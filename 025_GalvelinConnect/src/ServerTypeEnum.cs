@@ -1,0 +1,7 @@
+namespace Galvelin.Connect
+{
+    public enum ServerTypeEnum
+    {
+        External = 0
+    }
+}

@@ -1,0 +1,9 @@
+namespace Galvelin.Connect.Transactions.Haad
+{
+    public class ClaimSubmissionTransaction : DohPostOfficeTransaction
+    {
+        public ClaimSubmissionTransaction()
+            : base(TransactionTypeEnum.ClaimSubmission)
+        { }
+    }
+}

@@ -8,6 +8,8 @@ namespace Galvelin.Connect.Aladdin
     public enum ActivityTypeEnum
     {
         None = 0,
+        NotKnown = None,
+        NotSet = None,
         [Description("1 = ACHI")]
         Achi = 1,
         [Description("2 = Trade Drug")]

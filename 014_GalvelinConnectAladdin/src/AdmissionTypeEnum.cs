@@ -13,6 +13,8 @@ namespace Galvelin.Connect.Aladdin
         /// real code.
         /// </summary>
         None = 0,
+        NotKnown = None,
+        NotSet = None,
         [Description("1 = Immediate Admission")]
         ImmediateAdmission = 1,
         [Description("2 = Emergency Admission From Hospital Emergency Department")]

@@ -8,6 +8,8 @@ namespace Galvelin.Connect.Aladdin
     public enum CareTypeEnum
     {
         None = 0,
+        NotKnown = None,
+        NotSet = None,
         [Description("1 = Acute Care")]
         AcuteCare = 1,
         [Description("2 = Rehabilitation")]

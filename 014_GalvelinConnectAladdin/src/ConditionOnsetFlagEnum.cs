@@ -8,6 +8,8 @@ namespace Galvelin.Connect.Aladdin
     public enum ConditionOnsetFlagEnum
     {
         None = 0,
+        NotKnown = None,
+        NotSet = None,
         [Description("1 = Condition With Onset During The Episode Of Admitted Patient Care")]
         ConditionWithOnset = 1,
         [Description("2 = Condition Not Noted As Arising During The Episode Of Admitted Patient Care")]

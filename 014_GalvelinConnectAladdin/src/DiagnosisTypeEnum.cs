@@ -8,6 +8,8 @@ namespace Galvelin.Connect.Aladdin
     public enum DiagnosisTypeEnum
     {
         None = 0,
+        NotKnown = None,
+        NotSet = None,
         [Description("1 = Principal")]
         Principal = 1,
         [Description("2 = Secondary")]

@@ -9,6 +9,8 @@ namespace Galvelin.Connect.Aladdin
     public enum DischargeModeEnum
     {
         None = 0,
+        NotKnown = None,
+        NotSet = None,
         [Description("1 = Home/Other")]
         HomeOther = 1,
         [Description("2 = Transferred to an Acute Hospital")]

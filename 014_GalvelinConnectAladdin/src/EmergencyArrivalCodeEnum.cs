@@ -9,6 +9,8 @@ namespace Galvelin.Connect.Aladdin
     public enum EmergencyArrivalCodeEnum
     {
         None = 0,
+        NotKnown = None,
+        NotSet = None,
         [Description("1 = Ground EMS Ambulance")]
         GroundEmsAmbulance = 1,
         [Description("2 = Ground MOH Ambulance")]

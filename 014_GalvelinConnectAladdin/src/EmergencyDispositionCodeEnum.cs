@@ -9,6 +9,8 @@ namespace Galvelin.Connect.Aladdin
     public enum EmergencyDispositionCodeEnum
     {
         None = 0,
+        NotKnown = None,
+        NotSet = None,
         [Description("1 = Admitted to This Hospital")]
         Admitted = 1,
         [Description("2 = Non-admitted and Not Referred to Another Hospital")]

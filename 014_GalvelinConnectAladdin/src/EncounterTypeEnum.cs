@@ -8,6 +8,8 @@ namespace Galvelin.Connect.Aladdin
     public enum EncounterTypeEnum
     {
         None = 0,
+        NotKnown = None,
+        NotSet = None,
         [Description("1 = Hospital Inpatient")]
         Inpatient = 1,
         [Description("2 = Day Case")]

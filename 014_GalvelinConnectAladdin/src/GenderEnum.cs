@@ -10,12 +10,20 @@ namespace Galvelin.Connect.Aladdin
     {
         [Description("")]
         None = -1,
+        [Description("")]
+        NotSpecified = None,
         [Description("C")]
         Unspecified = 0,
+        [Description("C")]
+        CircumcisedFemale = Unspecified,
         [Description("A")]
         ChangedToMale = 1,
+        [Description("A")]
+        Ambiguous = ChangedToMale,
         [Description("B")]
         ChangedToFemale = 2,
+        [Description("B")]
+        Both = ChangedToFemale,
         [Description("F")]
         Female = 3,
         [Description("M")]

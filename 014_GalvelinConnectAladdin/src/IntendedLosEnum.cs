@@ -8,6 +8,8 @@ namespace Galvelin.Connect.Aladdin
     public enum IntendedLosEnum
     {
         None = 0,
+        NotKnown = None,
+        NotSet = None,
         [Description("1 = Intended Same Day")]
         IntendedSameDay = 1,
         [Description("2 = Intended Overnight")]

@@ -8,8 +8,12 @@ namespace Galvelin.Connect.Aladdin
     public enum MaritalStatusEnum
     {
         None = 0,
+        NotSpecified = None,
+        NotSet = None,
         [Description("A")]
         Separated = 1,
+        [Description("A")]
+        Annulled = Separated,
         [Description("D")]
         Divorced = 2,
         [Description("M")]
@@ -18,6 +22,8 @@ namespace Galvelin.Connect.Aladdin
         Single = 4,
         [Description("U")]
         Unknown = 5,
+        [Description("U")]
+        Unmarried = Unknown,
         [Description("W")]
         Widowed = 6,
     }

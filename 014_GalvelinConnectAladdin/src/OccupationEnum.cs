@@ -9,6 +9,8 @@ namespace Galvelin.Connect.Aladdin
     public enum OccupationEnum
     {
         None = 0,
+        NotKnown = None,
+        NotSet = None,
         [Description("1 = Administration")]
         Administration = 1,
         [Description("2 = Agriculture")]

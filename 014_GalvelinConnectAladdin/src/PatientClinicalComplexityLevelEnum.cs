@@ -8,6 +8,8 @@ namespace Galvelin.Connect.Aladdin
     public enum PatientClinicalComplexityLevelEnum
     {        
         None = -1,
+        NotKnown = None,
+        NotSet = None,
         [Description("0 = No CC effect")]
         NoCcEffect = 0,
         [Description("1 = Minor CC")]

@@ -9,25 +9,47 @@ namespace Galvelin.Connect.Aladdin
     public enum PatientPrimaryEligibiltyEnum
     {
         None = 0,
+        NotSpecified = None,
+        NotSet = None,
         [Description("D")]
         ModFacility = 1,
+        [Description("D")]
+        Domestic = ModFacility,
         [Description("E")]
         MoeFacility = 2,
+        [Description("E")]
+        Emergency = MoeFacility,
         [Description("H")]
         MohFacility = 3,
+        [Description("H")]
+        HomeCare = MohFacility,
         [Description("I")]
         MoiFacility = 4,
+        [Description("I")]
+        InternationalReferral = MoiFacility,
         [Description("N")]
         MonFacility = 5,
+        [Description("N")]
+        Nadec = MonFacility,
         [Description("P")]
         PublicFacility = 6,
+        [Description("P")]
+        Pharmacy = PublicFacility,
         [Description("X")]
         OtherFacility = 7,
+        [Description("X")]
+        Telemedicine = OtherFacility,
         [Description("C")]
         CharityFacility = 8,
+        [Description("C")]
+        Telephone = CharityFacility,
         [Description("V")]
         PrivateFacility = 9,
+        [Description("V")]
+        Virtual = PrivateFacility,
         [Description("Y")]
         OtherNonGovernmentFacility = 10,
+        [Description("Y")]
+        MobileUnit = OtherNonGovernmentFacility,
     }
 }

@@ -8,6 +8,8 @@ namespace Galvelin.Connect.Aladdin
     public enum PilgrimTypeEnum
     {
         None = 0,
+        NotKnown = None,
+        NotSet = None,
         [Description("1 = Non-Pilgrim Local Living In The Area")]
         NonPilgrimLocal = 1,
         [Description("2 = Non-Pilgrim Worker Serving In The Area")]

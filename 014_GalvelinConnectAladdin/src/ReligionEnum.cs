@@ -10,6 +10,8 @@ namespace Galvelin.Connect.Aladdin
     {
         
         None = -1,
+        NotKnown = None,
+        NotSet = None,
         [Description("0 = Others")]
         Other = 0,
         [Description("1 = Muslim")]

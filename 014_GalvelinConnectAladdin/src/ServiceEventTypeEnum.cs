@@ -8,6 +8,8 @@ namespace Galvelin.Connect.Aladdin
     public enum ServiceEventTypeEnum
     {
         None = 0,
+        NotKnown = None,
+        NotSet = None,
         [Description("1 = Initial client service event")]
         InitialClientServiceEvent = 1,
         [Description("2 = Subsequent client service event")]

@@ -8,6 +8,8 @@ namespace Galvelin.Connect.Aladdin
     public enum TriageCategoryEnum
     {
         None = 0,
+        NotKnown = None,
+        NotSet = None,
         [Description("1 = Immediate Resustitation")]
         ImmediateResuscitation = 1,
         [Description("2 = Very Urgent")]

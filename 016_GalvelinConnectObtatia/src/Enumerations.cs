@@ -9,6 +9,8 @@ namespace Galvelin.Connect.Obtatia
     public enum PrescriptionTypeEnum
     {
         None = 0,
+        Undefined = None,
+        Empty = None,
         RxRequest = 1,
         RxCancellation = 2
     }
@@ -37,6 +39,8 @@ namespace Galvelin.Connect.Obtatia
     public enum PersonEmirateEnum
     {
         None = -1,
+        Undefined = None,
+        Empty = None,
         Sharjah = 1,
         AbuDhabi = 2,
         Dubai = 4,
@@ -45,8 +49,10 @@ namespace Galvelin.Connect.Obtatia
         RasAlKhaimah = 7,
         Fujairah = 9,
         UaeNational = 10,
+        UAENational = UaeNational,
         DubaiNational = 11,
         GccNational = 12,
+        GCCNational = GccNational,
         Diplomat = 13,
     }
 
@@ -56,6 +62,8 @@ namespace Galvelin.Connect.Obtatia
     public enum EstablishmentEntityTypeEnum
     {
         None = -1,
+        Undefined = None,
+        Empty = None,
         Resident = 1,
         Citizen = 2,
         Establishment = 3,
@@ -66,13 +74,19 @@ namespace Galvelin.Connect.Obtatia
     public enum TopUpPolicyEnum
     {
         None = -1,
+        Undefined = None,
+        Empty = None,
         TopUpPolicy = 1,
+        TopUp = TopUpPolicy,
         MainPolicy = 2,
+        Main = MainPolicy,
     }
 
     public enum PersonCommissionEnum
     {
         None = -1,
+        Undefined = None,
+        Empty = None,
         Yes = 1,
         No = 2,
     }
@@ -80,6 +94,8 @@ namespace Galvelin.Connect.Obtatia
     public enum PersonMaritalStatusEnum
     {
         None = -1,
+        Undefined = None,
+        Empty = None,
         Unmarried = 1,
         Married = 2,
     }
@@ -87,6 +103,8 @@ namespace Galvelin.Connect.Obtatia
     public enum PersonSalaryBracketEnum
     {
         None = -1,
+        Undefined = None,
+        Empty = None,
         LessOrEqualTo4000 = 1,
         Between4001And12000 = 2,
         Over12000 = 3,
@@ -100,6 +118,8 @@ namespace Galvelin.Connect.Obtatia
     public enum ContractProductOriginEnum
     {
         None = -1,
+        Undefined = None,
+        Empty = None,
         AbuDhabi = 2,
         Dubai = 4
     }
@@ -110,6 +130,8 @@ namespace Galvelin.Connect.Obtatia
     public enum ObtatiaEncounterStartTypeEnum
     {
         None = 0,
+        Empty = None,
+        Unknown = None,
         Elective = 1,
         Emergency = 2,
         TransferAdmissionFromAcuteCare = 3,
@@ -147,6 +169,10 @@ namespace Galvelin.Connect.Obtatia
     {
         [Description("Unspecified DxInfo Code")]
         None = 0,
+        [Description("Unspecified DxInfo Code")]
+        Empty = None,
+        [Description("Unspecified DxInfo Code")]
+        Undefined = None,
         [Description("Y")]
         Yes = 1,
         [Description("N")]
@@ -157,22 +183,36 @@ namespace Galvelin.Connect.Obtatia
         ClinicallyUndetermined = 4,
         [Description("1")]
         NotUsed = 5,
+        [Description("1")]
+        Unreported = NotUsed,
         [Description("OP")]
         OutPatientClaim = 6,
+        [Description("OP")]
+        OnsetPresent = OutPatientClaim,
     }
 
     public enum ObtatiaDxInfoTypeEnum
     {
         [Description("Unspecified DxInfo Type")]
         None = 0,
+        [Description("Unspecified DxInfo Type")]
+        Empty = None,
+        [Description("Unspecified DxInfo Type")]
+        Undefined = None,
+        [Description("Unspecified DxInfo Type")]
+        Unknown = None,
         [Description("POA")]
         Poa = 1,
+        [Description("POA")]
+        POA = Poa,
     }
 
     public enum ObtatiaDiagnosisTypeEnum
     {
         [Description("Unspecified Diagnosis Type")]
         None = 0,
+        [Description("Unspecified Diagnosis Type")]
+        Empty = None,
         [Description("Principal Diagnosis")]
         Principal = 1,
         [Description("Secondary Diagnosis")]
@@ -185,26 +225,48 @@ namespace Galvelin.Connect.Obtatia
     {
         [Description("Unspecified Observation Type")]
         None = 0,
+        [Description("Unspecified Observation Type")]
+        Empty = None,
+        [Description("Unspecified Observation Type")]
+        Undefined = None,
+        [Description("Unspecified Observation Type")]
+        NotSpecified = None,
         [Description("LOINC")]
         Loinc = 1,
+        [Description("LOINC")]
+        LOINC = Loinc,
         [Description("Text")]
         Text = 2,
+        [Description("Text")]
+        TextObservation = Text,
         [Description("File")]
         File = 3,
+        [Description("File")]
+        AttachmentObservation = File,
+        [Description("File")]
+        AttachmentAsBinaryDataWithBase64 = File,
         [Description("Universal Dental")]
         UniversalDental = 4,
+        [Description("Universal Dental")]
+        ToothNumber = UniversalDental,
         [Description("Financial")]
         Financial = 5,
         [Description("Grouping")]
         Grouping = 6,
         [Description("ERX")]
         Erx = 7,
+        [Description("ERX")]
+        ERX = Erx,
         [Description("Result")]
         Result = 8,
         [Description("ROM")]
         Rom = 9,
+        [Description("ROM")]
+        ROM = Rom,
         [Description("ExcludeFromDRG")]
-        ExcludeFromDrg = 10
+        ExcludeFromDrg = 10,
+        [Description("ExcludeFromDRG")]
+        ExcludeFromDRG = ExcludeFromDrg,
     }
 
     /// <summary>
@@ -213,6 +275,8 @@ namespace Galvelin.Connect.Obtatia
     public enum FrequencyTypeEnum
     {
         None = 0,
+        Undefined = None,
+        Empty = None,
         Hour = 1,
         Day = 2,
         Week = 4,

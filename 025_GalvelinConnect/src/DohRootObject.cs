@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Force.DeepCloner;
 using Galvelin.Common.Extensions;
 using Galvelin.Common.Primitives;
 using Galvelin.Connect.Entities;
@@ -150,15 +149,6 @@ namespace Galvelin.Connect
         public ElectronicMedicalInvoice GetElectronicMedicalInvoice()
         {
             return _electronicMedicalInvoice;
-        }
-
-        /// <summary>
-        /// Deep copy of the whole object graph reachable from here, the transaction included when
-        /// it is set.
-        /// </summary>
-        public DohRootObject Copy()
-        {
-            return this.DeepClone();
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Force.DeepCloner;
 using Galvelin.Common.Extensions;
 using Galvelin.Common.Primitives;
 using Galvelin.Connect.Transactions.Haad;
@@ -35,14 +34,6 @@ namespace Galvelin.Connect.Transactions
 
             rootObject.Transaction = this;
             this.RootObjects.Add(rootObject);
-        }
-
-        /// <summary>
-        /// Deep copy of the transaction with its root objects.
-        /// </summary>
-        public DohPostOfficeTransaction Copy()
-        {
-            return this.DeepClone();
         }
 
         /// <summary>

@@ -31,10 +31,9 @@ namespace Falcon
 
         /// <summary>
         /// CommonDocuments is shared by all users of the machine, so every account uses the same
-        /// data folder. The relative part uses a backslash, which is a directory separator only on
-        /// Windows.
+        /// data folder.
         /// </summary>
-        public static readonly string PATH_TO_DATA_FILES = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments), "Galvelin\\Falcon");
+        public static readonly string PATH_TO_DATA_FILES = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments), "Galvelin", "Falcon");
 
         /// <summary>
         /// Maps each code type to its persistent collection name, which ToPersistentCollectionName

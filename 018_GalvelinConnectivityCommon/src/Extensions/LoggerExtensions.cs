@@ -16,7 +16,7 @@ namespace Galvelin.Connectivity.Common.Extensions
         private static bool _isDebug;
         public static bool IsDebug => _isDebug;
 
-        public static void EnableDebugMode(bool isDebug)
+        public static void EnableDebugMode(this bool isDebug)
         {
             _isDebug = isDebug;
         }
@@ -37,6 +37,12 @@ namespace Galvelin.Connectivity.Common.Extensions
             if (objs == null || !IsDebug) {return;}
             string.Format(value, GetSerializedObjects(objs)).ToLog(level);
         }
+
+        public static void ToLogWithSerialization(this string value, params object[] objs)
+            => value.ToLogWithSerialization(Level.Debug, objs);
+
+        public static void ToLog(this string value)
+            => value.ToLog(Level.Debug);
 
         public static void ToLog(this string value, Level level)
         {

@@ -1,0 +1,9 @@
+using System;
+
+namespace Galvelin.Connectivity.Common.Exceptions
+{
+    public class LoginException : Exception
+    {
+        public LoginException(string message) : base(message) { }
+    }
+}

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Galvelin.Connect.Services.TempCodes
 {
     public partial class HcpcsCodes : BaseCodes
@@ -8,6 +10,14 @@ namespace Galvelin.Connect.Services.TempCodes
         public HcpcsCodes()
         {
 
+        }
+
+        /// <summary>
+        /// No OBTATIA codes are held for this family, so the table is empty.
+        /// </summary>
+        protected override IDictionary<string, string> GetObtatiaCodes()
+        {
+            return new Dictionary<string, string>();
         }
     }
 }

@@ -1,4 +1,3 @@
-using Galvelin.Connect.Models;
 using System.Collections.Generic;
 using Galvelin.Common;
 

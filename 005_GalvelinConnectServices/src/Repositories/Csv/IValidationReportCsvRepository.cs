@@ -1,5 +1,4 @@
 using Galvelin.Common;
-using Galvelin.Connect.Settings;
 using Galvelin.Connect.Transactions;
 using System.Collections.Generic;
 using Galvelin.Common.Services;

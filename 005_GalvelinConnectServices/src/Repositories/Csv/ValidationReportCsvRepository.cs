@@ -5,13 +5,11 @@ using Galvelin.Common.Services.ZipArchivingService;
 using Galvelin.Common.Templates;
 using Galvelin.Connect.Dto;
 using Galvelin.Connect.Entities;
-using Galvelin.Connect.Services.Repositories.Validation;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
-using Galvelin.Connect.Services.Repositories.Csv.Base;
 
 namespace Galvelin.Connect.Services.Repositories.Csv
 {

@@ -7,7 +7,7 @@ namespace Galvelin.Connect.Services.Repositories.Database
 {
 	using System;
 
-	using Common.Extensions;
+	using Galvelin.Common.Extensions;
 
     /// <summary>
     /// The activity repository class.

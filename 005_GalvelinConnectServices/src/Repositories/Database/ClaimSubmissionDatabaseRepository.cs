@@ -5,7 +5,6 @@ using System.Linq;
 using Galvelin.Connect.Services.Extensions;
 using Galvelin.Connect.Transactions;
 using Galvelin.Common.Extensions;
-using Galvelin.Connect.Services.Imports.Diagnostics;
 using Galvelin.Connect.Transactions.Haad;
 using Galvelin.Common.Entities;
 using Galvelin.Common.Primitives;

@@ -2,7 +2,6 @@ using Galvelin.Common;
 using Galvelin.Common.Entities;
 using Galvelin.Common.Extensions;
 using Galvelin.Common.Primitives;
-using Galvelin.Connect.Repositories.Database;
 using Galvelin.Connect.Transactions;
 using log4net;
 using log4net.Core;

@@ -52,6 +52,27 @@ namespace Galvelin.Connect.Services.Repositories.Database
 			this.DbInfrastructure.CudOperation(sql, parameters);
 		}
 
+		/// <summary>
+		/// Not supported.
+		/// </summary>
+		/// <param name="entity">The entity.</param>
+		/// <exception cref="NotSupportedException">Always thrown.</exception>
+		public void Update(DohObservation entity)
+		{
+			// Observations can only be inserted: there is no update or delete statement for them.
+			throw new NotSupportedException();
+		}
+
+		/// <summary>
+		/// Not supported.
+		/// </summary>
+		/// <param name="entity">The entity.</param>
+		/// <exception cref="NotSupportedException">Always thrown.</exception>
+		public void Delete(DohObservation entity)
+		{
+			throw new NotSupportedException();
+		}
+
 		#endregion
 
 		#region Private Methods

@@ -7,7 +7,6 @@ namespace Galvelin.Connect.Services.Repositories.Database
     using Extensions;
     using Transactions;
     using Transactions.Haad;
-    using Transactions.Tha;
     using Galvelin.Common.Entities;
 
     /// <summary>

@@ -53,15 +53,15 @@ namespace Galvelin.Connect.Services.Repositories.Xml
 
                 // "MemberID" node
 
-                claim.Member.Id = xElement.Elements(MemberIdXmlNodes.NODE_MEMBER_ID).Select(x => x.Value).FirstOrDefault().ToSourceableString();
+                claim.Member.Id = xElement.Elements(ClaimXmlNodes.NODE_MEMBER_ID).Select(x => x.Value).FirstOrDefault().ToSourceableString();
                 
                 // "EmiratesIDNumber" node
 
-                claim.Member.EmiratesIdNumber = xElement.Elements(MemberIdXmlNodes.NODE_EMIRATES_ID_NUMBER).Select(x => x.Value).FirstOrDefault().ToSourceableString();
+                claim.Member.EmiratesIdNumber = xElement.Elements(ClaimXmlNodes.NODE_EMIRATES_ID_NUMBER).Select(x => x.Value).FirstOrDefault().ToSourceableString();
 
                 // "VAT" node
 
-                claim.Vat = xElement.Elements(ClaimXmlNodes.NODE_VAT).Select(x => x.Value).FirstOrDefault().ToSourceableNullableDecimal();
+                claim.Vat = xElement.Elements(DohClaimXmlNodes.NODE_VAT).Select(x => x.Value).FirstOrDefault().ToSourceableNullableDecimal();
 
                 // Add node
 
@@ -204,7 +204,7 @@ namespace Galvelin.Connect.Services.Repositories.Xml
                     {
                         // The original observation text is kept as the source of the derived
                         // share.
-                        activity.PatientShare = new Common.Primitives.Sourceable<string, decimal?>(observation.Value.Source, patientShare);
+                        activity.PatientShare = new Galvelin.Common.Primitives.Sourceable<string, decimal?>(observation.Value.Source, patientShare);
                     }
                 }
             }

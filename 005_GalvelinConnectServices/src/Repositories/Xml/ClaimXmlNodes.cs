@@ -1,6 +1,5 @@
 using Galvelin.Connect.Services.Extensions;
 using Galvelin.Connect.Transactions;
-using Galvelin.Connect.Services.EClaimServices.RulesManager;
 using Galvelin.Common.Extensions;
 
 namespace Galvelin.Connect.Services.Repositories.Xml

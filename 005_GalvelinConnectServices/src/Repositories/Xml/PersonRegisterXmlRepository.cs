@@ -3,11 +3,9 @@ using System.Linq;
 using Galvelin.Connect.Services.Extensions;
 using Galvelin.Connect.Services.Repositories.Xml;
 using Galvelin.Connect.Transactions;
-using Galvelin.Connect.Transactions.Doh;
 using Galvelin.Connect.Transactions.Haad;
 using Galvelin.Common.Extensions;
 using System.Xml.Linq;
-using Galvelin.Connect.Repositories.Xml;
 
 namespace Galvelin.Connect.Services.Repositories.Xml
 {

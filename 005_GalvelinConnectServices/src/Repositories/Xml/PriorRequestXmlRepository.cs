@@ -227,7 +227,7 @@ namespace Galvelin.Connect.Services.Repositories.Xml
             if (!string.IsNullOrWhiteSpace(contents))
             {
                 // The raw text is kept as the source alongside the attachment built from it.
-                authorization.Resubmission.Attachment = new Common.Primitives.Sourceable<string, Attachment>(contents, new Attachment(contents));
+                authorization.Resubmission.Attachment = new Galvelin.Common.Primitives.Sourceable<string, Attachment>(contents, new Attachment(contents));
             }
         }
 

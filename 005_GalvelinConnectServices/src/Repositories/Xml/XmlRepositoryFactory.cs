@@ -1,5 +1,4 @@
 using Galvelin.Common.Services.ZipArchivingService;
-using Galvelin.Connect.Services.EClaimServices.RulesManager;
 using Galvelin.Connect.Services.Extensions;
 using Galvelin.Connect.Transactions;
 using System;

@@ -1,6 +1,5 @@
 using Galvelin.Common.Extensions;
 using Galvelin.Common.Services.ZipArchivingService;
-using Galvelin.Connect.Services.EClaimServices.RulesManager;
 using Galvelin.Connect.Transactions;
 using System;
 using System.IO;

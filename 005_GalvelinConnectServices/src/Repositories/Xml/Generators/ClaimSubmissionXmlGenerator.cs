@@ -18,6 +18,17 @@ namespace Galvelin.Connect.Services.Repositories.Xml.Generators
     {
         private const string DRUG_PATIENT_SHARE_OBSERVATION_CODE = "Drug patient share";
         private const string AED_VALUE_TYPE = "AED";
+        private const string XMLNAME_CLAIM = ClaimXmlNodes.NODE_CLAIM;
+        private const string XMLNAME_CLAIM_ID = ClaimXmlNodes.NODE_ID;
+        private const string XMLNAME_CLAIM_REF_ID = ClaimXmlNodes.NODE_ID_PAYER;
+        private const string XMLNAME_CLAIM_MEMBER_ID = ClaimXmlNodes.NODE_MEMBER_ID;
+        private const string XMLNAME_CLAIM_PAYER_ID = ClaimXmlNodes.NODE_PAYER_ID;
+        private const string XMLNAME_CLAIM_PROVIDER_ID = ClaimXmlNodes.NODE_PROVIDER_ID;
+        private const string XMLNAME_CLAIM_EMIRATES_ID_NUMBER = ClaimXmlNodes.NODE_EMIRATES_ID_NUMBER;
+        private const string XMLNAME_CLAIM_GROSS = ClaimXmlNodes.NODE_GROSS;
+        private const string XMLNAME_CLAIM_PATIENT_SHARE = ClaimXmlNodes.NODE_PATIENT_SHARE;
+        private const string XMLNAME_CLAIM_NET = ClaimXmlNodes.NODE_NET;
+        private const string XMLNAME_CLAIM_VAT = DohClaimXmlNodes.NODE_VAT;
 
         public ClaimSubmissionXmlGenerator(string callerProductName) : base(callerProductName)
         {
@@ -61,7 +72,7 @@ namespace Galvelin.Connect.Services.Repositories.Xml.Generators
 
             foreach (var DohRootObject in claimSubmissionTransaction.RootObjects)
             {
-                DohRootObject originalClaim = null;
+                Galvelin.Connect.DohRootObject originalClaim = null;
                 if (originalClaimSubmissionTransaction != null)
                 {
                     // Claims are matched to originals by list index, so both transactions must

@@ -6,8 +6,6 @@ using System.Xml.Linq;
 using Galvelin.Common.Extensions;
 using Galvelin.Connect.Services.Extensions;
 using Galvelin.Connect.Transactions;
-using Galvelin.Connect.Transactions.DoH;
-using Galvelin.Connect.Transactions.RemittanceAdvice;
 using log4net;
 
 namespace Galvelin.Connect.Services.Repositories.Xml.Generators

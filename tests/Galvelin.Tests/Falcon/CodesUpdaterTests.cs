@@ -1,0 +1,185 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.ServiceModel;
+using System.Threading;
+using Falcon;
+using Falcon.Exceptions;
+using Falcon.Services;
+using Falcon.Services.Repositories;
+using Falcon.Shafafiya.Extensions;
+using FalconServer;
+using Galvelin.Common.Templates;
+using Xunit;
+
+namespace Galvelin.Tests.Falcon
+{
+    /// <summary>
+    /// The codes update as MainPresenter drives it (UpdateStart, then the updater's events), against the
+    /// Falcon stand-in on a free 127.0.0.1 port. The code set files live in the program's data folder.
+    /// </summary>
+    public class CodesUpdaterTests : IDisposable
+    {
+        private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "falcon-" + Guid.NewGuid().ToString("N"));
+        private FalconSoapServer _server;
+
+        public CodesUpdaterTests()
+        {
+            Directory.CreateDirectory(_dataFolder);
+            Directory.CreateDirectory(CommonConstants.PATH_TO_DATA_FILES);
+        }
+
+        [Fact]
+        public void FirstUpdateFillsLicencesThatTheLicenceChecksAnswer()
+        {
+            var url = StartServer("DC8.json", "DC12.json");
+            DeleteCodeSets(CodeTypeEnum.PayerLicense, CodeTypeEnum.TpaLicense);
+
+            var outcome = RunUpdate(url, CodeTypeEnum.PayerLicense, CodeTypeEnum.TpaLicense);
+
+            Assert.Equal("successful", outcome);
+            var payers = OpenCodeSet(CodeTypeEnum.PayerLicense);
+            Assert.Equal(4, payers.GetVersion());
+            Assert.InRange(payers.GetLastUpdateDate().Value, DateTimeHelper.LocalDateTime.AddDays(-1).AddMinutes(-5), DateTimeHelper.LocalDateTime.AddDays(-1));
+            Assert.Equal(4, OpenCodeSet(CodeTypeEnum.TpaLicense).GetVersion());
+
+            Assert.True("A001".IsShafafiyaPayerLicense());
+            Assert.Equal("Payer A002 (renamed)", "A002".ToShafafiyaPayerLicense().Description);
+            Assert.False("A003".IsShafafiyaPayerLicense());
+            Assert.True("T003".IsShafafiyaTpaLicense());
+            Assert.False("T999".IsShafafiyaTpaLicense());
+        }
+
+        [Fact]
+        public void SecondUpdateAppliesOnlyNewerChangesAndRemovals()
+        {
+            var url = StartServer("DC7.json");
+            DeleteCodeSets(CodeTypeEnum.Hcpcs);
+            Assert.Equal("successful", RunUpdate(url, CodeTypeEnum.Hcpcs));
+
+            var now = DateTimeHelper.LocalDateTime;
+            File.WriteAllText(Path.Combine(_dataFolder, "DC7-later.json"), "{ \"codingFileId\": 7, \"updates\": [" +
+                Update("A0021", "Changed", now.AddMinutes(-2), "Ambulance service, changed") + "," +
+                Update("A4206", "Removed", now.AddMinutes(-1), null) + "," +
+                Update("G0008", "Added", now.AddMinutes(-1), "Flu vaccine administration") + "," +
+                Update("A9270", "Added", now.AddDays(-10), "Non-covered item") + "] }");
+
+            Assert.Equal("successful", RunUpdate(url, CodeTypeEnum.Hcpcs));
+
+            var codes = OpenCodeSet(CodeTypeEnum.Hcpcs);
+            Assert.Equal("Ambulance service, changed", codes.GetCode("A0021").Description);
+            Assert.False(codes.IsCodeValid("A4206"));
+            Assert.True(codes.IsCodeValid("G0008"));
+            Assert.False(codes.IsCodeValid("A9270"));
+            Assert.Equal(now.AddMinutes(-1), codes.GetLastUpdateDate().Value, TimeSpan.FromSeconds(1));
+            Assert.Equal(4, codes.GetVersion());
+        }
+
+        [Fact]
+        public void FailingServiceRaisesUpdateFailedWithTheError()
+        {
+            var url = StartServer();
+            File.WriteAllText(Path.Combine(_dataFolder, "broken.json"), "this is no code set");
+            DeleteCodeSets(CodeTypeEnum.Cpt);
+
+            AggregateException error = null;
+            var outcome = RunUpdate(url, new[] { CodeTypeEnum.Cpt }, e => error = e);
+
+            Assert.StartsWith("failed", outcome);
+            var failure = Assert.IsType<FailedOperationException>(Assert.Single(error.InnerExceptions));
+            Assert.IsAssignableFrom<FaultException>(failure.InnerException);
+            Assert.False(File.Exists(Path.Combine(CommonConstants.PATH_TO_DATA_FILES, "DC2.dat")));
+        }
+
+        private string RunUpdate(string url, params CodeTypeEnum[] codeTypes)
+        {
+            return RunUpdate(url, codeTypes, e => { });
+        }
+
+        private static string RunUpdate(string url, CodeTypeEnum[] codeTypes, Action<AggregateException> onFailed)
+        {
+            var updater = new CodesUpdater(new CodesUpdateSettings
+            {
+                IncludedCodeTypes = codeTypes.ToList(),
+                WebServiceUrl = url,
+                PageSize = 2
+            });
+            NoRetryWaits(updater);
+
+            string outcome = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                updater.UpdateSuccessful += () => { outcome = "successful"; done.Set(); };
+                updater.UpdateCancelled += () => { outcome = "cancelled"; done.Set(); };
+                updater.UpdateFailed += e => { onFailed(e); outcome = "failed: " + e; done.Set(); };
+
+                updater.UpdateStart();
+
+                Assert.True(done.Wait(TimeSpan.FromMinutes(2)), "the update did not end");
+            }
+
+            return outcome;
+        }
+
+        /// <summary>
+        /// The updater waits 20 s, 3 min and 15 min between its four calls of a failing service; the
+        /// test keeps the four calls and drops the waits.
+        /// </summary>
+        private static void NoRetryWaits(CodesUpdater updater)
+        {
+            var manager = typeof(CodesUpdater).GetField("_codeUpdatesManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(updater);
+            var waits = (IDictionary<int, TimeSpan>)manager.GetType().GetField("_failsAttemptsDictionary", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
+            foreach (var attempt in waits.Keys.ToList())
+            {
+                waits[attempt] = TimeSpan.Zero;
+            }
+        }
+
+        private static CodesRepository<DefaultCode> OpenCodeSet(CodeTypeEnum codeType)
+        {
+            return new CodesRepository<DefaultCode>(ConnectionStringManager.GetConnectionDetailsByCodeType(codeType).ToDbInfrastructure(),
+                new ProtobufServiceCompact<DefaultCode>());
+        }
+
+        private static void DeleteCodeSets(params CodeTypeEnum[] codeTypes)
+        {
+            foreach (var codeType in codeTypes)
+            {
+                File.Delete(Path.Combine(CommonConstants.PATH_TO_DATA_FILES, CommonConstants.COLLECTION_TYPE_PER_COLLECTION_NAME_MAPPER[codeType] + ".dat"));
+            }
+        }
+
+        private static string Update(string code, string flag, DateTime updateEnd, string description)
+        {
+            var value = description == null ? string.Empty : $", \"value\": {{ \"Description\": \"{description}\" }}";
+            return $"{{ \"code\": \"{code}\", \"flag\": \"{flag}\", \"updateEnd\": \"{updateEnd:yyyy-MM-ddTHH:mm:ss}\"{value} }}";
+        }
+
+        private string StartServer(params string[] shippedCodeSets)
+        {
+            foreach (var name in shippedCodeSets)
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "codesets", name), Path.Combine(_dataFolder, name));
+            }
+
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            _server = new FalconSoapServer(port, new CodeSetStore(_dataFolder));
+            _server.Start();
+            return _server.Url;
+        }
+
+        public void Dispose()
+        {
+            _server?.Dispose();
+            Directory.Delete(_dataFolder, true);
+        }
+    }
+}

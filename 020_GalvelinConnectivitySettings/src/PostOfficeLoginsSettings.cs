@@ -1,6 +1,5 @@
 using Galvelin.Connectivity.Common.Entities;
 using Galvelin.Connectivity.Common.Extensions;
-using Galvelin.Connectivity.Common.Interfaces;
 using log4net.Core;
 using Newtonsoft.Json;
 using System.Collections.Generic;

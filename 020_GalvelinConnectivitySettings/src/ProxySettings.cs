@@ -1,6 +1,5 @@
 using Galvelin.Connectivity.Common.Entities.Proxy;
 using Galvelin.Connectivity.Common.Extensions;
-using Galvelin.Connectivity.Common.Interfaces;
 using Newtonsoft.Json;
 
 namespace Galvelin.Connectivity.Settings

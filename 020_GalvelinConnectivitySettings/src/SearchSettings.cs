@@ -1,5 +1,4 @@
 using Galvelin.Connectivity.Common.Extensions;
-using Galvelin.Connectivity.Common.Interfaces;
 using Galvelin.Connectivity.Settings.Exceptions;
 using log4net.Core;
 using Newtonsoft.Json;

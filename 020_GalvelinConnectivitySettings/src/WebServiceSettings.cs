@@ -1,4 +1,3 @@
-using Galvelin.Connectivity.Common.Interfaces;
 using Galvelin.Connectivity.Settings.Exceptions;
 using log4net.Core;
 using Newtonsoft.Json;

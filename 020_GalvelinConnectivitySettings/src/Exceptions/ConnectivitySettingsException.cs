@@ -1,0 +1,9 @@
+using System;
+
+namespace Galvelin.Connectivity.Settings.Exceptions
+{
+    public class ConnectivitySettingsException : Exception
+    {
+        public ConnectivitySettingsException(string message) : base(message) { }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Galvelin.Connectivity.Settings.Exceptions
+{
+    public class PatchException : Exception
+    {
+        public PatchException(string message) : base(message) { }
+    }
+}

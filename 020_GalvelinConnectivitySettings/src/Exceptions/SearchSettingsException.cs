@@ -1,0 +1,9 @@
+using System;
+
+namespace Galvelin.Connectivity.Settings.Exceptions
+{
+    public class SearchSettingsException : Exception
+    {
+        public SearchSettingsException(string message) : base(message) { }
+    }
+}

@@ -108,13 +108,13 @@ namespace Galvelin.Common.UI.WinForms.ConnectionStringWizard.Presenters
                     _view.PanelDatabaseVisible = true;
                     break;
 
-                case DatabaseType.Sqlite:
+                case DatabaseType.OracleServer:
                     _view.PanelAuthorizationVisible = false;
                     _view.PanelPortVisible = false;
                     _view.PanelDatabaseVisible = false;
                     break;
 
-                case DatabaseType.Interbase:
+                case DatabaseType.MySqlServer:
                     _view.PanelAuthorizationVisible = false;
                     _view.PanelPortVisible = true;
                     _view.PanelDatabaseVisible = true;

@@ -7,15 +7,15 @@ namespace Galvelin.Connect.Aladdin.Services;
 public static class EncounterTypeEnumExtensions
 {
   /// <summary>
-  /// Only NonElective and Elective count as inpatient. A new inpatient kind must be added here, or
+  /// Only Inpatient and DayCase count as inpatient. A new inpatient kind must be added here, or
   /// it will be treated as neither inpatient nor emergency.
   /// </summary>
   public static bool IsInpatient(this EncounterTypeEnum encounterType) =>
-    encounterType == EncounterTypeEnum.NonElective || encounterType == EncounterTypeEnum.Elective;
+    encounterType == EncounterTypeEnum.Inpatient || encounterType == EncounterTypeEnum.DayCase;
 
   public static bool IsEmergency(this EncounterTypeEnum encounterType) =>
     encounterType == EncounterTypeEnum.Emergency;
 
   public static bool IsOutpatient(this EncounterTypeEnum encounterType) =>
-    encounterType == EncounterTypeEnum.Clinic || encounterType == EncounterTypeEnum.Lithotripsy || encounterType == EncounterTypeEnum.OpticalServices;
+    encounterType == EncounterTypeEnum.Outpatient || encounterType == EncounterTypeEnum.HomeHealthCare || encounterType == EncounterTypeEnum.PrimaryHealthCare;
 }

@@ -65,9 +65,9 @@ public static class SourceableExtensions
         "B" => GenderEnum.Both,
         "F" => GenderEnum.Female,
         "M" => GenderEnum.Male,
-        "N" => GenderEnum.None,
+        "N" => GenderEnum.Undifferentiated,
         "K" => GenderEnum.Unknown,
-        "U" => GenderEnum.Undifferentiated,
+        "U" => GenderEnum.Undetermined,
         _ => GenderEnum.NotSpecified,
       });
 
@@ -81,7 +81,7 @@ public static class SourceableExtensions
       : new Sourceable<string, IntendedLosEnum>(s, Enum.TryParse(s, true, out IntendedLosEnum e) ? Enum.IsDefined(typeof(IntendedLosEnum), e) ? e : IntendedLosEnum.NotKnown : IntendedLosEnum.NotKnown);
 
   /// <summary>
-  /// The match is trimmed and case-insensitive. "U" means Unmarried here, not unknown, and anything
+  /// The match is trimmed and case-insensitive. "U" means Unknown and "A" Separated, and anything
   /// unlisted falls back to NotSpecified.
   /// </summary>
   public static Sourceable<string, MaritalStatusEnum> ToSourceableMaritalStatus(this string? s) =>
@@ -89,11 +89,11 @@ public static class SourceableExtensions
       ? new Sourceable<string, MaritalStatusEnum>(null, MaritalStatusEnum.NotSpecified)
       : new Sourceable<string, MaritalStatusEnum>(s, s.Trim().ToUpper() switch
       {
-        "A" => MaritalStatusEnum.Annulled,
+        "A" => MaritalStatusEnum.Separated,
         "D" => MaritalStatusEnum.Divorced,
         "M" => MaritalStatusEnum.Married,
         "S" => MaritalStatusEnum.Single,
-        "U" => MaritalStatusEnum.Unmarried,
+        "U" => MaritalStatusEnum.Unknown,
         "W" => MaritalStatusEnum.Widowed,
         _ => MaritalStatusEnum.NotSpecified,
       });

@@ -77,7 +77,7 @@ namespace Galvelin.Connect.Services.Obtatia.Extensions
             ObtatiaDxInfoCodeEnum type;
 
             // Short codes are matched before name parsing, so "Y" maps to Yes and "1" maps to
-            // ClinicallyUndetermined rather than to the member with numeric value 1.
+            // Unreported rather than to the member with numeric value 1.
             switch (s.ToUpper())
             {
                 case "Y":
@@ -90,10 +90,10 @@ namespace Galvelin.Connect.Services.Obtatia.Extensions
                     return ObtatiaDxInfoCodeEnum.Unknown;
 
                 case "W":
-                    return ObtatiaDxInfoCodeEnum.Unreported;
+                    return ObtatiaDxInfoCodeEnum.ClinicallyUndetermined;
 
                 case "1":
-                    return ObtatiaDxInfoCodeEnum.ClinicallyUndetermined;
+                    return ObtatiaDxInfoCodeEnum.Unreported;
 
                 case "OP":
                     return ObtatiaDxInfoCodeEnum.OnsetPresent;
@@ -132,10 +132,10 @@ namespace Galvelin.Connect.Services.Obtatia.Extensions
                     return "U";
 
                 case ObtatiaDxInfoCodeEnum.Unreported:
-                    return "W";
+                    return "1";
 
                 case ObtatiaDxInfoCodeEnum.ClinicallyUndetermined:
-                    return "1";
+                    return "W";
 
                 case ObtatiaDxInfoCodeEnum.OnsetPresent:
                     return "OP";

@@ -2,7 +2,7 @@ namespace Galvelin.Connect.Services.Obtatia.Repositories.Database
 {
     using System;
     using System.Collections.Generic;
-    using Common.Entities;
+    using Galvelin.Common.Entities;
     using Galvelin.Connect.Obtatia;
     using Galvelin.Connect.Services.Obtatia.Extensions;
     using Galvelin.Connect.Services.Repositories.Database;

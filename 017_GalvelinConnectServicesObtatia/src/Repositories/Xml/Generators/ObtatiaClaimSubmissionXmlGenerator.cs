@@ -285,7 +285,7 @@ namespace Galvelin.Connect.Services.Obtatia.Repositories.Xml.Generators
                 dxInfoNode.Add(new XElement("Type", dxInfo.Type.Value.ToObtatiaDxInfoTypeAsString()));
             }
 
-            if (dxInfo.Code.Value != ObtatiaDxInfoCodeEnum.Unknown)
+            if (dxInfo.Code.Value != ObtatiaDxInfoCodeEnum.Empty)
             {
                 dxInfoNode.Add(new XElement("Code", dxInfo.Code.Value.ToObtatiaDxInfoCodeAsString()));
             }

@@ -9,6 +9,7 @@ using Galvelin.Connect.Transactions.Haad;
 using Galvelin.Common.Entities;
 using Galvelin.Common.Primitives;
 using Galvelin.Common.Repositories.Db;
+using Galvelin.Connect.Dto;
 
 namespace Galvelin.Connect.Services.Repositories.Database
 {
@@ -302,11 +303,11 @@ namespace Galvelin.Connect.Services.Repositories.Database
             activity.Id = dataReader["activityid"].ToString().ToSourceableString();
             // The start value is parsed with the fixed pattern dd/MM/yyyy HH:mm, for example
             // "05/03/2020 14:30".
-            activity.Start = dataReader["activitystart"] == null ? new Sourceable<string, DateTime?>(null, null) : dataReader["activitystart"].ToString().ToSourceableNullableDateTime("dd/MM/yyyy HH:mm");
+            activity.Start = dataReader["activitystart"] == null ? new Sourceable<string, DateTime?>(null, (DateTime?)null) : dataReader["activitystart"].ToString().ToSourceableNullableDateTime("dd/MM/yyyy HH:mm");
             activity.Type = dataReader["activitytype"].ToString().ToSourceableActivityType();
             activity.Code = dataReader["activitycode"].ToString().ToSourceableString();
-            activity.Quantity = dataReader["activityquantity"] == null ? new Sourceable<string, Decimal?>(null, null) : dataReader["activityquantity"].ToString().ToSourceableNullableDecimal();
-            activity.Net = dataReader["activitynet"] == null ? new Sourceable<string, Decimal?>(null, null) : dataReader["activitynet"].ToString().ToSourceableNullableDecimal();
+            activity.Quantity = dataReader["activityquantity"] == null ? new Sourceable<string, Decimal?>(null, (Decimal?)null) : dataReader["activityquantity"].ToString().ToSourceableNullableDecimal();
+            activity.Net = dataReader["activitynet"] == null ? new Sourceable<string, Decimal?>(null, (Decimal?)null) : dataReader["activitynet"].ToString().ToSourceableNullableDecimal();
             activity.OrderingClinician = dataReader["activityorderingclinician"].ToString().ToSourceableString();
             activity.Clinician = dataReader["activityclinician"].ToString().ToSourceableString();
             activity.PriorAuthorizationId = dataReader["activitypriorauthorizationid"].ToString().ToSourceableString();
@@ -401,22 +402,22 @@ namespace Galvelin.Connect.Services.Repositories.Database
                 if (!(transaction is ClaimSubmissionTransaction))
                     throw new Exception(String.Format("Transaction type {0} is not supported.", transaction.GetType()));
 
-                Repositories.Database.Haad.HeaderRepository headerRepository =
-                    new Repositories.Database.Haad.HeaderRepository {DbInfrastructure = dbInfrastructure};
-                Repositories.Database.Haad.EncounterRepository encounterRepository =
-                        new Repositories.Database.Haad.EncounterRepository { DbInfrastructure = dbInfrastructure };
-                Repositories.Database.Haad.DiagnosisRepository diagnosisRepository =
-                       new Repositories.Database.Haad.DiagnosisRepository { DbInfrastructure = dbInfrastructure };
-                Repositories.Database.Haad.ActivityRepository activityRepository =
-                       new Repositories.Database.Haad.ActivityRepository { DbInfrastructure = dbInfrastructure };
-                Repositories.Database.Haad.ObservationRepository observationRepository =
-                        new Repositories.Database.Haad.ObservationRepository { DbInfrastructure = dbInfrastructure };
-                Repositories.Database.Haad.ClaimRepository claimRepository =
-                        new Repositories.Database.Haad.ClaimRepository { DbInfrastructure = dbInfrastructure };
-                Repositories.Database.Haad.ResubmissionRepository resubmissionRepository =
-                        new Repositories.Database.Haad.ResubmissionRepository { DbInfrastructure = dbInfrastructure };
-                Repositories.Database.Haad.ContractRepository contractRepository =
-                        new Repositories.Database.Haad.ContractRepository { DbInfrastructure = dbInfrastructure };
+                Repositories.Database.HeaderRepository headerRepository =
+                    new Repositories.Database.HeaderRepository {DbInfrastructure = dbInfrastructure};
+                Repositories.Database.EncounterRepository encounterRepository =
+                        new Repositories.Database.EncounterRepository { DbInfrastructure = dbInfrastructure };
+                Repositories.Database.DiagnosisRepository diagnosisRepository =
+                       new Repositories.Database.DiagnosisRepository { DbInfrastructure = dbInfrastructure };
+                Repositories.Database.ActivityRepository activityRepository =
+                       new Repositories.Database.ActivityRepository { DbInfrastructure = dbInfrastructure };
+                Repositories.Database.ObservationRepository observationRepository =
+                        new Repositories.Database.ObservationRepository { DbInfrastructure = dbInfrastructure };
+                Repositories.Database.ClaimRepository claimRepository =
+                        new Repositories.Database.ClaimRepository { DbInfrastructure = dbInfrastructure };
+                Repositories.Database.ResubmissionRepository resubmissionRepository =
+                        new Repositories.Database.ResubmissionRepository { DbInfrastructure = dbInfrastructure };
+                Repositories.Database.ContractRepository contractRepository =
+                        new Repositories.Database.ContractRepository { DbInfrastructure = dbInfrastructure };
 
                 ClaimSubmissionTransaction claimSubmissionTransaction = (ClaimSubmissionTransaction)transaction;
                 

@@ -182,11 +182,11 @@ namespace Galvelin.Connect.Services.Repositories.Database
             // The date text must follow the dd/MM/yyyy HH:mm pattern, e.g. 05/03/2020 14:30. A
             // database NULL arrives as DBNull, not null, so these null checks pass it on to the
             // string conversion.
-            activity.Start = dataReader["activitystart"] == null ? new Sourceable<string, DateTime?>(null, null) : dataReader["activitystart"].ToString().ToSourceableNullableDateTime("dd/MM/yyyy HH:mm");
+            activity.Start = dataReader["activitystart"] == null ? new Sourceable<string, DateTime?>(null, (DateTime?)null) : dataReader["activitystart"].ToString().ToSourceableNullableDateTime("dd/MM/yyyy HH:mm");
             activity.Type = dataReader["activitytype"].ToString().ToSourceableActivityType();
             activity.Code = dataReader["activitycode"].ToString().ToSourceableString();
-            activity.Quantity = dataReader["activityquantity"] == null ? new Sourceable<string, decimal?>(null, null) : dataReader["activityquantity"].ToString().ToSourceableNullableDecimal();
-            activity.Net = dataReader["activitynet"] == null ? new Sourceable<string, decimal?>(null, null) : dataReader["activitynet"].ToString().ToSourceableNullableDecimal();
+            activity.Quantity = dataReader["activityquantity"] == null ? new Sourceable<string, decimal?>(null, (decimal?)null) : dataReader["activityquantity"].ToString().ToSourceableNullableDecimal();
+            activity.Net = dataReader["activitynet"] == null ? new Sourceable<string, decimal?>(null, (decimal?)null) : dataReader["activitynet"].ToString().ToSourceableNullableDecimal();
             activity.OrderingClinician = dataReader["activityorderingclinician"].ToString().ToSourceableString();
             activity.Clinician = dataReader["activityclinician"].ToString().ToSourceableString();
 

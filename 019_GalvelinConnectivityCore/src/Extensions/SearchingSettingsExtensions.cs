@@ -136,7 +136,7 @@ namespace Galvelin.Connectivity.Core.Extensions
         /// </summary>
         internal static IList<TransactionTypeEnum> GetTransactionTypes(this SearchingSettings settings)
         {
-            return Enum.GetValues(typeof(TransactionTypeEnum)).Cast<TransactionTypeEnum>()
+            return Enum.GetValues(typeof(TransactionTypeEnum)).Cast<TransactionTypeEnum>().Distinct()
               .Where(x => (x & settings.TransactionID) != 0)
               .ToList();
         }

@@ -6,10 +6,8 @@ using Galvelin.Common.Templates;
 using Galvelin.Connect;
 using Galvelin.Connectivity.Common.Entities;
 using Galvelin.Connectivity.Common.Extensions;
-using Galvelin.Connectivity.Common.Helpers;
 using Galvelin.Connectivity.Core.DohWebServiceV3;
 using Galvelin.Connectivity.Core.Entities;
-using Galvelin.Connectivity.Core.Entities.Enums;
 using Galvelin.Connectivity.Core.Exceptions;
 using Galvelin.Connectivity.Core.Parsers;
 using Galvelin.Connectivity.Core.WebServices.Static;
@@ -22,7 +20,7 @@ namespace Galvelin.Connectivity.Core.WebServices
     /// Client for the DoH v3 claim-exchange SOAP service; each environment maps to one fixed
     /// endpoint.
     /// </summary>
-    internal class DohPostOfficeWebServiceV3 : BasePostOfficeWebService
+    internal class DohPostOfficeWebServiceV3 : BasePostOfficeWebService, IPostOfficeWebService
     {
         #region Constants
 

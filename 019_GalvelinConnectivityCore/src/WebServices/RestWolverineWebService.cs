@@ -2,7 +2,6 @@ using System;
 using System.Net.Http;
 using System.Text;
 using Galvelin.Connectivity.Common.Extensions;
-using Galvelin.Connectivity.Common.Helpers;
 using Galvelin.Connectivity.Core.Entities;
 using Galvelin.Connectivity.Settings;
 using log4net.Core;

@@ -1,0 +1,53 @@
+// Stand-in for the regulators' post offices (which can't be had here): a small SOAP 1.1 server on
+// 127.0.0.1 serving the web-service operations the connectors call, from files uploaded to it.
+using System;
+using System.Linq;
+
+namespace PostOfficeServer
+{
+    public static class Program
+    {
+        /// <summary>
+        /// PostOfficeServer.exe --port N --account LOGIN:PASSWORD[:LICENSE,LICENSE...] [--account ...]
+        /// Prints "Listening on URL" (the server's root; the DOH web service is at URL + DohPostOffice.Path)
+        /// and serves until its standard input closes. Files are kept in memory for the run.
+        /// </summary>
+        public static int Main(string[] args)
+        {
+            var port = 0;
+            var store = new PostOfficeStore();
+            for (var i = 0; i + 1 < args.Length; i += 2)
+            {
+                if (args[i] == "--port")
+                {
+                    port = int.Parse(args[i + 1]);
+                }
+                else if (args[i] == "--account")
+                {
+                    var parts = args[i + 1].Split(new[] { ':' }, 3);
+                    var licenses = parts.Length > 2 ? parts[2].Split(',').Select(x => x.Trim()).Where(x => x.Length > 0) : Enumerable.Empty<string>();
+                    store.AddAccount(parts[0], parts.Length > 1 ? parts[1] : string.Empty, licenses);
+                }
+            }
+
+            if (port <= 0)
+            {
+                Console.Error.WriteLine("usage: PostOfficeServer.exe --port N --account LOGIN:PASSWORD[:LICENSES] [--account ...]");
+                return 2;
+            }
+
+            using (var server = new SoapServer(port))
+            {
+                server.Register(DohPostOffice.Path, new DohPostOffice(store));
+                server.Start();
+                Console.WriteLine("Listening on " + server.Url);
+                Console.Out.Flush();
+                while (Console.In.ReadLine() != null)
+                {
+                }
+            }
+
+            return 0;
+        }
+    }
+}

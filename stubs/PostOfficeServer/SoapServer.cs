@@ -1,0 +1,127 @@
+// Stand-in for the regulators' post offices: the SOAP 1.1 host (document/literal, as ASMX services
+// answer) over HttpListener on 127.0.0.1. Each post office is an ISoapEndpoint registered under its
+// own path.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
+using System.Xml.Linq;
+
+namespace PostOfficeServer
+{
+    /// <summary>
+    /// One web service: answers the operation element of a request body with the response element.
+    /// </summary>
+    public interface ISoapEndpoint
+    {
+        XElement Invoke(XElement operation);
+    }
+
+    public class SoapServer : IDisposable
+    {
+        private const string SoapNamespace = "http://schemas.xmlsoap.org/soap/envelope/";
+
+        private readonly HttpListener _listener = new HttpListener();
+        private readonly Dictionary<string, ISoapEndpoint> _endpoints = new Dictionary<string, ISoapEndpoint>(StringComparer.OrdinalIgnoreCase);
+        private Thread _thread;
+
+        public SoapServer(int port)
+        {
+            Url = $"http://127.0.0.1:{port}/";
+            _listener.Prefixes.Add(Url);
+        }
+
+        public string Url { get; }
+
+        /// <summary>
+        /// Serves the endpoint at the path (e.g. "doh/webservices.asmx", relative to Url).
+        /// </summary>
+        public void Register(string path, ISoapEndpoint endpoint)
+        {
+            _endpoints["/" + path.TrimStart('/')] = endpoint;
+        }
+
+        public void Start()
+        {
+            _listener.Start();
+            _thread = new Thread(Serve) { IsBackground = true };
+            _thread.Start();
+        }
+
+        private void Serve()
+        {
+            while (_listener.IsListening)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = _listener.GetContext();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+
+                ThreadPool.QueueUserWorkItem(_ => Answer(context));
+            }
+        }
+
+        private void Answer(HttpListenerContext context)
+        {
+            string body;
+            var status = 200;
+            try
+            {
+                if (!_endpoints.TryGetValue(context.Request.Url.AbsolutePath, out var endpoint))
+                {
+                    throw new InvalidOperationException("No web service at " + context.Request.Url.AbsolutePath + ".");
+                }
+
+                XDocument request;
+                using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
+                {
+                    request = XDocument.Load(reader);
+                }
+
+                var operation = request.Descendants(XName.Get("Body", SoapNamespace)).Elements().First();
+                body = Envelope(endpoint.Invoke(operation));
+            }
+            catch (Exception ex)
+            {
+                status = 500;
+                body = Fault(ex.GetBaseException().Message);
+            }
+
+            var bytes = Encoding.UTF8.GetBytes(body);
+            context.Response.StatusCode = status;
+            context.Response.ContentType = "text/xml; charset=utf-8";
+            context.Response.ContentLength64 = bytes.Length;
+            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            context.Response.Close();
+        }
+
+        private static string Fault(string message)
+        {
+            XNamespace soap = SoapNamespace;
+            return Envelope(new XElement(soap + "Fault",
+                new XElement("faultcode", "soap:Server"),
+                new XElement("faultstring", message)));
+        }
+
+        private static string Envelope(XElement content)
+        {
+            XNamespace soap = SoapNamespace;
+            return new XDocument(new XElement(soap + "Envelope",
+                new XAttribute(XNamespace.Xmlns + "soap", SoapNamespace),
+                new XElement(soap + "Body", content))).ToString(SaveOptions.DisableFormatting);
+        }
+
+        public void Dispose()
+        {
+            _listener.Close();
+        }
+    }
+}

@@ -13,7 +13,8 @@ namespace Galvelin.Connectivity.Common.Constants
                 PostOfficeEnvironmentTypeEnum.Uat,
                 PostOfficeEnvironmentTypeEnum.DohdevBridge,
                 PostOfficeEnvironmentTypeEnum.DohtstBridge,
-                PostOfficeEnvironmentTypeEnum.DohstgBridge
+                PostOfficeEnvironmentTypeEnum.DohstgBridge,
+                PostOfficeEnvironmentTypeEnum.HaadSupportCustom
             };
 
         public static HashSet<PostOfficeEnvironmentTypeEnum> ByObtatia =>

@@ -14,7 +14,8 @@ namespace Galvelin.Connectivity.Common.Entities
                     PostOfficeEnvironmentTypeEnum.DohSandbox,
                     PostOfficeEnvironmentTypeEnum.DohstgBridge,
                     PostOfficeEnvironmentTypeEnum.DohtstBridge,
-                    PostOfficeEnvironmentTypeEnum.DohdevBridge
+                    PostOfficeEnvironmentTypeEnum.DohdevBridge,
+                    PostOfficeEnvironmentTypeEnum.HaadSupportCustom
                 }
                 .OrderBy(x => x.GetOrderIndex())
                 .ToList();

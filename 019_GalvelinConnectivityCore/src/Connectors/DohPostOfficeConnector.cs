@@ -43,31 +43,31 @@ namespace Galvelin.Connectivity.Core.Connectors
         /// <returns>Instance of the <see cref="AddDrgResponse" /> object.</returns>
         public virtual AddDrgResponse AddDrgToEClaim(PostOfficeLogin login, AddDrgRequest requestSettings)
         {
-            ToLog("Start adding DRG to an e-claim file");
-            ToLogWithSerialization("Login : {0}", Level.Debug, login);
-            ToLogWithSerialization("RequestSettings : {0}", Level.Debug, requestSettings);
+            LoggerExtensions.ToLog("Start adding DRG to an e-claim file");
+            LoggerExtensions.ToLogWithSerialization("Login : {0}", Level.Debug, login);
+            LoggerExtensions.ToLogWithSerialization("RequestSettings : {0}", Level.Debug, requestSettings);
 
             // Null inputs are reported as WrongParameter responses instead of exceptions, so
             // callers check the reply code rather than catching.
             if (login == null)
             {
-                ToLog("Login is null!", Level.Error);
+                LoggerExtensions.ToLog("Login is null!", Level.Error);
 
                 return new AddDrgResponse(ShafafiyaReplyCodeEnum.WrongParameter, ERROR_LOGIN_IS_NULL);
             }
 
             if (requestSettings == null)
             {
-                ToLog("Add DRG request is null!", Level.Error);
+                LoggerExtensions.ToLog("Add DRG request is null!", Level.Error);
 
                 return new AddDrgResponse(ShafafiyaReplyCodeEnum.WrongParameter, ERROR_REQUEST_SETTINGS_IS_NULL);
             }
 
-            ToLog("Make a DRG request to Web Service...", Level.Debug);
+            LoggerExtensions.ToLog("Make a DRG request to Web Service...", Level.Debug);
 
             try
             {
-                ToLog("WebService method to add DRG to an e-claim file is executing.", Level.Debug);
+                LoggerExtensions.ToLog("WebService method to add DRG to an e-claim file is executing.", Level.Debug);
 
                 // A null reply from the web service is mapped to UnexpectedError so callers always
                 // get a response object, never null.
@@ -75,7 +75,7 @@ namespace Galvelin.Connectivity.Core.Connectors
             }
             catch (ExpectedPostOfficeTypeException ex)
             {
-                ToLog($"Caught an exception while creating a new instance of a web service: \n {ex}", Level.Error);
+                LoggerExtensions.ToLog($"Caught an exception while creating a new instance of a web service: \n {ex}", Level.Error);
 
                 return new AddDrgResponse(ShafafiyaReplyCodeEnum.WrongParameter, "Login Post Office Type is not related to expected PostOffice environment.");
             }

@@ -36,16 +36,16 @@ namespace Galvelin.Connectivity.Core.Connectors
 
         protected override IDohPostOfficeConnector CreateConnectorInstance(IConnectivitySettings settings)
         {
-            // The service is built once here; unlike the other builders, the factory below returns
-            // this same instance on every call.
-            IPostOfficeWebService ws;
+            // Like the other builders, the factory below builds a new service for every call, so
+            // parallel calls never share one service's address, credentials or channel.
+            Func<IPostOfficeWebService> ws;
             switch (this._apiVersion)
             {
                 case DohPostOfficeApiVersionEnum.V2:
-                    ws = new DohPostOfficeWebServiceV2(settings?.WebServiceSettings, this.HttpSecurityMode) {Timeout = this.Timeout};
+                    ws = () => new DohPostOfficeWebServiceV2(settings?.WebServiceSettings, this.HttpSecurityMode) {Timeout = this.Timeout};
                     break;
                 case DohPostOfficeApiVersionEnum.V3:
-                    ws = new DohPostOfficeWebServiceV3(settings?.WebServiceSettings, this.HttpSecurityMode) {Timeout = this.Timeout};;
+                    ws = () => new DohPostOfficeWebServiceV3(settings?.WebServiceSettings, this.HttpSecurityMode) {Timeout = this.Timeout};;
                     break;
                 default:
                     // Reached for enum values that have no case above, including values cast from
@@ -53,9 +53,7 @@ namespace Galvelin.Connectivity.Core.Connectors
                     throw new NotSupportedException($"API version '{this._apiVersion}' is not supported yet!");
             }
             
-            // Later SetTimeout or SetHttpSecurityMode calls do not affect this connector, as its
-            // service already exists.
-            return new DohPostOfficeConnector(settings, () => ws);
+            return new DohPostOfficeConnector(settings, ws);
         }
         
         /// <summary>

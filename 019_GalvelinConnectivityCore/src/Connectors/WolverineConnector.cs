@@ -28,16 +28,16 @@ namespace Galvelin.Connectivity.Core.Connectors
 
         private ValidationResult BuildResult(HttpResponseMessage responseMessage)
         {
-            ToLog("Check if web service return any result", Level.Debug);
+            LoggerExtensions.ToLog("Check if web service return any result", Level.Debug);
             // A null response yields a null result, not an error object, so callers of
             // ValidateTransaction must handle null.
             if (responseMessage == null)
             {
-                ToLog("Wolverine response is null", Level.Warn);
+                LoggerExtensions.ToLog("Wolverine response is null", Level.Warn);
                 return null;
             }
 
-            ToLog("Check validation result status code");
+            LoggerExtensions.ToLog("Check validation result status code");
             // An HTTP failure is reported as UnexpectedError with the HTTP status and reason
             // phrase, and the body is not read.
             if (!responseMessage.IsSuccessStatusCode)
@@ -49,7 +49,7 @@ namespace Galvelin.Connectivity.Core.Connectors
                 };
             }
 
-            ToLog("Read headers...", Level.Debug);
+            LoggerExtensions.ToLog("Read headers...", Level.Debug);
             var headers = responseMessage.Headers;
             var statusCodeHeaderValue = headers.FirstOrDefault(x => x.Key == "ValidationStatusCode").Value?.FirstOrDefault();
             var description = headers.FirstOrDefault(x => x.Key == "Description").Value?.FirstOrDefault();
@@ -57,16 +57,16 @@ namespace Galvelin.Connectivity.Core.Connectors
             // "ASCII"; an unknown name makes Encoding.GetEncoding throw.
             var encoding = headers.FirstOrDefault(x => x.Key == "Encoding").Value?.FirstOrDefault() ?? "ASCII";
 
-            ToLog($"Validation status code -> {statusCodeHeaderValue}");
-            ToLog($"Validation status description -> {description}");
-            ToLog($"Response encoding -> {encoding}");
+            LoggerExtensions.ToLog($"Validation status code -> {statusCodeHeaderValue}");
+            LoggerExtensions.ToLog($"Validation status description -> {description}");
+            LoggerExtensions.ToLog($"Response encoding -> {encoding}");
 
             // A missing or non-numeric status header counts as success, the same as "0", and the
             // body is then parsed for errors; for example "-2" returns code -2 with the
             // description and no error list.
             if (int.TryParse(statusCodeHeaderValue, out var statusCode) && statusCode != 0)
             {
-                ToLog("Status code is not success", Level.Info);
+                LoggerExtensions.ToLog("Status code is not success", Level.Info);
                 return new ValidationResult
                 {
                     Code = statusCode,
@@ -103,18 +103,18 @@ namespace Galvelin.Connectivity.Core.Connectors
         {
             transaction.ThrowIfNull("Transaction object is null.");
 
-            ToLog("Get transaction file content");
+            LoggerExtensions.ToLog("Get transaction file content");
             string transactionFileName = transaction.TransactionFileName;
             byte[] transactionFileContent = transaction.TransactionFileContent;
             
-            ToLog("Convert file content to string with ASCII encoding");
+            LoggerExtensions.ToLog("Convert file content to string with ASCII encoding");
             // The file is sent as ASCII text, so bytes above 127 do not survive the conversion.
             var referenceContent = Encoding.ASCII.GetString(transactionFileContent);
 
-            ToLog("Initiate Web Service instance");
+            LoggerExtensions.ToLog("Initiate Web Service instance");
             var webService = GetNewInstanceOfWebService();
 
-            ToLog("Call Web Service method");
+            LoggerExtensions.ToLog("Call Web Service method");
             var validationResult = webService.ValidateTransactionFile(transactionFileName, referenceContent);
 
             return BuildResult(validationResult);

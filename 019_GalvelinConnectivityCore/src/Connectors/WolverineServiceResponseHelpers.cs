@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using static Galvelin.Connectivity.Common.Extensions.LoggerExtensions;
+using Galvelin.Connectivity.Common.Extensions;
 
 namespace Galvelin.Connectivity.Core.Connectors
 {
@@ -21,7 +21,7 @@ namespace Galvelin.Connectivity.Core.Connectors
         /// <returns>Byte array of errors.</returns>
         public static byte[] GetBytes(IEnumerable<ValidationErrorMessage> errors, Encoding encoding)
         {
-            ToLog("Precondition of GetBytes for validation errors");
+            LoggerExtensions.ToLog("Precondition of GetBytes for validation errors");
             // A null collection returns null rather than empty bytes; encoding is checked only
             // after that, so null errors with null encoding do not throw.
             if (errors == null)
@@ -29,11 +29,11 @@ namespace Galvelin.Connectivity.Core.Connectors
                 return null;
             }
 
-            ToLog("Check encoding type");
+            LoggerExtensions.ToLog("Check encoding type");
             encoding.ThrowIfNull("Encoding is not provided.");
-            ToLog($"Encoding -> {encoding.EncodingName}");
+            LoggerExtensions.ToLog($"Encoding -> {encoding.EncodingName}");
 
-            ToLog("Encoding validation errors");
+            LoggerExtensions.ToLog("Encoding validation errors");
             var errorsAsJSON = JsonConvert.SerializeObject(errors);
             return encoding.GetBytes(errorsAsJSON);
         }
@@ -46,22 +46,22 @@ namespace Galvelin.Connectivity.Core.Connectors
         /// <returns>Validation errors list.</returns>
         public static IList<ValidationErrorMessage> GetValidationErrors(byte[] content, Encoding encoding)
         {
-            ToLog("Precondition of GetValidationErrors for validation errors");
+            LoggerExtensions.ToLog("Precondition of GetValidationErrors for validation errors");
             // A null content returns null before encoding is checked.
             if (content == null)
             {
                 return null;
             }
 
-            ToLog("Check encoding type");
+            LoggerExtensions.ToLog("Check encoding type");
             encoding.ThrowIfNull("Encoding is not provided.");
-            ToLog($"Encoding -> {encoding.EncodingName}");
+            LoggerExtensions.ToLog($"Encoding -> {encoding.EncodingName}");
 
-            ToLog("Decoding byte array to JSON string");
+            LoggerExtensions.ToLog("Decoding byte array to JSON string");
             var errorsAsJson = encoding.GetString(content);
-            ToLog("JSON -> \n " + errorsAsJson);
+            LoggerExtensions.ToLog("JSON -> \n " + errorsAsJson);
 
-            ToLog("Create anonymous type");
+            LoggerExtensions.ToLog("Create anonymous type");
             // This instance only supplies the shape for DeserializeAnonymousType; the values are
             // never used, and the property names must match the JSON keys the service sends.
             var anonymousTypeObject = new[]
@@ -80,12 +80,12 @@ namespace Galvelin.Connectivity.Core.Connectors
                 }
             };
 
-            ToLog("Convert JSON to errors list");
+            LoggerExtensions.ToLog("Convert JSON to errors list");
             // The JSON must be an array; a JSON "null" gives null and the Select below throws.
             var serializableObjectsList = JsonConvert.DeserializeAnonymousType(
                 errorsAsJson, anonymousTypeObject);
 
-            ToLog("Create validation errors messages list");
+            LoggerExtensions.ToLog("Create validation errors messages list");
             return serializableObjectsList
                 .Select(x => new ValidationErrorMessage(x.validationRuleId, x.errorType)
                     .WithDescription(x.errorDescription)

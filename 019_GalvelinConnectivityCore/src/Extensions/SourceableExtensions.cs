@@ -1,6 +1,7 @@
 using System;
 using Galvelin.Common.Extensions;
 using Galvelin.Common.Primitives;
+using Galvelin.Connect.Services;
 
 namespace Galvelin.Connectivity.Core.Extensions
 {

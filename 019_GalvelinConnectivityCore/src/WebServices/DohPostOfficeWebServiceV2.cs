@@ -49,6 +49,14 @@ namespace Galvelin.Connectivity.Core.WebServices
                 { PostOfficeEnvironmentTypeEnum.PreProductionAbroad, PTE_ABROAD_PROXY_URL },
                 { PostOfficeEnvironmentTypeEnum.PreProduction, PTE_URL },
                 { PostOfficeEnvironmentTypeEnum.GalvelinPreProduction, GALVELIN_PTE_URL },
+                // The DOH environments logins are made with (018's sets), production or test as
+                // their personal-profile addresses are.
+                { PostOfficeEnvironmentTypeEnum.Doh, PRODUCTION_URL },
+                { PostOfficeEnvironmentTypeEnum.DohSandbox, PRODUCTION_URL },
+                { PostOfficeEnvironmentTypeEnum.Uat, PTE_URL },
+                { PostOfficeEnvironmentTypeEnum.DohdevBridge, PTE_URL },
+                { PostOfficeEnvironmentTypeEnum.DohtstBridge, PTE_URL },
+                { PostOfficeEnvironmentTypeEnum.DohstgBridge, PTE_URL },
             };
 
         #endregion

@@ -44,7 +44,15 @@ namespace Galvelin.Connectivity.Core.WebServices
             { PostOfficeEnvironmentTypeEnum.ProductionProxy, ABROAD_PROXY_URL },
             { PostOfficeEnvironmentTypeEnum.PteProxy, PTE_ABROAD_PROXY_URL },
             { PostOfficeEnvironmentTypeEnum.Pte, PTE_URL },
-            { PostOfficeEnvironmentTypeEnum.GalveLinPte, GALVELIN_PTE_URL }
+            { PostOfficeEnvironmentTypeEnum.GalveLinPte, GALVELIN_PTE_URL },
+            // The DOH environments logins are made with (018's sets), production or test as
+            // their personal-profile addresses are.
+            { PostOfficeEnvironmentTypeEnum.Doh, PRODUCTION_URL },
+            { PostOfficeEnvironmentTypeEnum.DohSandbox, PRODUCTION_URL },
+            { PostOfficeEnvironmentTypeEnum.Uat, PTE_URL },
+            { PostOfficeEnvironmentTypeEnum.DohdevBridge, PTE_URL },
+            { PostOfficeEnvironmentTypeEnum.DohtstBridge, PTE_URL },
+            { PostOfficeEnvironmentTypeEnum.DohstgBridge, PTE_URL },
         };
 
         protected override IDictionary<PostOfficeEnvironmentTypeEnum, string> PredefinedUrls => _urls;

@@ -1,6 +1,6 @@
 using Galvelin.Connectivity.Core.WebServices;
 using Galvelin.Connectivity.Settings;
-using static Galvelin.Connectivity.Common.Extensions.LoggerExtensions;
+using Galvelin.Connectivity.Common.Extensions;
 
 namespace Galvelin.Connectivity.Core.Connectors.Wolverine
 {
@@ -25,7 +25,7 @@ namespace Galvelin.Connectivity.Core.Connectors.Wolverine
 
         protected override IWolverineConnector CreateConnectorInstance(IConnectivitySettings settings)
         {
-            ToLog("Create new instance of REST Wolverine web service", log4net.Core.Level.Debug);
+            LoggerExtensions.ToLog("Create new instance of REST Wolverine web service", log4net.Core.Level.Debug);
             // The lambda reads _serviceUrl and Timeout when each web service is created, not when
             // the connector is built, so later builder changes affect connectors already built.
             return new WolverineConnector(settings, 
@@ -42,7 +42,7 @@ namespace Galvelin.Connectivity.Core.Connectors.Wolverine
         /// <returns>Instance of <see cref="IWolverineConnectorBuilder" />.</returns>
         public IWolverineConnectorBuilder SetServiceUrl(string url)
         {
-            ToLog("Setup service URL -> " + url, log4net.Core.Level.Debug);
+            LoggerExtensions.ToLog("Setup service URL -> " + url, log4net.Core.Level.Debug);
             // No validation here; null or malformed URLs are passed through unchanged.
             _serviceUrl = url;
             return this;

@@ -1,6 +1,7 @@
 using System;
 using Galvelin.Connect.Aladdin.Services.Xml.Generators;
 using Galvelin.Connect.Aladdin.Services.Xml.Repositories;
+using Galvelin.Connect;
 using Galvelin.Connect.Entities;
 using Galvelin.Connect.Services.Obtatia;
 using Galvelin.Connect.Services.Obtatia.Repositories;

@@ -25,10 +25,9 @@ namespace Wolverine.Services
             {
                 LoggingService.Log.Warn($"Assembly '{assemblyName}' does not has any types. Check the name of the assembly.");
             }
-            // Every type that implements or derives from T is created with its public
-            // parameterless constructor. An abstract type or one without such a constructor makes
-            // Activator throw.
-            return new List<T>(allTypesInAssembly.Where(t => t.GetInterfaces().Contains(typeof(T)) || t.IsSubclassOf(typeof(T))).Select(t => (T)Activator.CreateInstance(t)));
+            // Every concrete type that implements or derives from T is created with its public
+            // parameterless constructor. A type without such a constructor makes Activator throw.
+            return new List<T>(allTypesInAssembly.Where(t => !t.IsAbstract && (t.GetInterfaces().Contains(typeof(T)) || t.IsSubclassOf(typeof(T)))).Select(t => (T)Activator.CreateInstance(t)));
         }
     }
 }

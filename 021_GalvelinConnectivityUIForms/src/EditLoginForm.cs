@@ -108,6 +108,14 @@ namespace Galvelin.Connectivity.UI.Forms
                 // exception leaves this handler.
                 OnSaveChanges?.Invoke();
 
+                // A login the view could not build is refused and the dialog stays open: handing
+                // null to the callback would delete the login being edited.
+                if (_presenter.UpdatedLogin == null)
+                {
+                    DialogResult = DialogResult.None;
+                    return;
+                }
+
                 if (_saveCallback != null)
                 {
                     LoggerExtensions.ToLog("Run saving callback", log4net.Core.Level.Debug);

@@ -66,7 +66,8 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Presenters
             var login = _view.GetUpdatedData();
             LoggerExtensions.ToLog("Save Login to the source", Level.Debug);
             // Skipped when no model was given; the login is still returned through UpdatedLogin.
-            _model?.Save(login);
+            // The login being edited (null when adding) is replaced, not kept beside its new form.
+            _model?.Update(_login, login);
             _login = login;
         }
 

@@ -25,8 +25,10 @@ namespace Galvelin.Tests.Connectivity
     public class DohPostOfficeConnectorTests : IDisposable
     {
         private static readonly DateTime Start = DateTime.Today.AddHours(9);
+        private readonly PostOfficeStore _store = new PostOfficeStore();
         private readonly SoapServer _server;
         private readonly string _url;
+        private readonly IConnectivitySettings _settings = new Galvelin.Connectivity.Settings.ConnectivitySettings();
         private readonly IDohPostOfficeConnector _connector;
 
         public DohPostOfficeConnectorTests()
@@ -36,16 +38,15 @@ namespace Galvelin.Tests.Connectivity
             var port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
 
-            var store = new PostOfficeStore();
-            store.AddAccount("provider", "secret", new[] { "MF1234" });
-            store.AddAccount("clinic", "other", new[] { "MF5678" });
-            store.AddAccount("payer", "paid", new[] { "A001" });
+            _store.AddAccount("provider", "secret", new[] { "MF1234" });
+            _store.AddAccount("clinic", "other", new[] { "MF5678" });
+            _store.AddAccount("payer", "paid", new[] { "A001" });
             _server = new SoapServer(port);
-            _server.Register(DohPostOffice.Path, new DohPostOffice(store));
+            _server.Register(DohPostOffice.Path, new DohPostOffice(_store));
             _server.Start();
             _url = _server.Url + DohPostOffice.Path;
 
-            _connector = new DohPostOfficeConnectorBuilder().BuildWithCustomConnectivitySettings(new Galvelin.Connectivity.Settings.ConnectivitySettings());
+            _connector = new DohPostOfficeConnectorBuilder().BuildWithCustomConnectivitySettings(_settings);
         }
 
         private PostOfficeLogin Login(string name, string password, string licence)
@@ -53,13 +54,13 @@ namespace Galvelin.Tests.Connectivity
             return new PostOfficeLogin(PostOfficeEnvironmentTypeEnum.HaadSupportCustom, name, password) { ResourceUrl = _url }.SetLicenses(licence);
         }
 
-        private static UploadingSettings GenerateClaimSubmission(string senderId, string fileName)
+        private static UploadingSettings GenerateClaimSubmission(string senderId, string fileName, int hoursAfterStart = 0)
         {
             var transaction = new ClaimSubmissionTransaction
             {
                 SenderId = senderId.ToSourceableString(),
                 ReceiverId = "A001".ToSourceableString(),
-                TransactionDate = Start.ToSourceableNullableDateTime(),
+                TransactionDate = Start.AddHours(hoursAfterStart).ToSourceableNullableDateTime(),
                 DispositionFlag = DispositionFlagEnum.Production.ToSourceableEnum(),
                 TransactionFileName = fileName
             };
@@ -149,6 +150,27 @@ namespace Galvelin.Tests.Connectivity
             Assert.All(responses, r => Assert.Equal(ShafafiyaReplyCodeEnum.Success, r.ResponseCode));
             var clinicFiles = _connector.SearchTransactions(logins[1], Search(SendingDirectionEnum.SentOnly, DownloadStatusEnum.New)).FoundedFiles;
             Assert.Equal(new[] { "MF5678_1", "MF5678_3", "MF5678_5", "MF5678_7" }, clinicFiles.Select(f => f.Name.Replace(".xml", string.Empty)).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void SearchOfAllTransactionsSplitsTheRangeWhileAPageComesBackFull()
+        {
+            var provider = Login("provider", "secret", "MF1234");
+            for (var i = 0; i < 5; i++)
+            {
+                Assert.True(_connector.UploadTransaction(provider, GenerateClaimSubmission("MF1234", "MF1234_" + i, i * 3)).IsSuccess);
+            }
+
+            _store.SearchLimit = 2;
+            _settings.SearchSettings.WebServiceLimitOfRecords = 2;
+
+            var search = Search(SendingDirectionEnum.SentOnly, DownloadStatusEnum.New);
+            var page = _connector.SearchTransactions(provider, search);
+            var all = _connector.SearchTransactions(provider, search, SearchingModeEnum.AllTransactionsFromDateRange);
+
+            Assert.Equal(2, page.FoundedFiles.Count);
+            Assert.Equal(ShafafiyaReplyCodeEnum.Success, all.ResponseCode);
+            Assert.Equal(Enumerable.Range(0, 5).Select(i => Start.AddHours(i * 3)), all.FoundedFiles.Select(f => f.TransactionDate));
         }
 
         public void Dispose()

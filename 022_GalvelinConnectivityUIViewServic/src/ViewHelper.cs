@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Galvelin.Common.Extensions;
 using Galvelin.Connect;
-using Galvelin.Connectivity.Settings;
+using Galvelin.Connectivity.Core.Settings;
 
 namespace Galvelin.Connectivity.UI.ViewServiceLayer
 {

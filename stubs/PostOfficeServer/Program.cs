@@ -9,13 +9,17 @@ namespace PostOfficeServer
     {
         /// <summary>
         /// PostOfficeServer.exe --port N --account LOGIN:PASSWORD[:LICENSE,LICENSE...] [--account ...]
-        /// Prints "Listening on URL" (the server's root; the DOH web service is at URL + DohPostOffice.Path)
-        /// and serves until its standard input closes. Files are kept in memory for the run.
+        /// Prints "Listening on URL" (the server's root; the DOH web service is at URL + DohPostOffice.Path,
+        /// the KSA and DHPO post offices, member registration and the DoH personal profile at the paths
+        /// of TempuriPostOffice, MemberRegistration and PersonalProfileService) and serves until its
+        /// standard input closes. Files are kept in memory for the run, each post office its own.
         /// </summary>
         public static int Main(string[] args)
         {
             var port = 0;
             var store = new PostOfficeStore();
+            var ksaStore = new PostOfficeStore();
+            var dhpoStore = new PostOfficeStore();
             for (var i = 0; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--port")
@@ -26,7 +30,10 @@ namespace PostOfficeServer
                 {
                     var parts = args[i + 1].Split(new[] { ':' }, 3);
                     var licenses = parts.Length > 2 ? parts[2].Split(',').Select(x => x.Trim()).Where(x => x.Length > 0) : Enumerable.Empty<string>();
-                    store.AddAccount(parts[0], parts.Length > 1 ? parts[1] : string.Empty, licenses);
+                    foreach (var postOffice in new[] { store, ksaStore, dhpoStore })
+                    {
+                        postOffice.AddAccount(parts[0], parts.Length > 1 ? parts[1] : string.Empty, licenses);
+                    }
                 }
             }
 
@@ -39,6 +46,10 @@ namespace PostOfficeServer
             using (var server = new SoapServer(port))
             {
                 server.Register(DohPostOffice.Path, new DohPostOffice(store));
+                server.Register(TempuriPostOffice.KsaPath, TempuriPostOffice.Ksa(ksaStore));
+                server.Register(TempuriPostOffice.DhpoPath, TempuriPostOffice.Dhpo(dhpoStore));
+                server.Register(MemberRegistration.Path, new MemberRegistration(dhpoStore));
+                server.Register(PersonalProfileService.Path, new PersonalProfileService(PersonalProfileService.DefaultDataFile));
                 server.Start();
                 Console.WriteLine("Listening on " + server.Url);
                 Console.Out.Flush();

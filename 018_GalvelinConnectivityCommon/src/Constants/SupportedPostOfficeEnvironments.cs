@@ -22,7 +22,8 @@ namespace Galvelin.Connectivity.Common.Constants
             {
                 PostOfficeEnvironmentTypeEnum.ObtatiaProduction,
                 PostOfficeEnvironmentTypeEnum.ObtatiaUat,
-                PostOfficeEnvironmentTypeEnum.ObtatiaDevelopment
+                PostOfficeEnvironmentTypeEnum.ObtatiaDevelopment,
+                PostOfficeEnvironmentTypeEnum.OrdinarySupportCustom
             };
 
         public static HashSet<PostOfficeEnvironmentTypeEnum> ByKsa =>
@@ -31,7 +32,8 @@ namespace Galvelin.Connectivity.Common.Constants
                 PostOfficeEnvironmentTypeEnum.KsaCitcProduction,
                 PostOfficeEnvironmentTypeEnum.KsaUatSama,
                 PostOfficeEnvironmentTypeEnum.KsaUatSlgHsb,
-                PostOfficeEnvironmentTypeEnum.KsaUatSlgMoh
+                PostOfficeEnvironmentTypeEnum.KsaUatSlgMoh,
+                PostOfficeEnvironmentTypeEnum.KsaSupportCustom
             };
     }
 }

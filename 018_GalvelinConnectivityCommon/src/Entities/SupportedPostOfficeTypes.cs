@@ -25,7 +25,8 @@ namespace Galvelin.Connectivity.Common.Entities
                 {
                     PostOfficeEnvironmentTypeEnum.ObtatiaProduction,
                     PostOfficeEnvironmentTypeEnum.ObtatiaUat,
-                    PostOfficeEnvironmentTypeEnum.ObtatiaDevelopment
+                    PostOfficeEnvironmentTypeEnum.ObtatiaDevelopment,
+                    PostOfficeEnvironmentTypeEnum.OrdinarySupportCustom
                 }
                 .OrderBy(x => x.GetOrderIndex())
                 .ToList();

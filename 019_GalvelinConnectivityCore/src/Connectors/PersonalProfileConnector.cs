@@ -22,7 +22,6 @@ using Galvelin.Connectivity.Settings;
 using Galvelin.Common;
 using Galvelin.Common.Extensions;
 using log4net.Core;
-using StringExtensions = Galvelin.Connect.Services.Extensions.StringExtensions;
 
 namespace Galvelin.Connectivity.Core.Connectors
 {
@@ -85,6 +84,7 @@ namespace Galvelin.Connectivity.Core.Connectors
             var result = new PersonalProfileTransactionData
             {
                 OriginalPostOfficeTransaction = originalTransaction,
+                PersonalProfileDataBatch = new PersonalProfileDataBatch()
             };
 
             if (originalTransaction == null)

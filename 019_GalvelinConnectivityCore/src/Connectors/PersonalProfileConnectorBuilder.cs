@@ -40,8 +40,8 @@ namespace Galvelin.Connectivity.Core.Connectors
 
         private DateTime CalculateArabianTimeNow()
         {
-            // Throws TimeZoneNotFoundException on machines that lack this Windows time zone id.
-            var arabianTimeZoneInfo = TimeZoneInfo.FindSystemTimeZoneById("Arabian Standard Time");
+            // The UAE zone under its Windows id, or its IANA id where Windows ids are unknown.
+            var arabianTimeZoneInfo = DateTimeZones.UAE_TIME_ZONE;
             return DateTime.UtcNow.FromUtcToLocalDateTime(arabianTimeZoneInfo);
         }
 

@@ -6,9 +6,7 @@ using Galvelin.Common.Templates;
 using Galvelin.Connect;
 using Galvelin.Connectivity.Common.Entities;
 using Galvelin.Connectivity.Common.Extensions;
-using Galvelin.Connectivity.Common.Helpers;
 using Galvelin.Connectivity.Core.Entities;
-using Galvelin.Connectivity.Core.Entities.Enums;
 using Galvelin.Connectivity.Core.Exceptions;
 using Galvelin.Connectivity.Core.KsaWebService;
 using Galvelin.Connectivity.Core.Parsers;
@@ -22,7 +20,7 @@ namespace Galvelin.Connectivity.Core.WebServices
     /// Client for the KSA claim-exchange SOAP service; mirrors the DoH v3 client except for upload
     /// outputs and the unsupported calls.
     /// </summary>
-    internal class KsaPostOfficeWebService : BasePostOfficeWebService
+    internal class KsaPostOfficeWebService : BasePostOfficeWebService, IPostOfficeWebService
     {
         #region Constants
 
@@ -41,7 +39,12 @@ namespace Galvelin.Connectivity.Core.WebServices
         {
             { PostOfficeEnvironmentTypeEnum.KsaProduction, PRODUCTION_URL },
             { PostOfficeEnvironmentTypeEnum.KsaPte, PTE_URL },
-            { PostOfficeEnvironmentTypeEnum.KsaGalveLinPte, GALVELIN_TEST_URL }
+            { PostOfficeEnvironmentTypeEnum.KsaGalveLinPte, GALVELIN_TEST_URL },
+            // The KSA environments logins are made with (018's sets): production or test.
+            { PostOfficeEnvironmentTypeEnum.KsaCitcProduction, PRODUCTION_URL },
+            { PostOfficeEnvironmentTypeEnum.KsaUatSama, PTE_URL },
+            { PostOfficeEnvironmentTypeEnum.KsaUatSlgHsb, PTE_URL },
+            { PostOfficeEnvironmentTypeEnum.KsaUatSlgMoh, PTE_URL }
         };
 
         protected override IDictionary<PostOfficeEnvironmentTypeEnum, string> PredefinedUrls => _urls;

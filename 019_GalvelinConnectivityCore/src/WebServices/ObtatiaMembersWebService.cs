@@ -5,6 +5,7 @@ using log4net.Core;
 using Galvelin.Common.Extensions;
 using Galvelin.Connect;
 using Galvelin.Connectivity.Settings;
+using Galvelin.Connectivity.Common.Extensions;
 using ObtatiaMembersWebServiceClient = Galvelin.Connectivity.Core.ObtatiaMembersWebServiceClient;
 using Galvelin.Connectivity.Core.WebServices.Static;
 using Galvelin.Connectivity.Core.Entities;
@@ -22,7 +23,11 @@ namespace Galvelin.Connectivity.Core.WebServices
             new Dictionary<PostOfficeEnvironmentTypeEnum, string>()
             {
                 { PostOfficeEnvironmentTypeEnum.Prd, PRODUCTION_URL },
-                { PostOfficeEnvironmentTypeEnum.Pte, PTE_URL }
+                { PostOfficeEnvironmentTypeEnum.Pte, PTE_URL },
+                // The OBTATIA environments logins are made with (018's sets): production or test.
+                { PostOfficeEnvironmentTypeEnum.ObtatiaProduction, PRODUCTION_URL },
+                { PostOfficeEnvironmentTypeEnum.ObtatiaUat, PTE_URL },
+                { PostOfficeEnvironmentTypeEnum.ObtatiaDevelopment, PTE_URL }
             };
         /// <summary>
         /// Maps each predefined environment, production or test, to its endpoint URL.

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
-using Galvelin.Common.Enums;
 using Galvelin.Common.Extensions;
 using Galvelin.Common.Templates;
 using Galvelin.Connect;
-using Galvelin.Connect.Obtatia.Enums;
 using Galvelin.Connectivity.Common.Entities;
 using Galvelin.Connectivity.Common.Extensions;
 using Galvelin.Connectivity.Core.DhpoServiceReference;
@@ -14,7 +12,7 @@ using Galvelin.Connectivity.Core.Exceptions;
 using Galvelin.Connectivity.Core.Parsers;
 using Galvelin.Connectivity.Core.WebServices.Static;
 using Galvelin.Connectivity.Settings;
-using WebserviceErrorEnum = Galvelin.Connectivity.Common.Enums.ShafafiyaReplyCodeEnum;
+using WebserviceErrorEnum = Galvelin.Connectivity.Core.ShafafiyaReplyCodeEnum;
 using PostOfficeEnvironmentTypeEnum = Galvelin.Connect.PostOfficeEnvironmentTypeEnum;
 
 namespace Galvelin.Connectivity.Core.WebServices
@@ -46,6 +44,10 @@ namespace Galvelin.Connectivity.Core.WebServices
             {
                 { PostOfficeEnvironmentTypeEnum.DhpoProduction, PRODUCTION_URL },
                 { PostOfficeEnvironmentTypeEnum.DhpoPreProduction, PTE_URL },
+                // The OBTATIA environments logins are made with (018's sets): production or test.
+                { PostOfficeEnvironmentTypeEnum.ObtatiaProduction, PRODUCTION_URL },
+                { PostOfficeEnvironmentTypeEnum.ObtatiaUat, PTE_URL },
+                { PostOfficeEnvironmentTypeEnum.ObtatiaDevelopment, PTE_URL },
             };
 
         #endregion
@@ -114,17 +116,17 @@ namespace Galvelin.Connectivity.Core.WebServices
                 var response = InvokeWebRequest(() =>
                 {
                     String fileContet;
-                    // Pre-authorization is sent as -1 instead of its enum value; every other
-                    // transaction type is sent as its integer value.
+                    // No transaction type (None) is sent as -1, meaning all types; the other
+                    // types are sent as their integer value.
                     var status = _webServiceClient.SearchTransactions(LoginName, Password,
                         (int)requestSettings.Direction,
                         requestSettings.CallerLicenses,
                         requestSettings.ePartner,
-                        (requestSettings.TransactionID != TransactionTypeEnum.PreAuthorization ? (int)requestSettings.TransactionID : -1),
+                        (requestSettings.TransactionID != TransactionTypeEnum.None ? (int)requestSettings.TransactionID : -1),
                         (int)requestSettings.TransactionStatus,
                         requestSettings.TransactionFileName,
-                        requestSettings.TransactionFromDate.ToFormattedString(),
-                        requestSettings.TransactionToDate.ToFormattedString(),
+                        requestSettings.TransactionFromDate.ToFormattedString("dd/MM/yyyy HH:mm:ss"),
+                        requestSettings.TransactionToDate.ToFormattedString("dd/MM/yyyy HH:mm:ss"),
                         requestSettings.MinRecordCount,
                         requestSettings.MaxRecordCount,
                         out fileContet,

@@ -3,6 +3,7 @@ using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using Galvelin.Common.Extensions;
+using Galvelin.Connect.Services;
 using Galvelin.Connectivity.Common.Extensions;
 using Galvelin.Connectivity.Core.Entities;
 using Galvelin.Connectivity.Core.WebServices.Static;

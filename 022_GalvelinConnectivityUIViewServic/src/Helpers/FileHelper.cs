@@ -18,11 +18,9 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Helpers
         public static string ConvertExcelFileName(string fileName, PostOfficeEnvironmentTypeEnum postOfficeEnvironmentType)
         {
             // Excel names keep their extension before the new one is added; other names lose it
-            // first, so a.txt becomes a plus the CSV or ZIP suffix. Both lose any folder, as the
-            // view asks for reports by bare file name.
+            // first, so a.txt becomes a plus the CSV or ZIP suffix.
             if (Path.GetExtension(fileName)?.ToUpper() == ".XLS" || Path.GetExtension(fileName)?.ToUpper() == ".XLSX")
             {
-                fileName = Path.GetFileName(fileName);
                 fileName = postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.Csv ? fileName.GetCsvFileName() : fileName.GetZipFileName();
                 return fileName;
             }
@@ -38,7 +36,7 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Helpers
 
             // A unique name is chosen so an existing report is not overwritten; the name actually
             // written is returned.
-            var fName = FileManager.GetUniqueFileName(fileName);
+            var fName = fileName.GetUniqueFileName();
             using (FileStream fs = File.Create(fName))
             {
                 fs.Write(fileContent, 0, fileContent.Length);

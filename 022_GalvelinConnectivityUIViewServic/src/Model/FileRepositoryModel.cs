@@ -1,7 +1,8 @@
 using Galvelin.Common.Extensions;
-using Galvelin.Connectivity.Common.Extensions;
-using Galvelin.Connectivity.Settings;
-using Galvelin.Connectivity.Common.Entities;
+using Galvelin.Connectivity.Core.Base;
+using Galvelin.Connectivity.Core.Settings;
+using Galvelin.Connectivity.Core.Settings.Logins;
+using Galvelin.Connectivity.Core.Settings.Storage;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Extensions;
 using log4net.Core;
 

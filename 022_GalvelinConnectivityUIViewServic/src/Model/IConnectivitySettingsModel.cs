@@ -1,5 +1,5 @@
-using Galvelin.Connectivity.Settings;
-using Galvelin.Connectivity.Common.Entities;
+using Galvelin.Connectivity.Core.Settings;
+using Galvelin.Connectivity.Core.Settings.Logins;
 
 namespace Galvelin.Connectivity.UI.ViewServiceLayer.Model
 {

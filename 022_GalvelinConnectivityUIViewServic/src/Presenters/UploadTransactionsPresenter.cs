@@ -12,15 +12,14 @@ using Galvelin.Connect;
 using Galvelin.Connect.Entities;
 using Galvelin.Connect.Services.Repositories;
 using Galvelin.Connect.Services.Repositories.Csv;
-using Galvelin.Connect.Services.Repositories.Xml.Generators;
 using Galvelin.Connect.Transactions;
-using Galvelin.Connectivity.Core.Connectors;
-using Galvelin.Connectivity.Core.Entities;
+using Galvelin.Connectivity.Connectors.PostOffice.Soap.PostOffices;
+using Galvelin.Connectivity.Connectors.PostOffice.Soap.WebServices.Entities;
 using Galvelin.Connectivity.UI.ViewServiceLayer.ViewModel;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Views;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Resources;
 using Galvelin.Connect.Services.Extensions;
-using PostOfficeLogin = Galvelin.Connectivity.Common.Entities.PostOfficeLogin;
+using PostOfficeLogin = Galvelin.Connectivity.Core.Settings.Logins.PostOfficeLogin;
 
 namespace Galvelin.Connectivity.UI.ViewServiceLayer.Presenters
 {
@@ -29,7 +28,7 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Presenters
     {
         private readonly IUploadTransactionsView _view;
         private readonly IValidationReportCsvRepository _validationReportCsvRepository;
-        private readonly IXmlGeneratorFactory _transactionGeneratorFactory;
+        private readonly ITransactionGeneratorFactory _transactionGeneratorFactory;
         private readonly IPostOfficeConnector _postOfficeConnector;
         private readonly IList<PostOfficeTransaction> _transactions;
         private readonly IList<PostOfficeLogin> _logins;
@@ -43,7 +42,7 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Presenters
         /// <param name="logins">The collection of the user's logins</param>
         public UploadTransactionsPresenter(IUploadTransactionsView view,
             IValidationReportCsvRepository validationReportCsvRepository,
-            IXmlGeneratorFactory transactionGeneratorFactory,
+            ITransactionGeneratorFactory transactionGeneratorFactory,
             IPostOfficeConnector postOfficeConnector,
             IList<PostOfficeTransaction> transactions,
             IList<PostOfficeLogin> logins)

@@ -1,5 +1,5 @@
 using System;
-using Galvelin.Connectivity.Settings;
+using Galvelin.Connectivity.Core.Settings;
 
 namespace Galvelin.Connectivity.UI.ViewServiceLayer.Views
 {

@@ -1,0 +1,7 @@
+namespace Galvelin.Common.Licensing.Services.Contracts
+{
+    public interface ILicensingWebServiceFactory
+    {
+        ILicensingWebService CreateLicensingWebService();
+    }
+}

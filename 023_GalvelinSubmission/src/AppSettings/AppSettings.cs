@@ -5,6 +5,7 @@ using Galvelin.Submission.Entities;
 namespace Galvelin.Submission.AppSettings
 {
     using Newtonsoft.Json;
+    using Properties = Galvelin.Submission.AppSettings;
 
     /// <summary>
     /// Wraps the settings generated into the Settings.Default file.

@@ -11,7 +11,8 @@ namespace Galvelin.Submission.AppSettings {
         
         public override global::System.Configuration.SettingsContext Context {
             get {
-                if (_applicationNameInitialized) {
+                // Mono's base constructor reads Context before defaultInstance is set.
+                if (_applicationNameInitialized || defaultInstance == null) {
                     return base.Context;
                 }
                 lock (Locker) {

@@ -11,9 +11,9 @@ using Galvelin.Common.Templates;
 using Galvelin.Common.UI.WinForms.Helpers;
 using Galvelin.Connect;
 using Galvelin.Connect.Entities;
-using Galvelin.Connectivity.Core.Base;
-using Galvelin.Connectivity.Core.Base.Extensions;
-using Galvelin.Connectivity.Core.Settings.Logins;
+using Galvelin.Connectivity.Common.Extensions;
+using Galvelin.Connectivity.Common.Entities;
+using Galvelin.Connectivity.UI.ViewServiceLayer;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Exceptions;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Model;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Presenters;
@@ -107,6 +107,14 @@ namespace Galvelin.Connectivity.UI.Forms
                 // _presenter.UpdatedLogin. Only LoginExistsException is caught; any other
                 // exception leaves this handler.
                 OnSaveChanges?.Invoke();
+
+                // A login the view could not build is refused and the dialog stays open: handing
+                // null to the callback would delete the login being edited.
+                if (_presenter.UpdatedLogin == null)
+                {
+                    DialogResult = DialogResult.None;
+                    return;
+                }
 
                 if (_saveCallback != null)
                 {
@@ -250,8 +258,8 @@ namespace Galvelin.Connectivity.UI.Forms
         }
 
         /// <summary>
-        /// Returns null when the input is rejected with LoginException, so callers must handle
-        /// null.
+        /// Returns null when the input is rejected with LoginException or with the ArgumentException
+        /// Login throws for a blank name or password or a bad URL, so callers must handle null.
         /// </summary>
         public PostOfficeLogin GetUpdatedData()
         {
@@ -277,7 +285,7 @@ namespace Galvelin.Connectivity.UI.Forms
 
                 return login;
             }
-            catch (Core.Settings.Exceptions.LoginException ex)
+            catch (Exception ex) when (ex is Common.Exceptions.LoginException || ex is ArgumentException)
             {
                 LoggerExtensions.ToLog($"Exception occured when new login creating process. Details: {ex}", log4net.Core.Level.Warn);
                 return null;

@@ -10,11 +10,9 @@ using DevExpress.XtraGrid.Views.Grid;
 
 using Galvelin.Common.UI.WinForms.Helpers;
 using Galvelin.Connect;
-using Galvelin.Connectivity.Core.Base;
-using Galvelin.Connectivity.Core.Settings;
-using Galvelin.Connectivity.Core.Settings.Logins;
-using Galvelin.Connectivity.Core.Settings.Storage;
-using Galvelin.Connectivity.Settings.Storage.File.Xml;
+using Galvelin.Connectivity.Common.Extensions;
+using Galvelin.Connectivity.Settings;
+using Galvelin.Connectivity.Common.Entities;
 using Galvelin.Connectivity.UI.ViewServiceLayer;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Model;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Presenters;
@@ -194,6 +192,9 @@ namespace Galvelin.Connectivity.UI.Forms {
 
         private void LblDeleteLogin_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
             var login               = GetSelectedLogin();
+            if (login == null) {
+                return;
+            }
 
             // Confirmation on deleting login.
             var deleteConfirmation  = MessageDialog.ShowQuestionMessage($"Are you sure you want to delete login '{login.Name}'?", 

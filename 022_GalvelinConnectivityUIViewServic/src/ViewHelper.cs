@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Galvelin.Common.Extensions;
 using Galvelin.Connect;
-using Galvelin.Connectivity.Core.Settings;
+using Galvelin.Connectivity.Settings;
 
 namespace Galvelin.Connectivity.UI.ViewServiceLayer
 {

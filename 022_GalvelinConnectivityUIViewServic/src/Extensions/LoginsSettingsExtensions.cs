@@ -1,6 +1,6 @@
-using Galvelin.Connectivity.Core.Base;
-using Galvelin.Connectivity.Core.Settings;
-using Galvelin.Connectivity.Core.Settings.Logins;
+using Galvelin.Connectivity.Common.Extensions;
+using Galvelin.Connectivity.Settings;
+using Galvelin.Connectivity.Common.Entities;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Exceptions;
 using log4net.Core;
 

@@ -18,9 +18,11 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Helpers
         public static string ConvertExcelFileName(string fileName, PostOfficeEnvironmentTypeEnum postOfficeEnvironmentType)
         {
             // Excel names keep their extension before the new one is added; other names lose it
-            // first, so a.txt becomes a plus the CSV or ZIP suffix.
+            // first, so a.txt becomes a plus the CSV or ZIP suffix. Both lose any folder, as the
+            // view asks for reports by bare file name.
             if (Path.GetExtension(fileName)?.ToUpper() == ".XLS" || Path.GetExtension(fileName)?.ToUpper() == ".XLSX")
             {
+                fileName = Path.GetFileName(fileName);
                 fileName = postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.Csv ? fileName.GetCsvFileName() : fileName.GetZipFileName();
                 return fileName;
             }
@@ -36,7 +38,7 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Helpers
 
             // A unique name is chosen so an existing report is not overwritten; the name actually
             // written is returned.
-            var fName = fileName.GetUniqueFileName();
+            var fName = FileManager.GetUniqueFileName(fileName);
             using (FileStream fs = File.Create(fName))
             {
                 fs.Write(fileContent, 0, fileContent.Length);

@@ -1,8 +1,7 @@
 using Galvelin.Common.Extensions;
-using Galvelin.Connectivity.Core.Base;
-using Galvelin.Connectivity.Core.Settings;
-using Galvelin.Connectivity.Core.Settings.Logins;
-using Galvelin.Connectivity.Core.Settings.Storage;
+using Galvelin.Connectivity.Common.Extensions;
+using Galvelin.Connectivity.Settings;
+using Galvelin.Connectivity.Common.Entities;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Extensions;
 using log4net.Core;
 

@@ -4,8 +4,8 @@ using System.Linq;
 using Falcon.Shafafiya;
 using Galvelin.Common.Extensions;
 using Galvelin.Common.Templates;
-using Galvelin.Connectivity.Core.Base;
-using Galvelin.Connectivity.Core.Settings.Logins;
+using Galvelin.Connectivity.Common.Extensions;
+using Galvelin.Connectivity.Common.Entities;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Model;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Views;
 using log4net.Core;
@@ -66,7 +66,8 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Presenters
             var login = _view.GetUpdatedData();
             LoggerExtensions.ToLog("Save Login to the source", Level.Debug);
             // Skipped when no model was given; the login is still returned through UpdatedLogin.
-            _model?.Save(login);
+            // The login being edited (null when adding) is replaced, not kept beside its new form.
+            _model?.Update(_login, login);
             _login = login;
         }
 

@@ -1,8 +1,8 @@
 using System;
 using Galvelin.Common.Extensions;
-using Galvelin.Connectivity.Core.Base;
-using Galvelin.Connectivity.Core.Settings;
-using Galvelin.Connectivity.Core.Settings.Logins;
+using Galvelin.Connectivity.Common.Extensions;
+using Galvelin.Connectivity.Settings;
+using Galvelin.Connectivity.Common.Entities;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Extensions;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Model;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Views;

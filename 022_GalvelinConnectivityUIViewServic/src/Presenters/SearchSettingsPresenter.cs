@@ -1,7 +1,7 @@
 using System;
 using Galvelin.Common.Extensions;
-using Galvelin.Connectivity.Core.Base;
-using Galvelin.Connectivity.Core.Settings;
+using Galvelin.Connectivity.Common.Extensions;
+using Galvelin.Connectivity.Settings;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Model;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Views;
 using log4net.Core;

@@ -12,14 +12,15 @@ using Galvelin.Connect;
 using Galvelin.Connect.Entities;
 using Galvelin.Connect.Services.Repositories;
 using Galvelin.Connect.Services.Repositories.Csv;
+using Galvelin.Connect.Services.Repositories.Xml.Generators;
 using Galvelin.Connect.Transactions;
-using Galvelin.Connectivity.Connectors.PostOffice.Soap.PostOffices;
-using Galvelin.Connectivity.Connectors.PostOffice.Soap.WebServices.Entities;
+using Galvelin.Connectivity.Core.Connectors;
+using Galvelin.Connectivity.Core.Entities;
 using Galvelin.Connectivity.UI.ViewServiceLayer.ViewModel;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Views;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Resources;
 using Galvelin.Connect.Services.Extensions;
-using PostOfficeLogin = Galvelin.Connectivity.Core.Settings.Logins.PostOfficeLogin;
+using PostOfficeLogin = Galvelin.Connectivity.Common.Entities.PostOfficeLogin;
 
 namespace Galvelin.Connectivity.UI.ViewServiceLayer.Presenters
 {
@@ -28,7 +29,7 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Presenters
     {
         private readonly IUploadTransactionsView _view;
         private readonly IValidationReportCsvRepository _validationReportCsvRepository;
-        private readonly ITransactionGeneratorFactory _transactionGeneratorFactory;
+        private readonly IXmlGeneratorFactory _transactionGeneratorFactory;
         private readonly IPostOfficeConnector _postOfficeConnector;
         private readonly IList<PostOfficeTransaction> _transactions;
         private readonly IList<PostOfficeLogin> _logins;
@@ -42,7 +43,7 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Presenters
         /// <param name="logins">The collection of the user's logins</param>
         public UploadTransactionsPresenter(IUploadTransactionsView view,
             IValidationReportCsvRepository validationReportCsvRepository,
-            ITransactionGeneratorFactory transactionGeneratorFactory,
+            IXmlGeneratorFactory transactionGeneratorFactory,
             IPostOfficeConnector postOfficeConnector,
             IList<PostOfficeTransaction> transactions,
             IList<PostOfficeLogin> logins)

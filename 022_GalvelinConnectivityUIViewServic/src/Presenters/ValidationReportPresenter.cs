@@ -3,7 +3,6 @@ using System.Linq;
 using System.IO;
 using Galvelin.Connect;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Model;
-using Galvelin.Connectivity.UI.ViewServiceLayer.Properties;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Resources;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Views;
 

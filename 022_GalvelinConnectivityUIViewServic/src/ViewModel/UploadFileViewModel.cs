@@ -1,9 +1,9 @@
 using System;
 using Galvelin.Connect;
-using Galvelin.Connectivity.Connectors.PostOffice.Soap.WebServices.Entities;
+using Galvelin.Connectivity.Core.Entities;
 using Galvelin.Connectivity.Core.Connectors;
-using Galvelin.Connectivity.Core.Settings.Logins;
-using PayerReplyCodeEnum = Galvelin.Connectivity.Core.Connectors.ShafafiyaReplyCodeEnum;
+using Galvelin.Connectivity.Common.Entities;
+using PayerReplyCodeEnum = Galvelin.Connectivity.Core.ShafafiyaReplyCodeEnum;
 
 namespace Galvelin.Connectivity.UI.ViewServiceLayer.ViewModel
 {

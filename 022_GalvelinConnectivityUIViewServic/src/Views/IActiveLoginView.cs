@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Galvelin.Connect;
-using Galvelin.Connectivity.Core.Settings.Logins;
+using Galvelin.Connectivity.Common.Entities;
 
 namespace Galvelin.Connectivity.UI.ViewServiceLayer.Views
 {

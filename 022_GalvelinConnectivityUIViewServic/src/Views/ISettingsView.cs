@@ -1,5 +1,5 @@
 using System;
-using Galvelin.Connectivity.Core.Settings;
+using Galvelin.Connectivity.Settings;
 
 namespace Galvelin.Connectivity.UI.ViewServiceLayer.Views
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Galvelin.Connect;
 using Galvelin.Connect.Transactions;
-using Galvelin.Connectivity.Connectors.PostOffice.Soap.WebServices.Entities;
+using Galvelin.Connectivity.Core.Entities;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Model;
 using Galvelin.Connectivity.UI.ViewServiceLayer.ViewModel;
 
@@ -69,7 +69,7 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Views
         /// <summary>
         /// fileId is null when the error does not belong to a single file.
         /// </summary>
-        void ShowUnexpectedErrorMessage(Exception ex, int? fileId);
+        void ShowUnexpectedErrorMessage(Exception ex, int? fileId = null);
 
         /// <summary>
         /// header defaults to "Error".

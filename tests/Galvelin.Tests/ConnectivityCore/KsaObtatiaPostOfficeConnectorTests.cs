@@ -50,7 +50,7 @@ namespace Galvelin.Tests.ConnectivityCore
 
         private static IConnectivitySettings Settings()
         {
-            var settings = new Connectivity.Settings.ConnectivitySettings();
+            var settings = new Galvelin.Connectivity.Settings.ConnectivitySettings();
             settings.ProxySettings.SetNoProxy();
             return settings;
         }

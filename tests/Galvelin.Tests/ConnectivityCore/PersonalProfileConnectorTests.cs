@@ -64,7 +64,7 @@ namespace Galvelin.Tests.ConnectivityCore
         [Fact]
         public void PersonRegisterGetsTheServiceNamesForAKnownIdAndAnErrorForAnUnknownOne()
         {
-            var settings = new Connectivity.Settings.ConnectivitySettings();
+            var settings = new Galvelin.Connectivity.Settings.ConnectivitySettings();
             settings.ProxySettings.SetNoProxy();
             var connector = new PersonalProfileConnectorBuilder().BuildWithCustomConnectivitySettings(settings);
             var login = new PersonalProfileLogin(PostOfficeEnvironmentTypeEnum.Doh, new PersonalProfileSettings { Login = "pp-user", Password = "pp-secret" })

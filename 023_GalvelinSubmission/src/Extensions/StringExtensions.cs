@@ -4,6 +4,7 @@ using System.Text.RegularExpressions;
 using Galvelin.Common.Extensions;
 using Galvelin.Common.Primitives;
 using Galvelin.Common.Templates;
+using Galvelin.Connect.Services;
 
 namespace Galvelin.Submission.Extensions
 {

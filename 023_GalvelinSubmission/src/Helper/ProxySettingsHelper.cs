@@ -3,6 +3,7 @@ using Galvelin.Common.Templates;
 using Galvelin.Submission.Entities;
 using Galvelin.Submission.UI.PostOfficeLogins;
 using Newtonsoft.Json;
+using ProxySettings = Galvelin.Submission.Entities.ProxySettings;
 
 namespace Galvelin.Submission.Helper
 {

@@ -57,7 +57,7 @@ namespace Galvelin.Submission.Helper
                     result = new RemittanceAdviceTransaction();
                     break;
                 case SubTransactionTypeEnum.DohPersonRegister:
-                    result = new PersonRegisterTransaction();
+                    result = new Connect.Transactions.Haad.PersonRegisterTransaction();
                     break;
                 // The PRIROTIA variant builds the same transaction class as a plain DOH claim
                 // submission.

@@ -55,5 +55,95 @@ namespace Galvelin.Submission.Resources {
                 return ((System.Drawing.Icon)(obj));
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to .xls.
+        /// </summary>
+        internal static string ExtensionExcel0 {
+            get {
+                return ResourceManager.GetString("ExtensionExcel0", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to .xlsx.
+        /// </summary>
+        internal static string ExtensionExcel1 {
+            get {
+                return ResourceManager.GetString("ExtensionExcel1", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to .xml.
+        /// </summary>
+        internal static string FileExtensionXml {
+            get {
+                return ResourceManager.GetString("FileExtensionXml", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to .zip.
+        /// </summary>
+        internal static string FileExtensionZip {
+            get {
+                return ResourceManager.GetString("FileExtensionZip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The log folder does not exist yet..
+        /// </summary>
+        internal static string LogDirectoryDoesNotYetExist {
+            get {
+                return ResourceManager.GetString("LogDirectoryDoesNotYetExist", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The output files folder does not exist..
+        /// </summary>
+        internal static string OutputFilesDirectoryDoesNotExist {
+            get {
+                return ResourceManager.GetString("OutputFilesDirectoryDoesNotExist", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Output.
+        /// </summary>
+        internal static string OutputSubFolder {
+            get {
+                return ResourceManager.GetString("OutputSubFolder", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Please specify the Excel file to generate the transactions from..
+        /// </summary>
+        internal static string PleaseSpecifyExcelFileToGenerate {
+            get {
+                return ResourceManager.GetString("PleaseSpecifyExcelFileToGenerate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Excel files (*.xls;*.xlsx)|*.xls;*.xlsx.
+        /// </summary>
+        internal static string SelectFileFilter {
+            get {
+                return ResourceManager.GetString("SelectFileFilter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to .
+        /// </summary>
+        internal static string SpreadsheetLicense {
+            get {
+                return ResourceManager.GetString("SpreadsheetLicense", resourceCulture);
+            }
+        }
     }
 }

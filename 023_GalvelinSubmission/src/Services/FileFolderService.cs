@@ -7,10 +7,10 @@ using Galvelin.Submission.Helper;
 using Galvelin.Submission.Resources;
 using Galvelin.Submission.Services.Interfaces;
 using Galvelin.Submission.Repositories.Interfaces;
-using AppSettings = Galvelin.Submission.AppSettings.Settings;
 
 namespace Galvelin.Submission.Services
 {
+    using AppSettings = Galvelin.Submission.AppSettings.Settings;
     public class FileFolderService : IFileFolderService
     {
         public void RememberLastOpenedDirectory(string fileName)

@@ -1,7 +1,7 @@
-using AppSettings = Galvelin.Submission.AppSettings.Settings;
 
 namespace Galvelin.Submission.Services
 {
+    using AppSettings = Galvelin.Submission.AppSettings.Settings;
     public class SettingsService : Interfaces.ISettingsService
     {
         /// <summary>

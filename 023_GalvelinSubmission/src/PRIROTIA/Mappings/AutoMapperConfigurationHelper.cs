@@ -17,7 +17,7 @@ namespace Galvelin.Submission.PRIROTIA.Mappings
             // before the configuration is sealed.
             Mapper.Initialize(configuration =>
             {
-                GetConfiguration(Mapper.Configuration);
+                GetConfiguration(configuration);
             });
             // Throws at startup if any destination member of a registered map has no source, so a
             // new view model property without a mapping fails here rather than in the grid.
@@ -27,7 +27,7 @@ namespace Galvelin.Submission.PRIROTIA.Mappings
         /// <summary>
         /// Gets the dynamic configuration for automapper.
         /// </summary>
-        private static void GetConfiguration(IConfiguration configuration)
+        private static void GetConfiguration(IMapperConfigurationExpression configuration)
         {
             // The ViewModelMappingProfile is just a marker to know where to look for other profiles.
             foreach (var type in typeof(ViewModelMappingProfile).Assembly.GetTypes().Where(type => typeof(Profile).IsAssignableFrom(type)))

@@ -21,6 +21,7 @@ using Galvelin.Submission.Services.Interfaces;
 using Galvelin.Submission.Services.Patterns;
 
 using Galvelin.Common.Primitives;
+using Galvelin.Connect.Services;
 using System.IO;
 
 
@@ -211,7 +212,7 @@ namespace Galvelin.Submission.Services.Excel
             {
                 // A missing column gives a null source and a null value instead of an exception,
                 // so optional columns can be read without checking them first.
-                return new Sourceable<string, int?>(null, null);
+                return new Sourceable<string, int?>(null, (int?)null);
             }
 
             ExcelCell cell = GetCell(worksheetInfo, row, columnOptimizedName, index);
@@ -223,9 +224,9 @@ namespace Galvelin.Submission.Services.Excel
                 case CellValueType.Double:
                     // A double cell never yields an int value, even a whole one like 3.0. Only its
                     // text is returned.
-                    return new Sourceable<string, int?>(cell.DoubleValue.ToString(CultureInfo.CurrentCulture), null);
+                    return new Sourceable<string, int?>(cell.DoubleValue.ToString(CultureInfo.CurrentCulture), (int?)null);
                 case CellValueType.DateTime:
-                    return new Sourceable<string, int?>(cell.DateTimeValue.ToString(CultureInfo.CurrentCulture), null);
+                    return new Sourceable<string, int?>(cell.DateTimeValue.ToString(CultureInfo.CurrentCulture), (int?)null);
                 case CellValueType.String:
                     string stringSource = cell.StringValue.Clear();
                     // Parsing uses the current culture, so thousands separators and signs follow
@@ -235,16 +236,16 @@ namespace Galvelin.Submission.Services.Excel
                     {
                         return new Sourceable<string, int?>(stringSource, intValue);
                     }
-                    return new Sourceable<string, int?>(stringSource, null);
+                    return new Sourceable<string, int?>(stringSource, (int?)null);
                 case CellValueType.Bool:
-                    return new Sourceable<string, int?>(cell.BoolValue.ToString(), null);
+                    return new Sourceable<string, int?>(cell.BoolValue.ToString(), (int?)null);
                 case CellValueType.Error:
-                    return new Sourceable<string, int?>(cell.Value.ToString(), null);
+                    return new Sourceable<string, int?>(cell.Value.ToString(), (int?)null);
             }
 
             // Any value type not listed above, such as an empty cell, gives a null source and a
             // null value.
-            return new Sourceable<string, int?>(null, null);
+            return new Sourceable<string, int?>(null, (int?)null);
         }
 
         /// <summary>
@@ -284,7 +285,7 @@ namespace Galvelin.Submission.Services.Excel
             var columnOptimizedName = columnName.ToOptimizedName();
             if (!CheckColumnPresent(worksheetInfo, columnOptimizedName))
             {
-                return new Sourceable<string, decimal?>(null, null);
+                return new Sourceable<string, decimal?>(null, (decimal?)null);
             }
 
             ExcelCell cell = GetCell(worksheetInfo, row, columnOptimizedName, index);
@@ -304,7 +305,7 @@ namespace Galvelin.Submission.Services.Excel
                     return new Sourceable<string, decimal?>(doubleSource, doubleValue);
                 case CellValueType.DateTime:
                     var dateSource = cell.DateTimeValue.ToString(CultureInfo.CurrentCulture);
-                    return new Sourceable<string, decimal?>(dateSource, null);
+                    return new Sourceable<string, decimal?>(dateSource, (decimal?)null);
                 case CellValueType.String:
                     string stringSource = cell.StringValue.Clear();
                     if (!stringSource.IsNullOrEmpty() && decimal.TryParse(stringSource?.ToString(CultureInfo.CurrentCulture), out decimal decimalValue))
@@ -314,14 +315,14 @@ namespace Galvelin.Submission.Services.Excel
                         var value = Math.Round(decimalValue, 4, MidpointRounding.AwayFromZero);
                         return new Sourceable<string, decimal?>(stringSource, value);
                     }
-                    return new Sourceable<string, decimal?>(stringSource, null);
+                    return new Sourceable<string, decimal?>(stringSource, (decimal?)null);
                 case CellValueType.Bool:
-                    return new Sourceable<string, decimal?>(cell.BoolValue.ToString(), null);
+                    return new Sourceable<string, decimal?>(cell.BoolValue.ToString(), (decimal?)null);
                 case CellValueType.Error:
-                    return new Sourceable<string, decimal?>(cell.Value.ToString(), null);
+                    return new Sourceable<string, decimal?>(cell.Value.ToString(), (decimal?)null);
             }
 
-            return new Sourceable<string, decimal?>(null, null);
+            return new Sourceable<string, decimal?>(null, (decimal?)null);
         }
 
         /// <summary>
@@ -337,7 +338,7 @@ namespace Galvelin.Submission.Services.Excel
             var columnOptimizedName = columnName.ToOptimizedName();
             if (!CheckColumnPresent(worksheetInfo, columnOptimizedName))
             {
-                return new Sourceable<string, string>(null, null);
+                return new Sourceable<string, string>(null, (string)null);
             }
 
             ExcelCell cell = GetCell(worksheetInfo, row, columnOptimizedName, index);
@@ -364,7 +365,7 @@ namespace Galvelin.Submission.Services.Excel
                     return new Sourceable<string, string>(formulaValue, formulaValue);
             }
 
-            return new Sourceable<string, string>(null, null);
+            return new Sourceable<string, string>(null, (string)null);
         }
 
         /// <summary>
@@ -381,7 +382,7 @@ namespace Galvelin.Submission.Services.Excel
             var columnOptimizedName = columnName.ToOptimizedName();
             if (!CheckColumnPresent(worksheetInfo, columnOptimizedName))
             {
-                return new Sourceable<string, DateTime?>(null, null);
+                return new Sourceable<string, DateTime?>(null, (DateTime?)null);
             }
 
             ExcelCell cell = GetCell(worksheetInfo, row, columnOptimizedName, index);
@@ -405,12 +406,12 @@ namespace Galvelin.Submission.Services.Excel
                     DateTime? stringValue = DateTimeHelper.Parse(cell.StringValue.Clear());
                     return new Sourceable<string, DateTime?>(cell.StringValue, stringValue);
                 case CellValueType.Bool:
-                    return new Sourceable<string, DateTime?>(cell.BoolValue.ToString(), null);
+                    return new Sourceable<string, DateTime?>(cell.BoolValue.ToString(), (DateTime?)null);
                 case CellValueType.Error:
-                    return new Sourceable<string, DateTime?>(cell.Value.ToString(), null);
+                    return new Sourceable<string, DateTime?>(cell.Value.ToString(), (DateTime?)null);
             }
 
-            return new Sourceable<string, DateTime?>(null, null);
+            return new Sourceable<string, DateTime?>(null, (DateTime?)null);
         }
 
         /// <summary>

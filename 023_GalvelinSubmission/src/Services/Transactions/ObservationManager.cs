@@ -4,7 +4,6 @@ using System.IO;
 using Galvelin.Common.Primitives;
 using Galvelin.Common.Templates;
 using Galvelin.Connect.Services.Extensions;
-using Galvelin.Connect.Services.Helper;
 using Galvelin.Connect;
 using Galvelin.Connect.Obtatia;
 using Galvelin.Submission.Entities;

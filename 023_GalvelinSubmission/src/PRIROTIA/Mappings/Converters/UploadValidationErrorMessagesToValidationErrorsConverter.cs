@@ -10,9 +10,9 @@ namespace Galvelin.Submission.PRIROTIA.Mappings.Converters
     /// </summary>
     public class UploadValidationErrorMessagesToValidationErrorsConverter : ITypeConverter<IList<UploadValidationErrorMessage>, ValidationErrorsCollection>
     {
-        public ValidationErrorsCollection Convert(ResolutionContext context)
+        public ValidationErrorsCollection Convert(IList<UploadValidationErrorMessage> source, ValidationErrorsCollection destination, ResolutionContext context)
         {
-            var sourceValidationMessages = context.SourceValue as IList<UploadValidationErrorMessage>;
+            var sourceValidationMessages = source;
             // A null source maps to null rather than an empty collection.
             if (sourceValidationMessages == null)
                 return null;

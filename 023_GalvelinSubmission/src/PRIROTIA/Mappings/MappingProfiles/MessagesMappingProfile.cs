@@ -10,11 +10,11 @@ namespace Galvelin.Submission.PRIROTIA.Mappings.MappingProfiles
     /// </summary>
     public class MessagesMappingProfile : Profile
     {
-        protected override void Configure()
+        public MessagesMappingProfile()
         {
             // The source type is the IList interface, so a conversion has to be requested with
             // that type as the source.
-            Mapper.CreateMap<System.Collections.Generic.IList<UploadValidationErrorMessage>, ValidationErrorsCollection>()
+            CreateMap<System.Collections.Generic.IList<UploadValidationErrorMessage>, ValidationErrorsCollection>()
                 .ConvertUsing<UploadValidationErrorMessagesToValidationErrorsConverter>();
         }
     }

@@ -10,9 +10,9 @@ namespace Galvelin.Submission.PRIROTIA.Mappings.MappingProfiles
     /// </summary>
     public class ViewModelMappingProfile : Profile
     {
-        protected override void Configure()
+        public ViewModelMappingProfile()
         {
-            Mapper.CreateMap<Claim, ClaimsViewModel>()
+            CreateMap<Claim, ClaimsViewModel>()
                 .ForMember(dest => dest.ClaimId, opt => opt.MapFrom(src => src.Id))
                 .ForMember(dest => dest.Payer, opt => opt.MapFrom(src => src.PayerId))
                 .ForMember(dest => dest.Tpa, opt => opt.MapFrom(src => src.TpaId))

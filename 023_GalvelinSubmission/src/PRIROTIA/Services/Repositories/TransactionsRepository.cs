@@ -4,7 +4,6 @@ using Dapper;
 using Galvelin.Common.Repositories.Db;
 using Galvelin.Common.Services;
 using Galvelin.Common.Templates;
-using Galvelin.Submission.PRIROTIA.Entities.Submission;
 using Galvelin.Submission.PRIROTIA.Services.Repositories.Contracts;
 using Galvelin.Submission.Exceptions;
 

@@ -13,6 +13,8 @@ using Galvelin.Common.Templates;
 using Galvelin.Connect;
 using Galvelin.Connect.Services;
 using Galvelin.Submission.PRIROTIA.Entities;
+using Diagnosis = Galvelin.Submission.PRIROTIA.Entities.Diagnosis;
+using Encounter = Galvelin.Submission.PRIROTIA.Entities.Encounter;
 using Galvelin.Submission.PRIROTIA.Enums;
 using Galvelin.Submission.PRIROTIA.Services.Repositories.Contracts;
 using Humanizer;

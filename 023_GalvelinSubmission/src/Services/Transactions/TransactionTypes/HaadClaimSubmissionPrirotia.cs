@@ -194,7 +194,7 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
 						activity.AddObservation(new DohObservation
 						{
 							Type = DohObservationTypeEnum.Internal.ToSourceableEnum<DohObservationTypeEnum>(),
-							Code = TransactionElements.PrirotiaObservationCodeRes.FillCounter.ToSourceableString(),
+							Code = PrirotiaObservationCodeRes.FillCounter.ToSourceableString(),
 							Value = fillCounter,
 							ValueType = "Internal PRIROTIA Value".ToSourceableString()
 						});
@@ -205,7 +205,7 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
 						activity.AddObservation(new DohObservation
 						{
 							Type = DohObservationTypeEnum.Internal.ToSourceableEnum<DohObservationTypeEnum>(),
-							Code = TransactionElements.PrirotiaObservationCodeRes.PrescriptionNo.ToSourceableString(),
+							Code = PrirotiaObservationCodeRes.PrescriptionNo.ToSourceableString(),
 							Value = prescriptionNo,
 							ValueType = "Internal PRIROTIA Value".ToSourceableString()
 						});
@@ -216,7 +216,7 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
 						activity.AddObservation(new DohObservation
 						{
 							Type = DohObservationTypeEnum.Internal.ToSourceableEnum<DohObservationTypeEnum>(),
-							Code = TransactionElements.PrirotiaObservationCodeRes.InternalCode.ToSourceableString(),
+							Code = PrirotiaObservationCodeRes.InternalCode.ToSourceableString(),
 							Value = internalCode,
 							ValueType = "Internal Value".ToSourceableString()
 						});

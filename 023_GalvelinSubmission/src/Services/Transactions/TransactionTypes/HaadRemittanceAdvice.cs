@@ -119,7 +119,7 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
                         FacilityId = FileInfo.GetStringCell(claimsWorksheet, rowIterator, HaadEncounterRes.FacilityId)
                     });
 
-                transaction.AddRootObject(claim, SubTransactionTypeEnum.DohRemittanceAdvice, _idTables, null,
+                TransactionHelper.AddRootObject(transaction, claim, SubTransactionTypeEnum.DohRemittanceAdvice, _idTables, null,
                     activitiesWorksheet, verificationErrors);
             }
 
@@ -161,7 +161,7 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
 
                 };
 
-                transactions.AddActivity(activity, SubTransactionTypeEnum.DohRemittanceAdvice, claimId,
+                TransactionHelper.AddActivity(transactions, activity, SubTransactionTypeEnum.DohRemittanceAdvice, claimId,
                     _idTables, claimsWorksheet, null, verificationErrors);
             }
 

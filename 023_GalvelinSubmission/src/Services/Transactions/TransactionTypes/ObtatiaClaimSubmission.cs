@@ -20,7 +20,7 @@ using static Galvelin.Connect.Services.Obtatia.Extensions.ObtatiaDxInfoEnumExten
 using static Galvelin.Connect.Services.ResubmissionTypeEnumExtensions;
 using static Galvelin.Connect.Services.Extensions.SourceableExtensions;
 using static Galvelin.Connect.Services.Obtatia.Extensions.SourceableExtensions;
-using static Galvelin.Submission.Resources.TransactionElements;
+using Galvelin.Submission.Resources.TransactionElements;
 using static Galvelin.Submission.Resources.WorksheetResources;
 using static Galvelin.Submission.Services.Excel.ExcelFileManager;
 
@@ -398,8 +398,8 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
 					foreach (var observation in TransactionHelper.ParseMultipleObtatiaObservation(
 						ObtatiaObservationTypeEnum.ToothNumber.ToSourceableEnum(),
 						toothNumbers,
-						new Sourceable<string, string>(null, null),
-						new Sourceable<string, string>(null, null)))
+						new Sourceable<string, string>(null, (string)null),
+						new Sourceable<string, string>(null, (string)null)))
 					{
 						activity.Observations.Add(observation);
 					}
@@ -428,7 +428,7 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
 			for (var row = 1; row < observationsWorksheet.ExcelWorksheet.Rows.Count; row++)
 			{
 				var claimId = FileInfo.GetStringCell(observationsWorksheet, row, HaadClaimRes.ClaimId);
-				var activityId = FileInfo.GetStringCell(observationsWorksheet, row, KsaActivityRes.ActivityId);
+				var activityId = FileInfo.GetStringCell(observationsWorksheet, row, HaadActivityRes.ActivityId);
 				
 				if (claimId.Value.IsNullOrEmpty() && activityId.Value.IsNullOrEmpty())
 				{

@@ -123,7 +123,7 @@ namespace Galvelin.Submission.Services
 
                 // Built from LastOpenFolder, not from GetOutputDirectory, so it ignores
                 // GlobalResources.OutputSubFolder.
-                var outputDirectory = AppSettings.Default.LastOpenFolder + "\\Output";
+                var outputDirectory = Path.Combine(AppSettings.Default.LastOpenFolder, "Output");
                 CreateOutputDirectory(outputDirectory);
 
                 if (!Directory.Exists(outputDirectory))

@@ -30,8 +30,8 @@ namespace Galvelin.Submission.Services.Transactions
             if (transactions.IsNullOrEmpty()) return;
             // The report always goes to a fixed file name under the Output subfolder of the last
             // opened folder, replacing any earlier report there.
-            string filePath = Settings.Default.LastOpenFolder + @"\Output";
-            string path = $@"{(filePath)}\E-claims Backlog Report.xlsx";
+            string filePath = System.IO.Path.Combine(Settings.Default.LastOpenFolder, "Output");
+            string path = System.IO.Path.Combine(filePath, "E-claims Backlog Report.xlsx");
 
             ExcelFile file = new ExcelFile();
             AddFilesWorksheet(file, transactions);
@@ -113,13 +113,13 @@ namespace Galvelin.Submission.Services.Transactions
                 }
                 else
                 {
-                    // Finds the largest number of non-primary diagnoses on any single claim across
+                    // Finds the largest number of non-principal diagnoses on any single claim across
                     // all transactions, starting from 0. For example, claims with 1, 4 and 2 such
                     // diagnoses give 4, so the indexed column becomes "Name 1" to "Name 4". With
                     // no such diagnoses, no column is written for it.
                     var maxDiagnosisCount = transactions.Select(transaction => transaction as DohPostOfficeTransaction)
                         .Aggregate(0, (current, t) => t.RootObjects
-                            .Select(claim => claim.Diagnoses.Count(diagnosis => diagnosis.Type.Value != DohDiagnosisTypeEnum.Primary))
+                            .Select(claim => claim.Diagnoses.Count(diagnosis => diagnosis.Type.Value != DohDiagnosisTypeEnum.Principal))
                             .Concat(new[] {current}).Max());
                     for (int j = 1; j <= maxDiagnosisCount; j++)
                     {
@@ -173,25 +173,25 @@ namespace Galvelin.Submission.Services.Transactions
                     for (int j = 0; j < rootOdject.Activities.Count; j++)
                     {
                         // Fill claim data
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HeaderResources.SenderId).Value = transaction.SenderId.Value;
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HeaderResources.ReceiverId).Value = transaction.ReceiverId.Value;
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadClaimRes.ClaimId).Value = rootOdject.Id.Value;
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadClaimRes.PayerId).Value = rootOdject.PayerId.Value;
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadClaimRes.ProviderId).Value = rootOdject.ProviderId.Value;
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadClaimRes.MemberId).Value = rootOdject.Member.Id.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HeaderResources.SenderId, isOptimizedName: false).Value = transaction.SenderId.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HeaderResources.ReceiverId, isOptimizedName: false).Value = transaction.ReceiverId.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadClaimRes.ClaimId, isOptimizedName: false).Value = rootOdject.Id.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadClaimRes.PayerId, isOptimizedName: false).Value = rootOdject.PayerId.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadClaimRes.ProviderId, isOptimizedName: false).Value = rootOdject.ProviderId.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadClaimRes.MemberId, isOptimizedName: false).Value = rootOdject.Member.Id.Value;
 
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.EmiratesID).Value = rootOdject.Member.EmiratesIdNumber.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.EmiratesID, isOptimizedName: false).Value = rootOdject.Member.EmiratesIdNumber.Value;
                         // Encounter fields always come from the first encounter; any further
                         // encounters are not exported.
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.PatientFileNo).Value = rootOdject.Encounters[0].PatientId.Value;
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.EncounterType).Value = rootOdject.Encounters[0].Type.Value;
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.EncounterStartType).Value = rootOdject.Encounters[0].StartType.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.PatientFileNo, isOptimizedName: false).Value = rootOdject.Encounters[0].PatientId.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.EncounterType, isOptimizedName: false).Value = rootOdject.Encounters[0].Type.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.EncounterStartType, isOptimizedName: false).Value = rootOdject.Encounters[0].StartType.Value;
 
                         if (!rootOdject.Diagnoses.IsNullOrEmpty())
                         {
                             // The principal code is taken from the first diagnosis in the list,
                             // whatever its type.
-                            outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.PrincipalDiagnosisCode).Value =
+                            outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.PrincipalDiagnosisCode, isOptimizedName: false).Value =
                                 rootOdject.Diagnoses[0].Code.Value;
                             var secondaryDiagnosisColumns = outputFileInfo.GetIndexedColumns(outputWorksheetInfo, PrirotiaResources.SecondaryDiagnosisCode);
                             var secondaryDiagnoses = rootOdject.Diagnoses.Where(x=>x.Type.Value == DohDiagnosisTypeEnum.Secondary).Select(x => x.Code.Value).ToList();
@@ -199,22 +199,22 @@ namespace Galvelin.Submission.Services.Transactions
                             {
                                 // Secondary diagnoses go into the indexed columns in list order.
                                 // Their count is sized in AddWorksheet from the largest
-                                // non-primary count, so the first pattern sheet must hold that
+                                // non-principal count, so the first pattern sheet must hold that
                                 // indexed column.
-                                outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.SecondaryDiagnosisCode, secondaryDiagnosisColumns[j1].Index).Value = secondaryDiagnoses[j1];
+                                outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.SecondaryDiagnosisCode, secondaryDiagnosisColumns[j1].Index, isOptimizedName: false).Value = secondaryDiagnoses[j1];
                             }
                         }
 
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.StartDateAndTime).Value = rootOdject.Activities[j].Start.Value;
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.ActivityType).Value = rootOdject.Activities[j].Type.Value;
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.ActivityCode).Value = rootOdject.Activities[j].Code.Value;
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadActivityRes.Quantity).Value = rootOdject.Activities[j].Quantity.Value;
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadActivityRes.Gross).Value = rootOdject.Activities[j].Gross.Value;
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadActivityRes.PatientShare).Value = rootOdject.Activities[j].PatientShare.Value;
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadActivityRes.Net).Value = rootOdject.Activities[j].Net.Value;
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadActivityRes.OrderingClinician).Value = rootOdject.Activities[j].OrderingClinician.Value;
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadActivityRes.Clinician).Value = rootOdject.Activities[j].Clinician.Value;
-                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.PriorAuthorizationNo).Value = rootOdject.Activities[j].PriorAuthorizationId.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.StartDateAndTime, isOptimizedName: false).Value = rootOdject.Activities[j].Start.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.ActivityType, isOptimizedName: false).Value = rootOdject.Activities[j].Type.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.ActivityCode, isOptimizedName: false).Value = rootOdject.Activities[j].Code.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadActivityRes.Quantity, isOptimizedName: false).Value = rootOdject.Activities[j].Quantity.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadActivityRes.Gross, isOptimizedName: false).Value = rootOdject.Activities[j].Gross.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadActivityRes.PatientShare, isOptimizedName: false).Value = rootOdject.Activities[j].PatientShare.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadActivityRes.Net, isOptimizedName: false).Value = rootOdject.Activities[j].Net.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadActivityRes.OrderingClinician, isOptimizedName: false).Value = rootOdject.Activities[j].OrderingClinician.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadActivityRes.Clinician, isOptimizedName: false).Value = rootOdject.Activities[j].Clinician.Value;
+                        outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.PriorAuthorizationNo, isOptimizedName: false).Value = rootOdject.Activities[j].PriorAuthorizationId.Value;
 
                         // If an activity has several observations with the same code, the last one
                         // overwrites the cell.
@@ -222,15 +222,15 @@ namespace Galvelin.Submission.Services.Transactions
                         {
                             if (observation.Code.Value == PrirotiaObservationCodeRes.FillCounter)
                             {
-                                outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.FillCounter).Value = observation.Value.Value;
+                                outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.FillCounter, isOptimizedName: false).Value = observation.Value.Value;
                             }
                             if (observation.Code.Value == PrirotiaObservationCodeRes.PrescriptionNo)
                             {
-                                outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.PrescriptionNo).Value = observation.Value.Value;
+                                outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.PrescriptionNo, isOptimizedName: false).Value = observation.Value.Value;
                             }
                             if (observation.Code.Value == PrirotiaObservationCodeRes.InternalCode)
                             {
-                                outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.LawsonNo).Value = observation.Value.Value;
+                                outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, PrirotiaResources.LawsonNo, isOptimizedName: false).Value = observation.Value.Value;
                             }
                         }
 
@@ -238,9 +238,9 @@ namespace Galvelin.Submission.Services.Transactions
                         // When there is no invoice, the name, email and mobile cells stay empty.
                         if (emi != null)
                         {
-                            outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadClaimRes.PatientName).Value = emi.PatientName;
-                            outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadClaimRes.Email).Value = emi.Email;
-                            outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadClaimRes.Mobile).Value = emi.Mobile;
+                            outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadClaimRes.PatientName, isOptimizedName: false).Value = emi.PatientName;
+                            outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadClaimRes.Email, isOptimizedName: false).Value = emi.Email;
+                            outputFileInfo.GetCell(outputWorksheetInfo, rowIndex, HaadClaimRes.Mobile, isOptimizedName: false).Value = emi.Mobile;
                         }
                         rowIndex++;
                     }

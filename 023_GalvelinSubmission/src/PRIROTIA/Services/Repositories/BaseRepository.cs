@@ -12,6 +12,12 @@ namespace Galvelin.Submission.PRIROTIA.Services.Repositories
         /// Command timeout in seconds, that is five minutes.
         /// </summary>
         protected const int COMMAND_TIMEOUT = 300;
+
+        static BaseRepository()
+        {
+            // Dapper reads the entities' [Column] names through these maps.
+            Mappings.Dapper.TypeMapper.Initialize(typeof(Entities.Claim).Namespace);
+        }
         
         public BaseRepository(IDbInfrastructure dbInfrastructure)
         {

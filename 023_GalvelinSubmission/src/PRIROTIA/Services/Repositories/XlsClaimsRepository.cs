@@ -216,7 +216,7 @@ namespace Galvelin.Submission.PRIROTIA.Services.Repositories
             activity.Id = row.GetCellValueAsString(columnMap, ACTIVITY_ID_COLUMN);
             activity.PriorAuthorizationID = row.GetCellValueAsString(columnMap, PRIOR_AUTH_ID_COLUMN);
             activity.RxNumber = row.GetCellValueAsString(columnMap, RX_NUMBER_COLUMN);
-            activity.FillCounter = row.GetCellValue(columnMap, FILL_COUNTER_COLUMN) as int?;
+            activity.FillCounter = row.GetCellValue(columnMap, FILL_COUNTER_COLUMN).ToNullableInteger();
 
             var quantity = row.GetCellValue(columnMap, QUANTITY_COLUMN);
             decimal.TryParse((quantity != null ? quantity.ToInvariantString() : null), out var quantityValue);

@@ -101,7 +101,7 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
 
                 foreach (var rootObject in dohTransaction.RootObjects)
                 {
-                    if (rootObject.Member?.Contracts == null) return;
+                    if (rootObject.Member?.Contracts == null) continue;
 
                     foreach (var contracts in rootObject.Member.Contracts)
                     {

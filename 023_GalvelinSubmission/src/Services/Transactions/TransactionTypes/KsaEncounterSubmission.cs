@@ -177,7 +177,7 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
 
             var encountersWorksheet = FileInfo.GetExcelWorksheetInfo(WorksheetResources.Encounters);
             var diagnosesWorksheet = FileInfo.GetExcelWorksheetInfo(WorksheetResources.Diagnoses);
-            var activitiesWorksheet = FileInfo.GetExcelWorksheetInfo(WorksheetResources.Activities);
+            var activitiesWorksheet = FileInfo.CheckWorksheetPresent(WorksheetResources.Activities) ? FileInfo.GetExcelWorksheetInfo(WorksheetResources.Activities) : null;
 
             for (int i = 1; i < diagnosesWorksheet.ExcelWorksheet.Rows.Count; i++)
             {
@@ -216,7 +216,7 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
             }
 
             var encountersWorksheet = FileInfo.GetExcelWorksheetInfo(WorksheetResources.Encounters);
-            var diagnosesWorksheet = FileInfo.GetExcelWorksheetInfo(WorksheetResources.Diagnoses);
+            var diagnosesWorksheet = FileInfo.CheckWorksheetPresent(WorksheetResources.Diagnoses) ? FileInfo.GetExcelWorksheetInfo(WorksheetResources.Diagnoses) : null;
             var activitiesWorksheet = FileInfo.GetExcelWorksheetInfo(WorksheetResources.Activities);
 
             for (var i = 1; i < activitiesWorksheet.ExcelWorksheet.Rows.Count; i++)

@@ -151,7 +151,7 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
 					Weight = FileInfo.GetIntCell(claimsWorksheet, row, ObtatiaClaimRes.Weight),
 					// Now it is allowed to have a decimal value for <ProviderId></ProviderId>
 					ProviderId = FileInfo.GetStringCell(claimsWorksheet, row, HaadClaimRes.ProviderId),
-					Gross = FileInfo.GetDecimalCell(claimsWorksheet, row, HaadClaimRes.ProviderId),
+					Gross = FileInfo.GetDecimalCell(claimsWorksheet, row, HaadClaimRes.Gross),
 					Resubmission =
 					{
 						Type =

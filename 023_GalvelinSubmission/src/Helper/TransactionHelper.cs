@@ -85,6 +85,7 @@ namespace Galvelin.Submission.Helper
                 result.SenderId = senderId.ToSourceableString();
                 result.ReceiverId = receiverId.ToSourceableString();
                 result.DispositionFlag = DispositionFlagEnum.Production.ToSourceableEnum();
+                result.TransactionDate = DateTime.Now.ToSourceableNullableDateTime();
             }
             return result;
         }

@@ -105,6 +105,7 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
                 transaction.ReceiverId = receiverId;
                 // Every transaction built from the sheet is marked as an original submission.
                 transaction.DispositionFlag = DispositionFlagEnum.Original.ToSourceableEnum(null);
+                transaction.TransactionDate = System.DateTime.Now.ToSourceableNullableDateTime();
 
                 #region Member
 

@@ -162,10 +162,10 @@ namespace Galvelin.Submission.Services.Transactions
 
             var loginSettings = new GMSettings();
             // Get Production and Staging credentials
-            var locationInformation = loginSettings.GetAllCredentials(Connect.PostOfficeEnvironmentTypeEnum.Production);
+            var locationInformation = loginSettings.GetAllCredentials(Connect.PostOfficeEnvironmentTypeEnum.Production, null).ToList();
             // Production logins come first, so they are tried before Staging ones. The loop stops
             // at the first login that connects.
-            locationInformation.AddRange(loginSettings.GetAllCredentials(Connect.PostOfficeEnvironmentTypeEnum.Staging));
+            locationInformation.AddRange(loginSettings.GetAllCredentials(Connect.PostOfficeEnvironmentTypeEnum.Staging, null));
 
             PersonalProfileTransactionData transactionData = null;
             // count starts at the number of logins and drops by one only on a successful

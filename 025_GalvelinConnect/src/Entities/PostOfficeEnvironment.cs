@@ -3,7 +3,8 @@ namespace Galvelin.Connect.Entities
     /// <summary>
     /// Which regulator an environment belongs to. The sets are those of 023's
     /// Galvelin.Submission.UI.PostOfficeLogins.PostOfficeEnvironment (which this assembly can't
-    /// reference); keep the two alike. Callable as PostOfficeEnvironment.IsX(env) or env.IsX().
+    /// reference), joined with the DOH and KSA environments of 018's SupportedPostOfficeEnvironments
+    /// that logins are made with; keep them alike. Callable as PostOfficeEnvironment.IsX(env) or env.IsX().
     /// </summary>
     public static class PostOfficeEnvironment
     {
@@ -21,7 +22,13 @@ namespace Galvelin.Connect.Entities
                 || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.HaadSupport
                 || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.HaadSupportCustom
                 || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.HaadPreProduction
-                || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.Shafafiya;
+                || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.Shafafiya
+                || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.Doh
+                || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.DohSandbox
+                || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.Uat
+                || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.DohdevBridge
+                || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.DohtstBridge
+                || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.DohstgBridge;
         }
 
         /// <summary>
@@ -37,7 +44,11 @@ namespace Galvelin.Connect.Entities
             return postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.KsaDhpo
                 || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.KsaHbip
                 || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.KsaSupport
-                || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.KsaSupportCustom;
+                || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.KsaSupportCustom
+                || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.KsaCitcProduction
+                || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.KsaUatSama
+                || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.KsaUatSlgHsb
+                || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.KsaUatSlgMoh;
         }
     }
 }

@@ -128,9 +128,9 @@ namespace Galvelin.Submission.Helper
                         files.AddRange(dir.GetFiles(ext).ToList());
                     }
                     
-                    if (Directory.Exists($@"{parentDir}\Attachments"))
+                    if (Directory.Exists(Path.Combine(parentDir, "Attachments")))
                     {
-                        dir = new DirectoryInfo($@"{parentDir}\Attachments");
+                        dir = new DirectoryInfo(Path.Combine(parentDir, "Attachments"));
                         foreach (var ext in extensions)
                         {
                             files.AddRange(dir.GetFiles(ext).ToList());
@@ -228,9 +228,9 @@ namespace Galvelin.Submission.Helper
             var dir = new DirectoryInfo(parentDir);
             files.AddRange(dir.GetFiles(extension).ToList());
 
-            if (Directory.Exists($@"{parentDir}\Attachments"))
+            if (Directory.Exists(Path.Combine(parentDir, "Attachments")))
             {
-                dir = new DirectoryInfo($@"{parentDir}\Attachments");
+                dir = new DirectoryInfo(Path.Combine(parentDir, "Attachments"));
                 files.AddRange(dir.GetFiles(extension).ToList());
             }
 

@@ -164,12 +164,12 @@ namespace Galvelin.Submission.Helper
             // always goes to the parentDir search.
             if (path.IsNullOrEmpty() || !(File.Exists(accessibleFile)))
             {
-                accessibleFile = $@"{parentDir}\{fileName}";
+                accessibleFile = Path.Combine(parentDir, fileName);
 
                 if (!File.Exists(accessibleFile))
                 {
                     // A missing Attachments folder ends the search with null rather than throwing.
-                    accessibleFile = $@"{parentDir}\Attachments\";
+                    accessibleFile = Path.Combine(parentDir, "Attachments") + Path.DirectorySeparatorChar;
 
                     if (Directory.Exists(accessibleFile))
                     {

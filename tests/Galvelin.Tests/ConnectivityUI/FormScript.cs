@@ -37,18 +37,32 @@ namespace Galvelin.Tests.ConnectivityUI
 
             var thread = new Thread(() =>
             {
+                using (var poster = new Control())
                 using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
                 {
+                    poster.CreateControl();
                     timer.Tick += (sender, e) =>
                     {
-                        if (next >= steps.Length || failure != null || !steps[next].Ready())
+                        if (next >= steps.Length || failure != null)
                             return;
+
+                        FormStep step;
+                        try
+                        {
+                            if (!steps[next].Ready())
+                                return;
+                            step = steps[next++];
+                        }
+                        catch (Exception exception)
+                        {
+                            Fail(ref failure, exception);
+                            return;
+                        }
 
                         // The action may open a modal dialog, inside which the following steps
                         // run; Mono's timer does not tick while its handler runs, so the action is
                         // posted to run after the handler.
-                        var step = steps[next++];
-                        SynchronizationContext.Current.Post(_ =>
+                        poster.BeginInvoke(new Action(() =>
                         {
                             try
                             {
@@ -56,11 +70,9 @@ namespace Galvelin.Tests.ConnectivityUI
                             }
                             catch (Exception exception)
                             {
-                                failure = failure ?? exception;
-                                foreach (var form in Application.OpenForms.Cast<Form>().Reverse().ToList())
-                                    form.Close();
+                                Fail(ref failure, exception);
                             }
-                        }, null);
+                        }));
                     };
                     timer.Start();
 
@@ -84,6 +96,13 @@ namespace Galvelin.Tests.ConnectivityUI
             Assert.Equal(steps.Length, next);
 
             return result;
+        }
+
+        private static void Fail(ref Exception failure, Exception exception)
+        {
+            failure = failure ?? exception;
+            foreach (var form in Application.OpenForms.Cast<Form>().Reverse().ToList())
+                form.Close();
         }
 
         /// <summary>The visible open form of that type name, or null.</summary>

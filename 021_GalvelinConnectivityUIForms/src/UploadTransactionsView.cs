@@ -326,8 +326,6 @@ namespace Galvelin.Connectivity.UI.Forms
             SetColumn(colTransactionId, "TransactionId", "Transaction ID", 110);
             SetColumn(colErrorDescription, "ErrorDescription", "Error", 250);
             SetColumn(colViewFile, null, "File", 50);
-            colViewFile.Text = "View";
-            colViewFile.UseColumnTextForLinkValue = true;
             SetColumn(colReport, "ErrorReportDescription", "Report", 80);
             colToUpload.ReadOnly = false;
             // 
@@ -339,6 +337,9 @@ namespace Galvelin.Connectivity.UI.Forms
             gridUploadFiles.Columns.AddRange(colToUpload, colTransactionFile, colSenderId, colReceiverId, colTransactionDate,
                 colRecordCount, colClaimedAmount, colPatientShare, colDispositionFlag, colStatus, colStatusDescription,
                 colTransactionId, colErrorDescription, colViewFile, colReport);
+            // Mono reaches the grid when a link column's text is set, so it is set once added.
+            colViewFile.Text = "View";
+            colViewFile.UseColumnTextForLinkValue = true;
             gridUploadFiles.Dock = DockStyle.Fill;
             gridUploadFiles.Name = "gridUploadFiles";
             gridUploadFiles.RowHeadersVisible = false;

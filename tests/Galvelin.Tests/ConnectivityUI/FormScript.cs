@@ -116,7 +116,7 @@ namespace Galvelin.Tests.ConnectivityUI
             return (T)control.Controls.Find(name, true).Single();
         }
 
-        public static void Click(this Control control, string buttonName)
+        public static void Press(this Control control, string buttonName)
         {
             control.Find<Button>(buttonName).PerformClick();
         }

@@ -146,5 +146,29 @@ namespace Galvelin.Submission.AppSettings {
                 this["DefaultPostOfficeLogins"] = value;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8090/FalconWebService.asmx")]
+        public string FalconWebServiceUrl {
+            get {
+                return ((string)(this["FalconWebServiceUrl"]));
+            }
+            set {
+                this["FalconWebServiceUrl"] = value;
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("1000")]
+        public int FalconPageSize {
+            get {
+                return ((int)(this["FalconPageSize"]));
+            }
+            set {
+                this["FalconPageSize"] = value;
+            }
+        }
     }
 }

@@ -16,6 +16,7 @@ using Galvelin.Submission.Repositories;
 using Galvelin.Submission.Resources;
 using Galvelin.Submission.UI.Views;
 using Humanizer;
+using SearchOption = Galvelin.Submission.PRIROTIA.Entities.SearchOption;
 
 namespace Galvelin.Submission.Presenters
 {
@@ -157,7 +158,8 @@ namespace Galvelin.Submission.Presenters
             if (strPayerDescription.Split(':').Select(x => x.Trim()).Where(x => !string.IsNullOrEmpty(x)).ToList().IsNullOrEmpty())
                 return null;
 
-            var result = PayerLicensesRepository.GetCode(strPayerDescription);
+            // A payer chosen in the picker reads "License : Name"; the licence is looked up.
+            var result = PayerLicensesRepository.GetCode(strPayerDescription.Split(':')[0].Trim());
             if (result == null) return null;
 
             return new InsuranceLicense

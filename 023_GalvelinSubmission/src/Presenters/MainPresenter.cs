@@ -142,6 +142,10 @@ namespace Galvelin.Submission.Presenters
                 {
                     _view.ShowErrorMessage(exception.Message);
                 }
+                else
+                {
+                    _view.ShowErrorMessage(exception.Message);
+                }
                 LoggingService.Log.Error(exception.ToString());
             }
             else
@@ -191,11 +195,12 @@ namespace Galvelin.Submission.Presenters
         private void UploadHandler()
         {
             IPostOfficeConnector connector = null;
-            // An organisation type outside these three leaves the connector null, so the upload
-            // form does not open.
+            // An organisation type outside these leaves the connector null, so the upload form does
+            // not open.
             switch (this._view.PostOfficeType)
             {
                 case OrganizationType.Doh:
+                case OrganizationType.DohPrirotia:
                     connector = new DohPostOfficeConnectorBuilder().BuildWithCustomConnectivitySettings(GlobalSettings.ConnectivitySettingsRepository.ConnectivitySettings);
                     break;
                 case OrganizationType.Obtatia:

@@ -72,5 +72,32 @@ namespace Galvelin.Submission.Resources {
                 return ResourceManager.GetString("LabelTransactionTypeName", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Select an Excel file.
+        /// </summary>
+        internal static string SelectFileDialogTitle {
+            get {
+                return ResourceManager.GetString("SelectFileDialogTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Submission Files.
+        /// </summary>
+        internal static string StatisticPageFiles {
+            get {
+                return ResourceManager.GetString("StatisticPageFiles", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to https://docs.example/wiki/spaces/HELP.
+        /// </summary>
+        internal static string UserGuideLink {
+            get {
+                return ResourceManager.GetString("UserGuideLink", resourceCulture);
+            }
+        }
     }
 }

@@ -287,16 +287,15 @@ namespace Galvelin.Submission.UI.Views
 
         private DateTime? GetFilterDate(DevExpress.XtraEditors.DateEdit dateEdit)
         {
-            // An inactive bound yields null. Seconds and milliseconds are dropped, so an end of
-            // 23:59:59.999 is sent as 23:59:00.
+            // An inactive bound yields null. The end of a day, 23:59:59.999, is sent whole.
             return (bool)dateEdit.Tag ?
                     new DateTime(dateEdit.DateTime.Year,
                                  dateEdit.DateTime.Month,
                                  dateEdit.DateTime.Day,
                                  dateEdit.DateTime.Hour,
                                  dateEdit.DateTime.Minute,
-                                 0,
-                                 0) : null as DateTime?;
+                                 dateEdit.DateTime.Second,
+                                 dateEdit.DateTime.Millisecond) : null as DateTime?;
         }
     }
 }

@@ -1,21 +1,17 @@
 using Galvelin.Common;
-using Galvelin.Common.Repositories.Settings.Interfaces;
-using Galvelin.Common.Services.Interfaces;
+using Galvelin.Common.Entities;
+using Galvelin.Common.Repositories.Db;
 using Galvelin.Common.Services;
 using Galvelin.Common.Templates;
 using Galvelin.Common.UI.WinForms;
 using Galvelin.Common.UI.WinForms.Extensions;
-using Galvelin.Common.UI.WinForms.Forms;
 using Galvelin.Common.UI.WinForms.Helpers;
 using Galvelin.Connect;
-using Galvelin.Connect.Shafafiya;
 using Galvelin.Connect.Transactions;
 using Galvelin.Connectivity.Core.Connectors;
 using Galvelin.Connectivity.Settings;
 using Galvelin.Connectivity.UI.Forms;
-using Galvelin.Connectivity.UI.ViewServiceLayer.DTO;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Model;
-using Galvelin.Connectivity.UI.ViewServiceLayer.Services.Interfaces;
 using Galvelin.Submission.AppSettings;
 using Galvelin.Submission.Entities;
 using Galvelin.Submission.Enums;
@@ -29,7 +25,6 @@ using Galvelin.Submission.Resources;
 using Galvelin.Submission.UI.Controls;
 using Galvelin.Submission.UI.Forms;
 using Galvelin.Submission.UI.PostOfficeLogins;
-using Galvelin.Submission.UI.ViewServices;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -43,7 +38,6 @@ using wyDay.Controls;
 using Galvelin.Connect.Obtatia;
 using Galvelin.Submission.Services.Interfaces;
 using DevExpress.XtraEditors.Styles;
-using Galvelin.Submission.AppSettings.Entities;
 using System.Windows.Forms.VisualStyles;
 using System.Security.Cryptography.X509Certificates;
 using Galvelin.Common.Licensing;
@@ -217,7 +211,7 @@ namespace Galvelin.Submission.UI.Views
             {
                 // Initialised before InitializeComponent so the catch below can already show a
                 // dialog if building the controls fails.
-                MessageDialog.Init(null, Submission.Resources.GlobalResources.GS);
+                MessageDialog.Init(AppResourcesHelper.AppName, Submission.Resources.GlobalResources.GS);
 
                 InitializeComponent();
 
@@ -950,7 +944,7 @@ namespace Galvelin.Submission.UI.Views
         {
             // Returns true when the string is unusable, so callers show the error on true.
             BaseConnectionStringManager baseConnectionStringManager = new BaseConnectionStringManager();
-            ConnectionStringDetails connectionStringDetails = baseConnectionStringManager.GetConnectionDetailsByName("HealthFortressDbConnectionString");
+            DbConnectionDetails connectionStringDetails = baseConnectionStringManager.GetConnectionDetailsByName("HealthFortressDbConnectionString", DatabaseType.MSSql);
 
             return string.IsNullOrWhiteSpace(connectionStringDetails.ConnectionString);
         }

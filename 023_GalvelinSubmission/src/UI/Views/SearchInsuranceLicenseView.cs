@@ -21,6 +21,10 @@ namespace Galvelin.Submission.UI.Views
         public SearchInsuranceLicenseView()
         {
             InitializeComponent();
+
+            // The designer wires no grid events: a double-click or Enter on a row selects it.
+            gridViewFiles.DoubleClick += OnFoundLicensesCellDoubleClickHandler;
+            gridViewFiles.KeyDown += OnGridLicensesKeyDownHandler;
         }
 
         public IList<InsuranceLicense> InsuranceLicenses
@@ -91,7 +95,7 @@ namespace Galvelin.Submission.UI.Views
             {
                 // Subscribers run before the host closes, so they can still read SelectedLicense
                 // from the grid. If one throws, the host stays open.
-                SelectInsuranceLicense.Invoke();
+                SelectInsuranceLicense?.Invoke();
                 DisposeParent();
             }
             catch (Exception exc)
@@ -101,16 +105,16 @@ namespace Galvelin.Submission.UI.Views
             }
         }
 
-        private void OnFoundLicensesCellDoubleClickHandler(object sender, DataGridViewCellEventArgs e)
+        private void OnFoundLicensesCellDoubleClickHandler(object sender, EventArgs e)
         {
             try
             {
-                if (e.RowIndex < 0)
+                if (SelectedLicense == null)
                 {
                     return;
                 }
 
-                SelectInsuranceLicense.Invoke();
+                SelectInsuranceLicense?.Invoke();
                 DisposeParent();
             }
             catch (Exception exc)
@@ -200,7 +204,7 @@ namespace Galvelin.Submission.UI.Views
         {
             try
             {
-                SearchInsuranceLicense(searchString);
+                SearchInsuranceLicense?.Invoke(searchString);
                 // This reads the field right after raising the event, so the Select button
                 // reflects the results only if a handler assigns InsuranceLicenses during that
                 // call. If a handler throws, the button keeps its old state.

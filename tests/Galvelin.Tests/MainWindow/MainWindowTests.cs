@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.XtraGrid;
+using Galvelin.Submission;
+using Galvelin.Submission.Entities;
+using Galvelin.Submission.Services;
+using Galvelin.Submission.Services.Interfaces;
+using Galvelin.Submission.UI.Forms;
+using Galvelin.Tests.CommonUI;
+using Xunit;
+
+namespace Galvelin.Tests.MainWindow
+{
+    /// <summary>
+    /// The main window as the start builds it behind the licence gate (Program.Run), handed this
+    /// test's own licence.
+    /// </summary>
+    [Collection(DialogDriver.Collection)]
+    public class MainWindowTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "main-window-" + Guid.NewGuid().ToString("N"));
+        private readonly ApplicationSettingsBase _settings;
+        private readonly Dictionary<string, object> _savedSettings = new Dictionary<string, object>();
+
+        public MainWindowTests()
+        {
+            Directory.CreateDirectory(_folder);
+            _settings = (ApplicationSettingsBase)typeof(SettingsService).Assembly
+                .GetType("Galvelin.Submission.AppSettings.Settings")
+                .GetProperty("Default").GetValue(null);
+            foreach (var name in new[] { "FalconWebServiceUrl", "VatTrn", "MaxTransactionRecordsCount", "LastOpenFolder" })
+                _savedSettings[name] = _settings[name];
+            // The codes update the window starts goes to a closed port on this machine.
+            _settings["FalconWebServiceUrl"] = $"http://127.0.0.1:{GetClosedPort()}/FalconWebService.asmx";
+        }
+
+        public void Dispose()
+        {
+            foreach (var setting in _savedSettings)
+                _settings[setting.Key] = setting.Value;
+            _settings.Save();
+            Directory.Delete(_folder, true);
+        }
+
+        /// <summary>
+        /// Program.Run is called once per process (it configures AutoMapper), so one window
+        /// takes the whole job: the lists the licence offers, a DOH claim workbook dropped on
+        /// it, Generate.
+        /// </summary>
+        [Fact]
+        public void MainWindowRecognisesAndGeneratesADohClaimWorkbook()
+        {
+            var excelFile = CopyWorkbook("DohClaimSubmission.xlsx");
+            string successMessage = null;
+
+            DialogDriver.Run(() => RunProgram(new LicenseServiceDouble("ALLMIGHTY")), nameof(MainForm), form =>
+            {
+                // Mono's WindowsFormsSynchronizationContext posts to the first UI thread of the
+                // process, which is another test's; the generation's continuation comes here.
+                SynchronizationContext.SetSynchronizationContext(new FormSynchronizationContext(form));
+                Assert.Equal("Galvelin Submission", form.Text);
+                var tools = (ToolStripMenuItem)form.MainMenuStrip.Items["menuTools"];
+                Assert.Equal(new[] { "menuPostOfficeLogin", "menuSettings" },
+                    tools.DropDownItems.Cast<ToolStripItem>().Select(x => x.Name));
+                var rules = form.Find<ComboBox>("ComboBoxValidationRules");
+                Assert.Equal(new[] { "DOH", "OBTATIA" }, rules.Items.Cast<ComboBoxPostOfficeTypeItem>().Select(x => x.Name));
+                Assert.Equal(new[] { "", "Claim.Submission", "Remittance.Advice", "Person.Register" },
+                    form.Find<ComboBox>("comboBoxTransactionType").Items.Cast<ComboBoxTransactionTypeItem>().Select(x => x.Name));
+
+                var mainView = form.Find<Submission.UI.Views.MainView>("MainView");
+                // The file is dropped on the window, as from a file manager.
+                typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(mainView, new object[] { DropOf(excelFile) });
+
+                Assert.Equal("DOH", ((ComboBoxPostOfficeTypeItem)form.Find<ComboBox>("ComboBoxValidationRules").SelectedItem).Name);
+                Assert.Equal("Claim.Submission", ((ComboBoxTransactionTypeItem)form.Find<ComboBox>("comboBoxTransactionType").SelectedItem).Name);
+                var generate = form.Find<Button>("buttonGenerate");
+                Assert.True(generate.Enabled);
+
+                // The success dialog opens while the generation ends; it is read and closed.
+                using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        var success = Application.OpenForms.OfType<SuccessfulGenerationForm>().FirstOrDefault(x => x.Visible);
+                        if (success == null)
+                            return;
+                        timer.Stop();
+                        successMessage = success.Find<Label>("labelMessage").Text;
+                        success.Find<Button>("buttonClose").PerformClick();
+                    };
+                    timer.Start();
+                    generate.PerformClick();
+                }
+
+                var summary = Assert.IsType<List<TableItemSummaryCs>>(form.Find<GridControl>("gridSummary").DataSource);
+                Assert.Equal(new[] { "CL-1", "CL-2" }, summary.Select(x => x.ClaimId));
+                Assert.NotNull(form.Find<GridControl>("gridFiles").DataSource);
+                Assert.True(form.Find<Button>("buttonUpload").Visible);
+                Assert.True(form.Find<LinkLabel>("linkOpenOutputFolder").Visible);
+                form.Close();
+            });
+
+            Assert.StartsWith("Claim.Submission transaction is generated successfully.", successMessage);
+            Assert.Single(Directory.GetFiles(Path.Combine(_folder, "Output")));
+        }
+
+        [Fact]
+        public void SettingsFormSavesTheVatTrnAndTheMaximumRecordsCount()
+        {
+            DialogDriver.Run(() =>
+            {
+                using (var settingsForm = new SettingsForm())
+                    return settingsForm.ShowDialog();
+            }, nameof(SettingsForm), form =>
+            {
+                form.Find<TextBox>("textBoxVatTrn").Text = "100123456700003";
+                form.Find<TextBox>("textBoxMaxRecordCount").Text = "250";
+                form.Find<Button>("buttonOk").PerformClick();
+            });
+
+            // Read back from the settings file.
+            _settings.Reload();
+            Assert.Equal("100123456700003", new SettingsService().VatTrn);
+            Assert.Equal(250, _settings["MaxTransactionRecordsCount"]);
+        }
+
+        private static int RunProgram(ILicenseService licenseService)
+        {
+            Program.Run(licenseService);
+            return 0;
+        }
+
+        private static DragEventArgs DropOf(string file)
+        {
+            var data = new DataObject(DataFormats.FileDrop, new[] { file });
+            return new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+        }
+
+        private string CopyWorkbook(string name)
+        {
+            var dataFolder = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dataFolder, "data", "Submission")))
+                dataFolder = Path.GetDirectoryName(dataFolder);
+
+            var excelFile = Path.Combine(_folder, name);
+            File.Copy(Path.Combine(dataFolder, "data", "Submission", name), excelFile);
+            return excelFile;
+        }
+
+        private static int GetClosedPort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private sealed class FormSynchronizationContext : SynchronizationContext
+        {
+            private readonly Control _control;
+
+            public FormSynchronizationContext(Control control)
+            {
+                _control = control;
+            }
+
+            public override void Post(SendOrPostCallback d, object state) => _control.BeginInvoke(d, state);
+
+            public override void Send(SendOrPostCallback d, object state) => _control.Invoke(d, state);
+        }
+
+        private sealed class LicenseServiceDouble : ILicenseService
+        {
+            public LicenseServiceDouble(params string[] organizationLicenses)
+            {
+                OrganizationLicenses = organizationLicenses;
+            }
+
+            public bool IsTrial => false;
+            public IList<string> OrganizationLicenses { get; }
+            public bool IsPrirotia => false;
+
+            public void InitializeValidationLicenseService(Action settingsAction) { }
+            public bool ValidateLicense() => true;
+            public void ReadLicenseProxySettings() { }
+            public void Dispose() { }
+        }
+    }
+}

@@ -11,6 +11,8 @@ using Galvelin.Connectivity.Settings.Storage.Providers;
 using Galvelin.Connectivity.UI.Forms;
 using Galvelin.Connectivity.UI.ViewServiceLayer.Model;
 using Galvelin.Tests.CommonUI;
+using Galvelin.Tests.Falcon;
+using Falcon;
 using Xunit;
 
 namespace Galvelin.Tests.ConnectivityUI
@@ -27,6 +29,8 @@ namespace Galvelin.Tests.ConnectivityUI
         public LoginsSettingsFormTests()
         {
             Dispose();
+            // The licence box checks the licences against the payer and TPA code sets Falcon keeps.
+            FalconStandIn.FillCodeSets(new[] { CodeTypeEnum.PayerLicense, CodeTypeEnum.TpaLicense }, "DC8.json", "DC12.json");
         }
 
         public void Dispose()

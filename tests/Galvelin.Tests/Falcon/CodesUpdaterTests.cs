@@ -24,14 +24,8 @@ namespace Galvelin.Tests.Falcon
     /// </summary>
     public class CodesUpdaterTests : IDisposable
     {
-        private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "falcon-" + Guid.NewGuid().ToString("N"));
-        private FalconSoapServer _server;
-
-        public CodesUpdaterTests()
-        {
-            Directory.CreateDirectory(_dataFolder);
-            Directory.CreateDirectory(CommonConstants.PATH_TO_DATA_FILES);
-        }
+        private readonly FalconStandIn _falcon = new FalconStandIn();
+        private string _dataFolder => _falcon.DataFolder;
 
         [Fact]
         public void FirstUpdateFillsLicencesThatTheLicenceChecksAnswer()
@@ -95,50 +89,6 @@ namespace Galvelin.Tests.Falcon
             Assert.False(File.Exists(Path.Combine(CommonConstants.PATH_TO_DATA_FILES, "DC2.dat")));
         }
 
-        private string RunUpdate(string url, params CodeTypeEnum[] codeTypes)
-        {
-            return RunUpdate(url, codeTypes, e => { });
-        }
-
-        private static string RunUpdate(string url, CodeTypeEnum[] codeTypes, Action<AggregateException> onFailed)
-        {
-            var updater = new CodesUpdater(new CodesUpdateSettings
-            {
-                IncludedCodeTypes = codeTypes.ToList(),
-                WebServiceUrl = url,
-                PageSize = 2
-            });
-            NoRetryWaits(updater);
-
-            string outcome = null;
-            using (var done = new ManualResetEventSlim())
-            {
-                updater.UpdateSuccessful += () => { outcome = "successful"; done.Set(); };
-                updater.UpdateCancelled += () => { outcome = "cancelled"; done.Set(); };
-                updater.UpdateFailed += e => { onFailed(e); outcome = "failed: " + e; done.Set(); };
-
-                updater.UpdateStart();
-
-                Assert.True(done.Wait(TimeSpan.FromMinutes(2)), "the update did not end");
-            }
-
-            return outcome;
-        }
-
-        /// <summary>
-        /// The updater waits 20 s, 3 min and 15 min between its four calls of a failing service; the
-        /// test keeps the four calls and drops the waits.
-        /// </summary>
-        private static void NoRetryWaits(CodesUpdater updater)
-        {
-            var manager = typeof(CodesUpdater).GetField("_codeUpdatesManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(updater);
-            var waits = (IDictionary<int, TimeSpan>)manager.GetType().GetField("_failsAttemptsDictionary", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
-            foreach (var attempt in waits.Keys.ToList())
-            {
-                waits[attempt] = TimeSpan.Zero;
-            }
-        }
-
         private static CodesRepository<DefaultCode> OpenCodeSet(CodeTypeEnum codeType)
         {
             return new CodesRepository<DefaultCode>(ConnectionStringManager.GetConnectionDetailsByCodeType(codeType).ToDbInfrastructure(),
@@ -159,27 +109,12 @@ namespace Galvelin.Tests.Falcon
             return $"{{ \"code\": \"{code}\", \"flag\": \"{flag}\", \"updateEnd\": \"{updateEnd:yyyy-MM-ddTHH:mm:ss}\"{value} }}";
         }
 
-        private string StartServer(params string[] shippedCodeSets)
-        {
-            foreach (var name in shippedCodeSets)
-            {
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "codesets", name), Path.Combine(_dataFolder, name));
-            }
+        private string StartServer(params string[] shippedCodeSets) => _falcon.Start(shippedCodeSets);
 
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+        private static string RunUpdate(string url, params CodeTypeEnum[] codeTypes) => FalconStandIn.RunUpdate(url, codeTypes, e => { });
 
-            _server = new FalconSoapServer(port, new CodeSetStore(_dataFolder));
-            _server.Start();
-            return _server.Url;
-        }
+        private static string RunUpdate(string url, CodeTypeEnum[] codeTypes, Action<AggregateException> onFailed) => FalconStandIn.RunUpdate(url, codeTypes, onFailed);
 
-        public void Dispose()
-        {
-            _server?.Dispose();
-            Directory.Delete(_dataFolder, true);
-        }
+        public void Dispose() => _falcon.Dispose();
     }
 }

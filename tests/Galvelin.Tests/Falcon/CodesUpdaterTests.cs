@@ -1,18 +1,12 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using System.ServiceModel;
-using System.Threading;
 using Falcon;
 using Falcon.Exceptions;
 using Falcon.Services;
 using Falcon.Services.Repositories;
 using Falcon.Shafafiya.Extensions;
-using FalconServer;
 using Galvelin.Common.Templates;
 using Xunit;
 

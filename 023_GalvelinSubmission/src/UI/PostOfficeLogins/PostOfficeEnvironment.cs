@@ -1,4 +1,5 @@
 using Galvelin.Connect;
+using Galvelin.Connectivity.Common.Constants;
 using System;
 using System.Collections.Generic;
 
@@ -57,7 +58,8 @@ namespace Galvelin.Submission.UI.PostOfficeLogins {
                 || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.HaadSupport
                 || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.HaadSupportCustom
                 || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.HaadPreProduction
-                || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.Shafafiya) {
+                || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.Shafafiya
+                || SupportedPostOfficeEnvironments.ByDoh.Contains(postOfficeEnvironmentType)) {
                 return true;
             }
 
@@ -94,6 +96,7 @@ namespace Galvelin.Submission.UI.PostOfficeLogins {
                 || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.KsaHbip
                 || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.KsaSupport
                 || postOfficeEnvironmentType == PostOfficeEnvironmentTypeEnum.KsaSupportCustom
+                || SupportedPostOfficeEnvironments.ByKsa.Contains(postOfficeEnvironmentType)
             ) {
                 return true;
             }

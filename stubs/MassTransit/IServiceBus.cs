@@ -5,7 +5,6 @@ namespace MassTransit
 {
     public interface IServiceBus : IDisposable
     {
-        Uri ReceiveAddress { get; }
         void Probe();
         void Publish<T>(T message) where T : class;
     }

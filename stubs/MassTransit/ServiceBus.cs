@@ -15,8 +15,6 @@ namespace MassTransit
             _configuration = configuration;
         }
 
-        public Uri ReceiveAddress => _configuration.ReceiveAddress;
-
         public void Probe()
         {
             if (_configuration.ReceiveAddress == null)

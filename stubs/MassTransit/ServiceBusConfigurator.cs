@@ -6,10 +6,7 @@ namespace MassTransit
 {
     public enum BusServiceLayer
     {
-        Network,
-        Session,
-        Presentation,
-        Application
+        Session
     }
 
     public class ServiceBusConfigurator
@@ -46,7 +43,7 @@ namespace MassTransit
 
     public class MsmqConfigurator
     {
-        public bool MulticastSubscriptionClient { get; private set; }
+        internal bool MulticastSubscriptionClient { get; private set; }
 
         public void UseMulticastSubscriptionClient()
         {

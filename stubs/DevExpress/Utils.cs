@@ -35,7 +35,6 @@ namespace DevExpress.Utils
     public class AppearanceOptions
     {
         public bool UseFont { get; set; }
-        public bool UseForeColor { get; set; }
         public bool UseTextOptions { get; set; }
     }
 

@@ -157,10 +157,7 @@ namespace GemBox.Spreadsheet
     /// <summary>Numbered as in the file formats' active-pane field.</summary>
     public enum PanePosition
     {
-        BottomRight = 0,
-        TopRight = 1,
-        BottomLeft = 2,
-        TopLeft = 3
+        BottomLeft = 2
     }
 
     public sealed class WorksheetPanes

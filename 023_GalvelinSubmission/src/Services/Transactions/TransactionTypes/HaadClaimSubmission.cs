@@ -116,8 +116,8 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
             // Row 0 is the header row, so data starts at index 1.
             for (var i = 1; i < worksheet.ExcelWorksheet.Rows.Count; i++)
             {
-                var senderId = FileInfo.GetStringCell(worksheet, i, HeaderResources.SenderId);
-                var receiverId = FileInfo.GetStringCell(worksheet, i, HeaderResources.ReceiverId);
+                var senderId = FileInfo.GetStringCell<string>(worksheet, i, HeaderResources.SenderId);
+                var receiverId = FileInfo.GetStringCell<string>(worksheet, i, HeaderResources.ReceiverId);
                 
                 // A row is skipped only when both sender and receiver are empty; a row with just
                 // one of them still becomes a transaction.
@@ -133,72 +133,72 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
                 // receiver are combined later by the merge step.
                 transactions.Add(transaction);
 
-                var claimId = FileInfo.GetStringCell(worksheet, i, HaadClaimRes.ClaimId);
+                var claimId = FileInfo.GetStringCell<string>(worksheet, i, HaadClaimRes.ClaimId);
                 var rootObject = new DohRootObject
                 {
                     Id = claimId,
-                    IdPayer = FileInfo.GetStringCell(worksheet, i, HaadClaimRes.IdPayer),
+                    IdPayer = FileInfo.GetStringCell<string>(worksheet, i, HaadClaimRes.IdPayer),
                     Member = new DohMember
                     {
-                        Id = FileInfo.GetStringCell(worksheet, i, HaadClaimRes.MemberId),
-                        EmiratesIdNumber = FileInfo.GetStringCell(worksheet, i, HaadClaimRes.EmiratesIdNumber)
+                        Id = FileInfo.GetStringCell<string>(worksheet, i, HaadClaimRes.MemberId),
+                        EmiratesIdNumber = FileInfo.GetStringCell<string>(worksheet, i, HaadClaimRes.EmiratesIdNumber)
                     },
-                    PayerId = FileInfo.GetStringCell(worksheet, i, HaadClaimRes.PayerId),
-                    ProviderId = FileInfo.GetStringCell(worksheet, i, HaadClaimRes.ProviderId),
+                    PayerId = FileInfo.GetStringCell<string>(worksheet, i, HaadClaimRes.PayerId),
+                    ProviderId = FileInfo.GetStringCell<string>(worksheet, i, HaadClaimRes.ProviderId),
                     Gross = FileInfo.GetDecimalCell(worksheet, i, HaadClaimRes.Gross),
                     Net = FileInfo.GetDecimalCell(worksheet, i, HaadClaimRes.Net),
                     Vat = FileInfo.GetDecimalCell(worksheet, i, HaadClaimRes.Vat),
                     Resubmission =
                     {
-                        Type = FileInfo.GetStringCell(worksheet, i, HaadResubmissionRes.Type).Value.ToSourceableResubmissionType(),
-                        Comment = FileInfo.GetStringCell(worksheet, i, HaadResubmissionRes.Comment)
+                        Type = FileInfo.GetStringCell<string>(worksheet, i, HaadResubmissionRes.Type).Value.ToSourceableResubmissionType(),
+                        Comment = FileInfo.GetStringCell<string>(worksheet, i, HaadResubmissionRes.Comment)
                     },
-                    PackageName = FileInfo.GetStringCell(worksheet, i, HaadContractRes.PackageName)
+                    PackageName = FileInfo.GetStringCell<string>(worksheet, i, HaadContractRes.PackageName)
                 };
 
-                var resubmissionAttachment = FileInfo.GetStringCell(worksheet, i, HaadResubmissionRes.Attachment);
+                var resubmissionAttachment = FileInfo.GetStringCell<string>(worksheet, i, HaadResubmissionRes.Attachment);
                 // The resubmission attachment must be registered on the root object before
                 // AddRootObject so it travels with the claim.
                 AttachmentHelper.AddClaimResubmissionAttachment(rootObject, worksheet.Name, HaadResubmissionRes.Attachment, resubmissionAttachment, _excelFileName, _parentDir, Errors);
 
                 TransactionHelper.AddRootObject(transaction, rootObject, SubTransactionTypeEnum.DohClaimSubmission, _idTables, diagnosesWorkSheet, activitiesWorksheet, verificationErrors);
 
-                var observationPatientInstruction = FileInfo.GetStringCell(worksheet, i, HaadObservationRes.PatientInstructions);
+                var observationPatientInstruction = FileInfo.GetStringCell<string>(worksheet, i, HaadObservationRes.PatientInstructions);
                 // Patient instructions and comments are stored against the claim id and read back
                 // during normalization by GetObservation.
                 _observationManager.AddCustom(rootObject.Id.Value, observationPatientInstruction, HaadObservationRes.PatientInstructions, SubTransactionTypeEnum.DohClaimSubmission, toLastActivity: true);
 
-                var observationComment = FileInfo.GetStringCell(worksheet, i, HaadObservationRes.Comments);
+                var observationComment = FileInfo.GetStringCell<string>(worksheet, i, HaadObservationRes.Comments);
                 _observationManager.AddCustom(rootObject.Id.Value, observationComment, HaadObservationRes.Comments, SubTransactionTypeEnum.DohClaimSubmission, toLastActivity: true);
 
                 // Attachment columns may repeat with an index suffix; each indexed column of this
                 // row is added as a separate attachment.
                 foreach (var indexedColumn in FileInfo.GetIndexedColumns(worksheet, HaadObservationRes.Attachment))
                 {
-                    var observationAttachment = FileInfo.GetStringCell(worksheet, i, indexedColumn.OptimizedName, indexedColumn.Index);
+                    var observationAttachment = FileInfo.GetStringCell<string>(worksheet, i, indexedColumn.OptimizedName, indexedColumn.Index);
                     _observationManager.AddAttachment(rootObject.Id.Value, worksheet.Name, indexedColumn.OriginalName, observationAttachment, _excelFileName, _parentDir,
                         SubTransactionTypeEnum.DohClaimSubmission, Errors);
                 }
 
                 var encounter = new DohEncounter
                 {
-                    FacilityId = FileInfo.GetStringCell(worksheet, i, HaadEncounterRes.FacilityId),
-                    Type = FileInfo.GetStringCell(worksheet, i, HaadEncounterRes.Type).Value.ToSourceableEncounterType(),
-                    PatientId = FileInfo.GetStringCell(worksheet, i, HaadEncounterRes.PatientId),
-                    EligibilityIdPayer = FileInfo.GetStringCell(worksheet, i, HaadEncounterRes.EligibilityIdPayer),
+                    FacilityId = FileInfo.GetStringCell<string>(worksheet, i, HaadEncounterRes.FacilityId),
+                    Type = FileInfo.GetStringCell<string>(worksheet, i, HaadEncounterRes.Type).Value.ToSourceableEncounterType(),
+                    PatientId = FileInfo.GetStringCell<string>(worksheet, i, HaadEncounterRes.PatientId),
+                    EligibilityIdPayer = FileInfo.GetStringCell<string>(worksheet, i, HaadEncounterRes.EligibilityIdPayer),
                     Start = FileInfo.GetDateTimeCell(worksheet, i, HaadEncounterRes.Start,  verificationErrors),
                     End = FileInfo.GetDateTimeCell(worksheet, i, HaadEncounterRes.End, verificationErrors),
-                    StartType = FileInfo.GetStringCell(worksheet, i, HaadEncounterRes.StartType).Value.ToSourceableDohEncounterStartType(),
-                    EndType = FileInfo.GetStringCell(worksheet, i, HaadEncounterRes.EndType).Value.ToSourceableEncounterEndType(),
-                    TransferSource = FileInfo.GetStringCell(worksheet, i, HaadEncounterRes.TransferSource),
-                    TransferDestination = FileInfo.GetStringCell(worksheet, i, HaadEncounterRes.TransferDestination)
+                    StartType = FileInfo.GetStringCell<string>(worksheet, i, HaadEncounterRes.StartType).Value.ToSourceableDohEncounterStartType(),
+                    EndType = FileInfo.GetStringCell<string>(worksheet, i, HaadEncounterRes.EndType).Value.ToSourceableEncounterEndType(),
+                    TransferSource = FileInfo.GetStringCell<string>(worksheet, i, HaadEncounterRes.TransferSource),
+                    TransferDestination = FileInfo.GetStringCell<string>(worksheet, i, HaadEncounterRes.TransferDestination)
                 };
 
                 rootObject.Encounters.Add(encounter);
                 
-                var patientName = FileInfo.GetStringCell(worksheet, i, HaadClaimRes.PatientName);
-                var email = FileInfo.GetStringCell(worksheet, i, HaadClaimRes.Email);
-                var mobile = FileInfo.GetStringCell(worksheet, i, HaadClaimRes.Mobile);
+                var patientName = FileInfo.GetStringCell<string>(worksheet, i, HaadClaimRes.PatientName);
+                var email = FileInfo.GetStringCell<string>(worksheet, i, HaadClaimRes.Email);
+                var mobile = FileInfo.GetStringCell<string>(worksheet, i, HaadClaimRes.Mobile);
                 // The VAT registration number comes from settings, so every claim in the file uses
                 // the same value.
                 var vatTrn = SettingsService.VatTrn;
@@ -229,9 +229,9 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
 
             for (var i = 1; i < diagnosesWorkSheet.ExcelWorksheet.Rows.Count; i++)
             {
-                var claimId = FileInfo.GetStringCell(diagnosesWorkSheet, i, HaadClaimRes.ClaimId);
-                var code = FileInfo.GetStringCell(diagnosesWorkSheet, i, HaadDiagnosisRes.Code);
-                var type = FileInfo.GetStringCell(diagnosesWorkSheet, i, HaadDiagnosisRes.Type);
+                var claimId = FileInfo.GetStringCell<string>(diagnosesWorkSheet, i, HaadClaimRes.ClaimId);
+                var code = FileInfo.GetStringCell<string>(diagnosesWorkSheet, i, HaadDiagnosisRes.Code);
+                var type = FileInfo.GetStringCell<string>(diagnosesWorkSheet, i, HaadDiagnosisRes.Type);
 
                 // A row is skipped only when both claim id and code are empty; a row with one of
                 // them is still processed and validated.
@@ -261,8 +261,8 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
                     // least as long as the type column list.
                     for (var j = 0; j < dxInfoTypes.Count; j++)
                     {
-                        var dxInfoType = FileInfo.GetStringCell(diagnosesWorkSheet, i, dxInfoTypes[j].OptimizedName, dxInfoTypes[j].Index).Value.ToSourceableDohDxInfoType();
-                        var dxInfoCode = FileInfo.GetStringCell(diagnosesWorkSheet, i, dxInfoCodes[j].OptimizedName, dxInfoCodes[j].Index);
+                        var dxInfoType = FileInfo.GetStringCell<string>(diagnosesWorkSheet, i, dxInfoTypes[j].OptimizedName, dxInfoTypes[j].Index).Value.ToSourceableDohDxInfoType();
+                        var dxInfoCode = FileInfo.GetStringCell<string>(diagnosesWorkSheet, i, dxInfoCodes[j].OptimizedName, dxInfoCodes[j].Index);
 
                         // A pair with no type and no code is blank and yields no DxInfo entry.
                         if (dxInfoType.Value == DohDxInfoTypeEnum.None && dxInfoCode.Value.IsNullOrEmpty()) continue;
@@ -293,37 +293,37 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
 
             for (var i = 1; i < activitiesWorksheet.ExcelWorksheet.Rows.Count; i++)
             {
-                var claimId = FileInfo.GetStringCell(activitiesWorksheet, i, HaadClaimRes.ClaimId);
-                var code = FileInfo.GetStringCell(activitiesWorksheet, i, HaadActivityRes.Code);
+                var claimId = FileInfo.GetStringCell<string>(activitiesWorksheet, i, HaadClaimRes.ClaimId);
+                var code = FileInfo.GetStringCell<string>(activitiesWorksheet, i, HaadActivityRes.Code);
 
                 // Rows with neither claim id nor activity code are treated as blank and skipped.
                 if (claimId.Value.IsNullOrEmpty() && code.Value.IsNullOrEmpty()) continue;
 
                 var activity = new DohActivity
                 {
-                    Id = FileInfo.GetStringCell(activitiesWorksheet, i, HaadActivityRes.ActivityId),
+                    Id = FileInfo.GetStringCell<string>(activitiesWorksheet, i, HaadActivityRes.ActivityId),
                     Start = FileInfo.GetDateTimeCell(activitiesWorksheet, i, HaadActivityRes.Start, verificationErrors),
-                    Type = FileInfo.GetStringCell(activitiesWorksheet, i, HaadActivityRes.Type).Value.ToSourceableActivityType(),
+                    Type = FileInfo.GetStringCell<string>(activitiesWorksheet, i, HaadActivityRes.Type).Value.ToSourceableActivityType(),
                     Code = code,
                     Quantity = FileInfo.GetDecimalCell4(activitiesWorksheet, i, HaadActivityRes.Quantity),
                     Net = FileInfo.GetDecimalCell(activitiesWorksheet, i, HaadActivityRes.Net),
                     PatientShare = FileInfo.GetDecimalCell(activitiesWorksheet, i, HaadActivityRes.PatientShare),
-                    OrderingClinician = FileInfo.GetStringCell(activitiesWorksheet, i, HaadActivityRes.OrderingClinician),
-                    Clinician = FileInfo.GetStringCell(activitiesWorksheet, i, HaadActivityRes.Clinician),
-                    PriorAuthorizationId = FileInfo.GetStringCell(activitiesWorksheet, i, HaadActivityRes.PriorAuthorizationId),
+                    OrderingClinician = FileInfo.GetStringCell<string>(activitiesWorksheet, i, HaadActivityRes.OrderingClinician),
+                    Clinician = FileInfo.GetStringCell<string>(activitiesWorksheet, i, HaadActivityRes.Clinician),
+                    PriorAuthorizationId = FileInfo.GetStringCell<string>(activitiesWorksheet, i, HaadActivityRes.PriorAuthorizationId),
                     Vat = FileInfo.GetDecimalCell(activitiesWorksheet, i, HaadActivityRes.Vat),
                     VatPercent = FileInfo.GetDecimalCell(activitiesWorksheet, i, HaadActivityRes.VatPercent)
                 };
                 
-                var observationPatientInstruction = FileInfo.GetStringCell(activitiesWorksheet, i, HaadObservationRes.PatientInstructions);
+                var observationPatientInstruction = FileInfo.GetStringCell<string>(activitiesWorksheet, i, HaadObservationRes.PatientInstructions);
                 _observationManager.CustomObservationAddToActivity(activity, HaadObservationRes.PatientInstructions, observationPatientInstruction, SubTransactionTypeEnum.DohClaimSubmission);
 
-                var observationComment = FileInfo.GetStringCell(activitiesWorksheet, i, HaadObservationRes.Comments);
+                var observationComment = FileInfo.GetStringCell<string>(activitiesWorksheet, i, HaadObservationRes.Comments);
                 _observationManager.CustomObservationAddToActivity(activity, HaadObservationRes.Comments, observationComment, SubTransactionTypeEnum.DohClaimSubmission);
 
                 foreach (var indexedColumn in FileInfo.GetIndexedColumns(activitiesWorksheet, HaadObservationRes.Attachment))
                 {
-                    var observationAttachment = FileInfo.GetStringCell(activitiesWorksheet, i, indexedColumn.OptimizedName, indexedColumn.Index);
+                    var observationAttachment = FileInfo.GetStringCell<string>(activitiesWorksheet, i, indexedColumn.OptimizedName, indexedColumn.Index);
                     AttachmentHelper.AddActivityAttachment(activity, claimId, activitiesWorksheet.Name, indexedColumn.OriginalName, observationAttachment, _excelFileName, _parentDir,
                         _observationManager, SubTransactionTypeEnum.DohClaimSubmission, Errors);
                 }
@@ -335,7 +335,7 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
                 // object is added by reference.
                 TransactionHelper.AddActivity(transactions, activity, SubTransactionTypeEnum.DohClaimSubmission, claimId, _idTables, worksheet, diagnosesWorkSheet, verificationErrors);
 
-                var toothNumbers = FileInfo.GetStringCell(activitiesWorksheet, i, HaadActivityRes.ToothNumbers);
+                var toothNumbers = FileInfo.GetStringCell<string>(activitiesWorksheet, i, HaadActivityRes.ToothNumbers);
 
                 // The tooth number cell can hold several values, each of which becomes its own
                 // ToothNumber observation with null value and value type.
@@ -365,8 +365,8 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
 
             for (var i = 1; i < observationWorkSheet.ExcelWorksheet.Rows.Count; i++)
             {
-                var claimId = FileInfo.GetStringCell(observationWorkSheet, i, HaadClaimRes.ClaimId);
-                var activityId = FileInfo.GetStringCell(observationWorkSheet, i, HaadActivityRes.ActivityId);
+                var claimId = FileInfo.GetStringCell<string>(observationWorkSheet, i, HaadClaimRes.ClaimId);
+                var activityId = FileInfo.GetStringCell<string>(observationWorkSheet, i, KsaActivityRes.ActivityId);
 
                 // A row needs at least a claim id or an activity id; AddObservation uses them to
                 // decide where the observation is attached.
@@ -381,10 +381,10 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
 
                 for (var j = 0; j < types.Count; j++)
                 {
-                    var type = FileInfo.GetStringCell(observationWorkSheet, i, types[j].OptimizedName, types[j].Index).Value.ToSourceableDohObservationType();
-                    var code = FileInfo.GetStringCell(observationWorkSheet, i, codes[j].OptimizedName, codes[j].Index);
-                    var obsValue = FileInfo.GetStringCell(observationWorkSheet, i, values[j].OptimizedName, values[j].Index);
-                    var valueType = FileInfo.GetStringCell(observationWorkSheet, i, valueTypes[j].OptimizedName, valueTypes[j].Index);
+                    var type = FileInfo.GetStringCell<string>(observationWorkSheet, i, types[j].OptimizedName, types[j].Index).Value.ToSourceableDohObservationType();
+                    var code = FileInfo.GetStringCell<string>(observationWorkSheet, i, codes[j].OptimizedName, codes[j].Index);
+                    var obsValue = FileInfo.GetStringCell<string>(observationWorkSheet, i, values[j].OptimizedName, values[j].Index);
+                    var valueType = FileInfo.GetStringCell<string>(observationWorkSheet, i, valueTypes[j].OptimizedName, valueTypes[j].Index);
 
                     // A pair with no type and no code is blank and is skipped even if a value is
                     // filled in.

@@ -428,7 +428,7 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
 			for (var row = 1; row < observationsWorksheet.ExcelWorksheet.Rows.Count; row++)
 			{
 				var claimId = FileInfo.GetStringCell(observationsWorksheet, row, HaadClaimRes.ClaimId);
-				var activityId = FileInfo.GetStringCell(observationsWorksheet, row, HaadActivityRes.ActivityId);
+				var activityId = FileInfo.GetStringCell(observationsWorksheet, row, KsaActivityRes.ActivityId);
 				
 				if (claimId.Value.IsNullOrEmpty() && activityId.Value.IsNullOrEmpty())
 				{

@@ -81,7 +81,7 @@ public static class SourceableExtensions
       : new Sourceable<string, IntendedLosEnum>(s, Enum.TryParse(s, true, out IntendedLosEnum e) ? Enum.IsDefined(typeof(IntendedLosEnum), e) ? e : IntendedLosEnum.NotKnown : IntendedLosEnum.NotKnown);
 
   /// <summary>
-  /// The match is trimmed and case-insensitive. "U" means Unknown and "A" Separated, and anything
+  /// The match is trimmed and case-insensitive. "U" means Unmarried here, not unknown, and anything
   /// unlisted falls back to NotSpecified.
   /// </summary>
   public static Sourceable<string, MaritalStatusEnum> ToSourceableMaritalStatus(this string? s) =>
@@ -89,11 +89,11 @@ public static class SourceableExtensions
       ? new Sourceable<string, MaritalStatusEnum>(null, MaritalStatusEnum.NotSpecified)
       : new Sourceable<string, MaritalStatusEnum>(s, s.Trim().ToUpper() switch
       {
-        "A" => MaritalStatusEnum.Separated,
+        "A" => MaritalStatusEnum.Annulled,
         "D" => MaritalStatusEnum.Divorced,
         "M" => MaritalStatusEnum.Married,
         "S" => MaritalStatusEnum.Single,
-        "U" => MaritalStatusEnum.Unknown,
+        "U" => MaritalStatusEnum.Unmarried,
         "W" => MaritalStatusEnum.Widowed,
         _ => MaritalStatusEnum.NotSpecified,
       });

@@ -108,6 +108,14 @@ namespace Galvelin.Connectivity.UI.Forms
                 // exception leaves this handler.
                 OnSaveChanges?.Invoke();
 
+                // A login the view could not build is refused and the dialog stays open: handing
+                // null to the callback would delete the login being edited.
+                if (_presenter.UpdatedLogin == null)
+                {
+                    DialogResult = DialogResult.None;
+                    return;
+                }
+
                 if (_saveCallback != null)
                 {
                     LoggerExtensions.ToLog("Run saving callback", log4net.Core.Level.Debug);
@@ -250,8 +258,8 @@ namespace Galvelin.Connectivity.UI.Forms
         }
 
         /// <summary>
-        /// Returns null when the input is rejected with LoginException, so callers must handle
-        /// null.
+        /// Returns null when the input is rejected with LoginException or with the ArgumentException
+        /// Login throws for a blank name or password or a bad URL, so callers must handle null.
         /// </summary>
         public PostOfficeLogin GetUpdatedData()
         {
@@ -277,7 +285,7 @@ namespace Galvelin.Connectivity.UI.Forms
 
                 return login;
             }
-            catch (Common.Exceptions.LoginException ex)
+            catch (Exception ex) when (ex is Common.Exceptions.LoginException || ex is ArgumentException)
             {
                 LoggerExtensions.ToLog($"Exception occured when new login creating process. Details: {ex}", log4net.Core.Level.Warn);
                 return null;

@@ -192,6 +192,9 @@ namespace Galvelin.Connectivity.UI.Forms {
 
         private void LblDeleteLogin_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
             var login               = GetSelectedLogin();
+            if (login == null) {
+                return;
+            }
 
             // Confirmation on deleting login.
             var deleteConfirmation  = MessageDialog.ShowQuestionMessage($"Are you sure you want to delete login '{login.Name}'?", 

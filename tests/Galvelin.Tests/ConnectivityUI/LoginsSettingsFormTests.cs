@@ -124,6 +124,20 @@ namespace Galvelin.Tests.ConnectivityUI
         }
 
         [Fact]
+        public void DeleteWithNoLoginSelectedDoesNothing()
+        {
+            var result = FormScript.Run(LoginsSettingsForm.ShowLoginsFromFileRepository,
+                new FormStep(() => Logins() != null, () =>
+                {
+                    Logins().ClickLink("lblDeleteLogin");
+                    Logins().Press("btnSave");
+                }));
+
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Empty(ReadSettings().LoginsSettings.Logins);
+        }
+
+        [Fact]
         public void EditingALoginThroughTheModelReplacesItInTheConnectivitySettings()
         {
             var model = new FileRepositoryModel(new ConnectivitySettingsFileRepository());

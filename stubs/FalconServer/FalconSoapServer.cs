@@ -50,7 +50,7 @@ namespace FalconServer
                     return;
                 }
 
-                ThreadPool.QueueUserWorkItem(_ => Answer(context));
+                new Thread(() => Answer(context)) { IsBackground = true }.Start();
             }
         }
 
@@ -76,6 +76,7 @@ namespace FalconServer
 
             var bytes = Encoding.UTF8.GetBytes(body);
             context.Response.StatusCode = status;
+            context.Response.KeepAlive = false;
             context.Response.ContentType = "text/xml; charset=utf-8";
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);

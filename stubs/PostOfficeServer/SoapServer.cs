@@ -65,7 +65,7 @@ namespace PostOfficeServer
                     return;
                 }
 
-                ThreadPool.QueueUserWorkItem(_ => Answer(context));
+                new Thread(() => Answer(context)) { IsBackground = true }.Start();
             }
         }
 
@@ -97,6 +97,7 @@ namespace PostOfficeServer
 
             var bytes = Encoding.UTF8.GetBytes(body);
             context.Response.StatusCode = status;
+            context.Response.KeepAlive = false;
             context.Response.ContentType = "text/xml; charset=utf-8";
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);

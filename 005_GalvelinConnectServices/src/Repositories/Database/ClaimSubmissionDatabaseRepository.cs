@@ -483,7 +483,7 @@ namespace Galvelin.Connect.Services.Repositories.Database
                     // package produce two inserts.
                     if (!String.IsNullOrWhiteSpace(claim.PackageName))
                     {
-                        DohContract contract = new DohContract { PackageName = claim.PackageName };
+                        DohContract contract = new DohContract { PackageName = claim.PackageName, Parent = claim.Member };
                         contractRepository.Insert(contract);
                     }
                 }

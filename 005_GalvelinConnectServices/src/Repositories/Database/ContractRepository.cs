@@ -118,13 +118,13 @@ namespace Galvelin.Connect.Services.Repositories.Database
             };
             parameters.Add(contracPackageNameQueryParameter);
 
-            // NOTE:  Please note, that contract is a subcategory of a claim. So, the parent in terms of a contract is a claim.
+            // NOTE:  Please note, that contract is a subcategory of a claim: its parent is the claim's member, whose parent is the claim.
             var contractClaimUniqueIdQueryParameter = new QueryParameter<SqlDbType, object>
             {
                 Name = CreateDatabaseParameterName("contractclaimuniqueid"),
                 Direction = ParameterDirection.Input,
                 Type = SqlDbType.NVarChar,
-                Value = contract.Parent.UniqueId
+                Value = contract.Parent.Parent.UniqueId
             };
             parameters.Add(contractClaimUniqueIdQueryParameter);
 
@@ -133,7 +133,7 @@ namespace Galvelin.Connect.Services.Repositories.Database
                 Name = CreateDatabaseParameterName("contractheaderuniqueid"),
                 Direction = ParameterDirection.Input, 
                 Type = SqlDbType.NVarChar, 
-                Value = contract.UniqueId
+                Value = contract.Parent.Parent.Transaction.UniqueId
             };
             parameters.Add(contractHeaderUniqueIdQueryParameter);
 

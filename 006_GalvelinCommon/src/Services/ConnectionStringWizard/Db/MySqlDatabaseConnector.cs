@@ -1,3 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using MySql.Data.MySqlClient;
 using Galvelin.Common.Repositories.Db;
 
 namespace Galvelin.Common.Services.ConnectionStringWizard.Db
@@ -6,6 +11,26 @@ namespace Galvelin.Common.Services.ConnectionStringWizard.Db
     {
         public MySqlDatabaseConnector() : base(DatabaseType.MySqlServer)
         {
+        }
+
+        // MySQL's "Databases" schema begins with the catalog ("def"); the database name is in SCHEMA_NAME.
+        public override IList<string> GetDatabasesNamesList(string connectionString)
+        {
+            try
+            {
+                using (var connection = new MySqlConnection(connectionString))
+                {
+                    connection.Open();
+                    var data = connection.GetSchema("Databases");
+                    connection.Close();
+
+                    return data.Rows.Cast<DataRow>().Select(row => row["SCHEMA_NAME"].ToString()).ToList();
+                }
+            }
+            catch (Exception e)
+            {
+                throw new ConnectionStringWizardDatabaseException(e.Message);
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the regulators' post offices (which can't be had here): a small SOAP 1.1 server on
-// 127.0.0.1 serving the web-service operations the connectors call, from files uploaded to it.
+// 127.0.0.1 serving the web-service operations the connectors call, from files uploaded to it, and
+// the maker's Wolverine validation and DNS ping.
 using System;
 using System.Linq;
 
@@ -11,7 +12,8 @@ namespace PostOfficeServer
         /// PostOfficeServer.exe --port N --account LOGIN:PASSWORD[:LICENSE,LICENSE...] [--account ...]
         /// Prints "Listening on URL" (the server's root; the DOH web service is at URL + DohPostOffice.Path,
         /// the KSA and DHPO post offices, member registration and the DoH personal profile at the paths
-        /// of TempuriPostOffice, MemberRegistration and PersonalProfileService) and serves until its
+        /// of TempuriPostOffice, MemberRegistration and PersonalProfileService, the Wolverine validation
+        /// and the DNS ping at those of WolverineValidation and DnsService) and serves until its
         /// standard input closes. Files are kept in memory for the run, each post office its own.
         /// </summary>
         public static int Main(string[] args)
@@ -50,6 +52,10 @@ namespace PostOfficeServer
                 server.Register(TempuriPostOffice.DhpoPath, TempuriPostOffice.Dhpo(dhpoStore));
                 server.Register(MemberRegistration.Path, new MemberRegistration(dhpoStore));
                 server.Register(PersonalProfileService.Path, new PersonalProfileService(PersonalProfileService.DefaultDataFile));
+                server.Register(WolverineValidation.DohPath, WolverineValidation.Doh());
+                server.Register(WolverineValidation.ObtatiaPath, WolverineValidation.Obtatia());
+                server.Register(WolverineValidation.KsaPath, WolverineValidation.Ksa());
+                server.Register(DnsService.Path, new DnsService());
                 server.Start();
                 Console.WriteLine("Listening on " + server.Url);
                 Console.Out.Flush();

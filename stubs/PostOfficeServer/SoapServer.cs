@@ -1,6 +1,6 @@
 // Stand-in for the regulators' post offices: the SOAP 1.1 host (document/literal, as ASMX services
 // answer) over HttpListener on 127.0.0.1. Each post office is an ISoapEndpoint registered under its
-// own path.
+// own path, as is each service that is not SOAP (an IHttpEndpoint).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,12 +20,21 @@ namespace PostOfficeServer
         XElement Invoke(XElement operation);
     }
 
+    /// <summary>
+    /// One service that is not SOAP: answers the HTTP request itself.
+    /// </summary>
+    public interface IHttpEndpoint
+    {
+        void Answer(HttpListenerContext context);
+    }
+
     public class SoapServer : IDisposable
     {
         private const string SoapNamespace = "http://schemas.xmlsoap.org/soap/envelope/";
 
         private readonly HttpListener _listener = new HttpListener();
         private readonly Dictionary<string, ISoapEndpoint> _endpoints = new Dictionary<string, ISoapEndpoint>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, IHttpEndpoint> _httpEndpoints = new Dictionary<string, IHttpEndpoint>(StringComparer.OrdinalIgnoreCase);
         private Thread _thread;
 
         public SoapServer(int port)
@@ -42,6 +51,11 @@ namespace PostOfficeServer
         public void Register(string path, ISoapEndpoint endpoint)
         {
             _endpoints["/" + path.TrimStart('/')] = endpoint;
+        }
+
+        public void Register(string path, IHttpEndpoint endpoint)
+        {
+            _httpEndpoints["/" + path.TrimStart('/')] = endpoint;
         }
 
         public void Start()
@@ -71,6 +85,12 @@ namespace PostOfficeServer
 
         private void Answer(HttpListenerContext context)
         {
+            if (_httpEndpoints.TryGetValue(context.Request.Url.AbsolutePath, out var httpEndpoint))
+            {
+                httpEndpoint.Answer(context);
+                return;
+            }
+
             string body;
             var status = 200;
             try

@@ -1,13 +1,19 @@
 using System;
+using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.ServiceModel.Configuration;
 using System.Text;
 using System.Threading.Tasks;
 using Galvelin.Common.Email.Entities;
 using Galvelin.Common.Email.Services;
+using Galvelin.Common.SqlServer.Services.ErrorsNotificationService;
+using Galvelin.Common.SqlServer.Services.ErrorsNotificationService.Repositories;
 using Newtonsoft.Json.Linq;
+using PostOfficeServer;
 using Xunit;
 
 namespace Galvelin.Tests.Email
@@ -80,6 +86,70 @@ namespace Galvelin.Tests.Email
 
             reply.Wait();
             Assert.False(sent);
+        }
+
+        [Fact]
+        public void ErrorReportRunMailsOneReportMarksTheErrorsReportedAndPings()
+        {
+            var reply = Answer(202, string.Empty);
+            var errors = new ErrorsRepository();
+            errors.Unreported["issue-1"] = "Upload failed";
+            errors.Unreported["issue-2"] = "Download failed";
+
+            bool done;
+            using (var server = new SoapServer(FreePort()))
+            {
+                server.Register(DnsService.Path, new DnsService());
+                server.Start();
+                PingEndpointAt(server.Url + DnsService.Path);
+
+                done = new ErrorsNotificationProcessingService(new SendGridEmailApiSender("key-1"), errors).SendErrorsNotification(new EmailSettings
+                {
+                    ToEmailAddress = "desk@example.org",
+                    FromEmailAddress = "noreply@example.org"
+                });
+            }
+
+            Assert.True(done);
+            var json = JObject.Parse(reply.Result.Item2);
+            Assert.Equal("ERROR REPORT", (string)json["personalizations"][0]["subject"]);
+            Assert.Contains("ErrorID: issue-2. Download failed", (string)json["content"][0]["value"]);
+            Assert.Equal(new[] { "issue-1", "issue-2" }, errors.Reported);
+            Assert.Empty(errors.Unreported);
+        }
+
+        /// <summary>
+        /// The caller's errors: those not yet reported, and the ids marked reported.
+        /// </summary>
+        private class ErrorsRepository : IDbRepository
+        {
+            public readonly Dictionary<string, string> Unreported = new Dictionary<string, string>();
+            public readonly List<string> Reported = new List<string>();
+
+            public IDictionary<string, string> GetLastErrors()
+            {
+                return new Dictionary<string, string>(Unreported);
+            }
+
+            public void MarkAsReported(IDictionary<string, string> reportedErrors)
+            {
+                foreach (var id in reportedErrors.Keys)
+                {
+                    Unreported.Remove(id);
+                    Reported.Add(id);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Names the ping's client endpoint in this process's config, as a caller's config does. Mono
+        /// reads the config file once (RefreshSection does nothing), so the entry goes into the loaded
+        /// client section.
+        /// </summary>
+        private static void PingEndpointAt(string url)
+        {
+            var client = (ClientSection)ConfigurationManager.GetSection("system.serviceModel/client");
+            client.Endpoints.Add(new ChannelEndpointElement { Address = new Uri(url), Binding = "basicHttpBinding", Contract = "DNSService.IDNService" });
         }
 
         /// <summary>

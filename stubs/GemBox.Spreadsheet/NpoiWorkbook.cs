@@ -130,7 +130,10 @@ namespace GemBox.Spreadsheet
             switch (cellType)
             {
                 case CellType.Numeric:
-                    excelCell.Value = DateUtil.IsCellDateFormatted(cell) ? (object)cell.DateCellValue : cell.NumericCellValue;
+                    // A whole number in int range is kept as int (see ExcelCell), other numbers as double.
+                    var number = cell.NumericCellValue;
+                    excelCell.Value = DateUtil.IsCellDateFormatted(cell) ? (object)cell.DateCellValue
+                        : number == Math.Floor(number) && number >= int.MinValue && number <= int.MaxValue ? (object)(int)number : number;
                     break;
                 case CellType.String:
                     excelCell.Value = cell.StringCellValue;
@@ -186,7 +189,17 @@ namespace GemBox.Spreadsheet
                 WrapText = cellStyle.WrapText,
                 Font = new ExcelFont { Weight = cellStyle.GetFont(workbook).IsBold ? ExcelFont.BoldWeight : ExcelFont.NormalWeight }
             };
-            var rgb = cellStyle.FillPattern == NPOI.SS.UserModel.FillPattern.SolidForeground ? cellStyle.FillForegroundColorColor?.RGB : null;
+            byte[] rgb;
+            try
+            {
+                rgb = cellStyle.FillPattern == NPOI.SS.UserModel.FillPattern.SolidForeground ? cellStyle.FillForegroundColorColor?.RGB : null;
+            }
+            catch (Exception)
+            {
+                // A fill NPOI cannot read (an empty <patternFill/>, as some spreadsheet tools write it) is no fill.
+                rgb = null;
+            }
+
             if (rgb != null)
             {
                 style.FillPattern.SetSolid(System.Drawing.Color.FromArgb(rgb[0], rgb[1], rgb[2]));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -102,6 +103,56 @@ namespace Galvelin.Tests.SubmissionServices
             Assert.IsType<Galvelin.Submission.Exceptions.SubmissionException>(service.Exception);
             Assert.Equal("Your Excel file has Sender ID = 'MF1001' that is not licensed for this copy of Galvelin Submission.", service.Exception.Message);
             Assert.False(Directory.Exists(outputDirectory));
+        }
+
+        [Fact]
+        public async Task KsaEncounterWorkbookKeepsItsWholeNumbersInTheGeneratedXml()
+        {
+            // The KSA build of the program (its IsKsaVersion setting) recognises KSA workbooks.
+            var settings = (ApplicationSettingsBase)typeof(AppSettings).Assembly.GetType("Galvelin.Submission.AppSettings.Settings").GetProperty("Default").GetValue(null);
+            var isKsaVersion = settings["IsKsaVersion"];
+            settings["IsKsaVersion"] = true;
+            var service = CreateService("ALLMIGHTY");
+            var excelFile = CopyWorkbook("KsaEncounterSubmission.xlsx");
+            string outputDirectory;
+            try
+            {
+                var pattern = SelectExcelFile(service, excelFile, out outputDirectory);
+                Assert.Equal(SubTransactionTypeEnum.KsaEncounterSubmission, pattern.TransactionType);
+
+                await Generate(service, excelFile, outputDirectory, pattern);
+            }
+            finally
+            {
+                settings["IsKsaVersion"] = isKsaVersion;
+            }
+
+            Assert.Null(service.Exception);
+            var xml = ReadSingleXml(outputDirectory);
+            var encounter = xml.Root.Element("Encounter");
+            Assert.Equal("3200", encounter.Element("AdmissionWeight").Value);
+            Assert.Equal("2", encounter.Element("Activity").Element("Quantity").Value);
+        }
+
+        [Fact]
+        public async Task WorkbookWithAnEmptyFillInItsStylesIsRecognisedAndGenerated()
+        {
+            var service = CreateService("ALLMIGHTY");
+            var excelFile = CopyWorkbook("DohClaimSubmissionEmptyFill.xlsx");
+            var pattern = SelectExcelFile(service, excelFile, out var outputDirectory);
+            Assert.Equal(SubTransactionTypeEnum.DohClaimSubmission, pattern.TransactionType);
+
+            await Generate(service, excelFile, outputDirectory, pattern);
+
+            Assert.Null(service.Exception);
+            Assert.Equal(new[] { "CL-1", "CL-2" }, ReadSingleXml(outputDirectory).Root.Elements("Claim").Select(x => x.Element("ID").Value));
+        }
+
+        private static XDocument ReadSingleXml(string outputDirectory)
+        {
+            using (var zip = ZipFile.OpenRead(Assert.Single(Directory.GetFiles(outputDirectory))))
+            using (var stream = Assert.Single(zip.Entries).Open())
+                return XDocument.Load(stream);
         }
 
         private static TransactionService CreateService(params string[] organizationLicenses)

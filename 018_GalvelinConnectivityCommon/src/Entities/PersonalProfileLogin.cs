@@ -15,10 +15,20 @@ namespace Galvelin.Connectivity.Common.Entities
         private const string TEST_URL =
             "https://ietest.doh.gov.ae/DOHInt/G2B/PersonalProfile";
 
-        public PersonalProfileLogin(PostOfficeEnvironmentTypeEnum env, PersonalProfileSettings settings) 
+        /// <summary>
+        /// A custom test environment has no predefined address: as its post-office URL does, it
+        /// reaches the server its own login names (postOfficeUrl), at PersonalProfile beside it.
+        /// </summary>
+        public PersonalProfileLogin(PostOfficeEnvironmentTypeEnum env, PersonalProfileSettings settings, string postOfficeUrl = null) 
             : base(settings?.Login, settings?.Password)
         {
             "Creating PersonalProfile login with data -> {0}".ToLogWithSerialization(Level.Debug, settings);
+            if (!env.HasPredefinedUrl() && postOfficeUrl != null)
+            {
+                ResourceUrl = new Uri(new Uri(postOfficeUrl), "PersonalProfile").AbsoluteUri;
+                return;
+            }
+
             if (!_urls.ContainsKey(env))
                 throw new ArgumentException($"PersonalProfile login does not have predefined resource URL for '{env.ToPostOfficeEnvironmentTypeAsString()}'");
 

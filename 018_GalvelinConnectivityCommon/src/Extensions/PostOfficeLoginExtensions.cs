@@ -5,6 +5,6 @@ namespace Galvelin.Connectivity.Common.Extensions
     public static class PostOfficeLoginExtensions
     {
         public static PersonalProfileLogin ToPersonalProfileLogin(this PostOfficeLogin login)
-            => login?.PersonalProfile == null ? null : new PersonalProfileLogin(login.PostOfficeType, login.PersonalProfile);
+            => login?.PersonalProfile == null ? null : new PersonalProfileLogin(login.PostOfficeType, login.PersonalProfile, login.ResourceUrl);
     }
 }

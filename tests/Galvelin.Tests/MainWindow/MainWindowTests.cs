@@ -2,18 +2,26 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using Galvelin.Connect;
+using Galvelin.Connectivity.Common.Entities;
+using Galvelin.Connectivity.UI.Forms;
+using Galvelin.Connectivity.UI.ViewServiceLayer.ViewModel;
 using Galvelin.Submission;
 using Galvelin.Submission.Entities;
 using Galvelin.Submission.Services;
 using Galvelin.Submission.Services.Interfaces;
 using Galvelin.Submission.UI.Forms;
+using Galvelin.Submission.UI.PostOfficeLogins;
 using Galvelin.Tests.CommonUI;
 using Xunit;
 
@@ -36,7 +44,7 @@ namespace Galvelin.Tests.MainWindow
             _settings = (ApplicationSettingsBase)typeof(SettingsService).Assembly
                 .GetType("Galvelin.Submission.AppSettings.Settings")
                 .GetProperty("Default").GetValue(null);
-            foreach (var name in new[] { "FalconWebServiceUrl", "VatTrn", "MaxTransactionRecordsCount", "LastOpenFolder" })
+            foreach (var name in new[] { "FalconWebServiceUrl", "VatTrn", "MaxTransactionRecordsCount", "LastOpenFolder", "UpdatePersonRegisterDetails" })
                 _savedSettings[name] = _settings[name];
             // The codes update the window starts goes to a closed port on this machine.
             _settings["FalconWebServiceUrl"] = $"http://127.0.0.1:{GetClosedPort()}/FalconWebService.asmx";
@@ -51,9 +59,8 @@ namespace Galvelin.Tests.MainWindow
         }
 
         /// <summary>
-        /// Program.Run is called once per process (it configures AutoMapper), so one window
-        /// takes the whole job: the lists the licence offers, a DOH claim workbook dropped on
-        /// it, Generate.
+        /// One window takes the whole job: the lists the licence offers, a DOH claim workbook
+        /// dropped on it, Generate.
         /// </summary>
         [Fact]
         public void MainWindowRecognisesAndGeneratesADohClaimWorkbook()
@@ -113,6 +120,87 @@ namespace Galvelin.Tests.MainWindow
             Assert.Single(Directory.GetFiles(Path.Combine(_folder, "Output")));
         }
 
+        /// <summary>
+        /// A DOH Person.Register generated with "update person register details" on, its persons
+        /// checked with the personal profile of the post-office stand-in, which a custom test
+        /// environment login saved as the login dialog saves it names.
+        /// </summary>
+        [Fact]
+        public void PersonRegisterTakesThePersonalProfileOfKnownPersonsAndReportsAnUnknownOne()
+        {
+            var excelFile = CopyWorkbook("DohPersonRegister.xlsx");
+            _settings["UpdatePersonRegisterDetails"] = true;
+            var logins = GlobalSettings.ConnectivitySettingsRepository;
+            var login = new PostOfficeLogin(PostOfficeEnvironmentTypeEnum.HaadSupportCustom, "payer", "secret").SetLicenses("A001");
+            string question = null;
+            IList<ValidationErrorMessageViewModel> errors = null;
+
+            using (var server = new PostOfficeServer.SoapServer(GetClosedPort()))
+            {
+                server.Register(PostOfficeServer.DohPostOffice.Path, new PostOfficeServer.DohPostOffice(new PostOfficeServer.PostOfficeStore()));
+                server.Register(PostOfficeServer.PersonalProfileService.Path, new PostOfficeServer.PersonalProfileService(PostOfficeServer.PersonalProfileService.DefaultDataFile));
+                server.Start();
+                login.ResourceUrl = server.Url + PostOfficeServer.DohPostOffice.Path;
+                login.PersonalProfile = new PersonalProfileSettings { Login = "pp-user", Password = "pp-secret" };
+                logins.ConnectivitySettings.LoginsSettings.Add(login);
+                logins.SaveToRepository();
+                try
+                {
+                    DialogDriver.Run(() => RunProgram(new LicenseServiceDouble("ALLMIGHTY")), nameof(MainForm), form =>
+                    {
+                        SynchronizationContext.SetSynchronizationContext(new FormSynchronizationContext(form));
+                        typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(form.Find<Submission.UI.Views.MainView>("MainView"), new object[] { DropOf(excelFile) });
+                        Assert.Equal("Person.Register", ((ComboBoxTransactionTypeItem)form.Find<ComboBox>("comboBoxTransactionType").SelectedItem).Name);
+
+                        // The question on the validation errors is answered Yes and the report read and closed.
+                        using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+                        {
+                            timer.Tick += (sender, e) =>
+                            {
+                                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.GetType().Name == "MessageDialogForm");
+                                var report = Application.OpenForms.OfType<ValidationReportForm>().FirstOrDefault(x => x.Visible);
+                                if (dialog != null)
+                                {
+                                    question = dialog.Find<Label>("lblMessage").Text;
+                                    dialog.Find<Button>(dialog.Find<Button>("buttonYes").Visible ? "buttonYes" : "buttonOk").PerformClick();
+                                }
+                                else if (report != null)
+                                {
+                                    timer.Stop();
+                                    var view = (GridView)report.Find<GridControl>("gridValidationReports").MainView;
+                                    errors = new List<ValidationErrorMessageViewModel>();
+                                    for (var row = view.GetRow(0); row != null; row = view.GetRow(errors.Count))
+                                        errors.Add((ValidationErrorMessageViewModel)row);
+                                    report.Close();
+                                }
+                            };
+                            timer.Start();
+                            form.Find<Button>("buttonGenerate").PerformClick();
+                        }
+
+                        form.Close();
+                    });
+                }
+                finally
+                {
+                    logins.ConnectivitySettings.LoginsSettings.Remove(login);
+                    logins.SaveToRepository();
+                }
+            }
+
+            Assert.StartsWith("Validation errors are found", question);
+            var error = Assert.Single(errors);
+            Assert.Contains("No data found", error.ErrorDescription);
+            Assert.Contains("784-1999-9999999-9", error.ErrorDescription);
+            XDocument register;
+            using (var zip = ZipFile.OpenRead(Assert.Single(Directory.GetFiles(Path.Combine(_folder, "Output")))))
+            using (var stream = Assert.Single(zip.Entries).Open())
+                register = XDocument.Load(stream);
+            Assert.Equal(new[] { "1000001 Ahmed Khalid Al Mansoori خالد 784", "1000002 Sara Omar Haddad عمر 400", " Nobody  Known  784" },
+                register.Root.Elements("Person").Select(x => string.Join(" ", new[] { "UnifiedNumber", "FirstNameEn", "MiddleNameEn", "LastNameEn", "MiddleNameAr", "NationalityCode" }.Select(n => (string)x.Element(n)))));
+        }
+
         [Fact]
         public void SettingsFormSavesTheVatTrnAndTheMaximumRecordsCount()
         {
@@ -135,6 +223,8 @@ namespace Galvelin.Tests.MainWindow
 
         private static int RunProgram(ILicenseService licenseService)
         {
+            // Program.Run configures AutoMapper's static mapper, which is initialised once unless reset.
+            AutoMapper.Mapper.Reset();
             Program.Run(licenseService);
             return 0;
         }

@@ -2,7 +2,9 @@ using Galvelin.Common.Templates;
 using Galvelin.Connect;
 using Galvelin.Connect.Services;
 using Galvelin.Connect.Transactions;
+using Galvelin.Connectivity.Common.Constants;
 using Galvelin.Connectivity.Common.Entities;
+using Galvelin.Connectivity.Common.Extensions;
 using Galvelin.Connectivity.Core.Connectors;
 using Galvelin.Connectivity.Core.Entities;
 using Galvelin.Common.Services.IO;
@@ -161,11 +163,12 @@ namespace Galvelin.Submission.Services.Transactions
             }
 
             var loginSettings = new GMSettings();
-            // Get Production and Staging credentials
-            var locationInformation = loginSettings.GetAllCredentials(Connect.PostOfficeEnvironmentTypeEnum.Production, null).ToList();
-            // Production logins come first, so they are tried before Staging ones. The loop stops
-            // at the first login that connects.
-            locationInformation.AddRange(loginSettings.GetAllCredentials(Connect.PostOfficeEnvironmentTypeEnum.Staging, null));
+            // Get the credentials of the DOH environments the login dialog saves them under.
+            // Production logins (Doh, DohSandbox: the production personal profile) come first, so
+            // they are tried before test ones. The loop stops at the first login that connects.
+            var locationInformation = SupportedPostOfficeEnvironments.ByDoh
+                .OrderBy(x => x != Connect.PostOfficeEnvironmentTypeEnum.Doh && x != Connect.PostOfficeEnvironmentTypeEnum.DohSandbox)
+                .SelectMany(x => loginSettings.GetAllCredentials(x, null)).ToList();
 
             PersonalProfileTransactionData transactionData = null;
             // count starts at the number of logins and drops by one only on a successful
@@ -181,7 +184,7 @@ namespace Galvelin.Submission.Services.Transactions
                     continue;
                 }
 
-                transactionData = _personalProfileConnector.GetPersonalProfileDetails(new PersonalProfileLogin(postOfficeLogin.PostOfficeType, postOfficeLogin.PersonalProfile), transaction, 1);
+                transactionData = _personalProfileConnector.GetPersonalProfileDetails(postOfficeLogin.ToPersonalProfileLogin(), transaction, 1);
 
                 // A connection failure only moves on to the next login. It does not raise an error
                 // by itself.

@@ -354,6 +354,9 @@ namespace Galvelin.Submission.UI.PostOfficeLogins
                             {
                                 groupDohCredentials.Visible = true;
                                 Height += groupDohCredentials.Height;
+                                // Under Mono the bottom-anchored group does not follow the form as
+                                // it grows, so it is placed below the credentials group.
+                                groupDohCredentials.Top = groupCredentials.Bottom + groupCredentials.Margin.Bottom + groupDohCredentials.Margin.Top;
                             }
                             break;
                         }

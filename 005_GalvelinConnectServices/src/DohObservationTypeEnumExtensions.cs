@@ -38,6 +38,8 @@ namespace Galvelin.Connect.Services {
                     return "Universal Dental";
                 case DohObservationTypeEnum.Flags:
                     return "Flags";
+                case DohObservationTypeEnum.Internal:
+                    return "Internal";
                 default:
                     return null;
             }

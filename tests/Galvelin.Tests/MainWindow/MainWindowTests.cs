@@ -23,6 +23,8 @@ using Galvelin.Submission.Services.Interfaces;
 using Galvelin.Submission.UI.Forms;
 using Galvelin.Submission.UI.PostOfficeLogins;
 using Galvelin.Tests.CommonUI;
+using Galvelin.Tests.Falcon;
+using Falcon;
 using Xunit;
 
 namespace Galvelin.Tests.MainWindow
@@ -82,31 +84,7 @@ namespace Galvelin.Tests.MainWindow
                 Assert.Equal(new[] { "", "Claim.Submission", "Remittance.Advice", "Person.Register" },
                     form.Find<ComboBox>("comboBoxTransactionType").Items.Cast<ComboBoxTransactionTypeItem>().Select(x => x.Name));
 
-                var mainView = form.Find<Submission.UI.Views.MainView>("MainView");
-                // The file is dropped on the window, as from a file manager.
-                typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(mainView, new object[] { DropOf(excelFile) });
-
-                Assert.Equal("DOH", ((ComboBoxPostOfficeTypeItem)form.Find<ComboBox>("ComboBoxValidationRules").SelectedItem).Name);
-                Assert.Equal("Claim.Submission", ((ComboBoxTransactionTypeItem)form.Find<ComboBox>("comboBoxTransactionType").SelectedItem).Name);
-                var generate = form.Find<Button>("buttonGenerate");
-                Assert.True(generate.Enabled);
-
-                // The success dialog opens while the generation ends; it is read and closed.
-                using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
-                {
-                    timer.Tick += (sender, e) =>
-                    {
-                        var success = Application.OpenForms.OfType<SuccessfulGenerationForm>().FirstOrDefault(x => x.Visible);
-                        if (success == null)
-                            return;
-                        timer.Stop();
-                        successMessage = success.Find<Label>("labelMessage").Text;
-                        success.Find<Button>("buttonClose").PerformClick();
-                    };
-                    timer.Start();
-                    generate.PerformClick();
-                }
+                successMessage = DropAndGenerate(form, excelFile);
 
                 var summary = Assert.IsType<List<TableItemSummaryCs>>(form.Find<GridControl>("gridSummary").DataSource);
                 Assert.Equal(new[] { "CL-1", "CL-2" }, summary.Select(x => x.ClaimId));
@@ -202,6 +180,41 @@ namespace Galvelin.Tests.MainWindow
         }
 
         [Fact]
+        public void PrirotiaWorkbookGeneratesASchemaCleanFileAndItsBacklogReport()
+        {
+            var excelFile = CopyWorkbook("DohPrirotiaClaims.xlsx");
+            string successMessage = null;
+
+            // The licence check looks the sender and payer up in Falcon's code sets (one update
+            // each: Mono's service client fails parallel first calls).
+            FalconStandIn.FillCodeSets(new[] { CodeTypeEnum.PayerLicense }, "DC8.json");
+            FalconStandIn.FillCodeSets(new[] { CodeTypeEnum.TpaLicense }, "DC12.json");
+            FalconStandIn.FillCodeSets(new[] { CodeTypeEnum.FacilityLicensesDoh }, "DC10.json");
+            DialogDriver.Run(() => RunProgram(new LicenseServiceDouble("PF2761", "MF100", "A001")), nameof(MainForm), form =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new FormSynchronizationContext(form));
+                successMessage = DropAndGenerate(form, excelFile);
+
+                // The two rows of one patient's visit are merged into one claim.
+                var summary = Assert.IsType<List<TableItemSummaryCs>>(form.Find<GridControl>("gridSummary").DataSource);
+                Assert.Equal(new decimal?[] { 65, 20 }, summary.Select(x => x.ClaimedAmount));
+                form.Close();
+            });
+
+            Assert.StartsWith("Claim.Submission transaction is generated successfully.", successMessage);
+            var output = Path.Combine(_folder, "Output");
+            using (var zip = ZipFile.OpenRead(Assert.Single(Directory.GetFiles(output, "*.zip"))))
+            {
+                var file = Assert.Single(zip.Entries);
+                Assert.DoesNotContain("Incomplete", file.Name);
+                using (var reader = new StreamReader(file.Open()))
+                    Assert.Equal(9, reader.ReadToEnd().Split(new[] { "<Type>Internal</Type>" }, StringSplitOptions.None).Length - 1);
+            }
+            var files = GemBox.Spreadsheet.ExcelFile.Load(Path.Combine(output, "E-claims Backlog Report.xlsx")).Worksheets["Generated Files"];
+            Assert.Equal(new[] { 2.0, 85.0 }, new[] { files.Cells[1, 3].Value, files.Cells[1, 4].Value }.Select(Convert.ToDouble));
+        }
+
+        [Fact]
         public void SettingsFormSavesTheVatTrnAndTheMaximumRecordsCount()
         {
             DialogDriver.Run(() =>
@@ -227,6 +240,39 @@ namespace Galvelin.Tests.MainWindow
             AutoMapper.Mapper.Reset();
             Program.Run(licenseService);
             return 0;
+        }
+
+        /// <summary>
+        /// Drops the workbook on the window, as from a file manager, and generates; returns the
+        /// success dialog's message, read and closed while the generation ends.
+        /// </summary>
+        private static string DropAndGenerate(Form form, string excelFile)
+        {
+            string successMessage = null;
+            var mainView = form.Find<Submission.UI.Views.MainView>("MainView");
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(mainView, new object[] { DropOf(excelFile) });
+
+            Assert.Equal("DOH", ((ComboBoxPostOfficeTypeItem)form.Find<ComboBox>("ComboBoxValidationRules").SelectedItem).Name);
+            Assert.Equal("Claim.Submission", ((ComboBoxTransactionTypeItem)form.Find<ComboBox>("comboBoxTransactionType").SelectedItem).Name);
+            var generate = form.Find<Button>("buttonGenerate");
+            Assert.True(generate.Enabled);
+
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    var success = Application.OpenForms.OfType<SuccessfulGenerationForm>().FirstOrDefault(x => x.Visible);
+                    if (success == null)
+                        return;
+                    timer.Stop();
+                    successMessage = success.Find<Label>("labelMessage").Text;
+                    success.Find<Button>("buttonClose").PerformClick();
+                };
+                timer.Start();
+                generate.PerformClick();
+            }
+            return successMessage;
         }
 
         private static DragEventArgs DropOf(string file)
@@ -278,7 +324,7 @@ namespace Galvelin.Tests.MainWindow
 
             public bool IsTrial => false;
             public IList<string> OrganizationLicenses { get; }
-            public bool IsPrirotia => false;
+            public bool IsPrirotia => OrganizationLicenses.Contains("PF2761");
 
             public void InitializeValidationLicenseService(Action settingsAction) { }
             public bool ValidateLicense() => true;

@@ -79,8 +79,16 @@ namespace FalconServer
             context.Response.KeepAlive = false;
             context.Response.ContentType = "text/xml; charset=utf-8";
             context.Response.ContentLength64 = bytes.Length;
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
+            try
+            {
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+            }
+            catch (Exception)
+            {
+                // The client hung up while the answer was written: this request ends, the server goes on.
+                context.Response.Abort();
+            }
         }
 
         private string GetUpdates(XElement operation)

@@ -1,10 +1,15 @@
 // Stand-in for the DoH post office (Shafafiya) web service, V2 and V3 alike: every operation takes
 // login and pwd first and answers its int result first (0 success, -1 login failed, ...). V3 adds
 // TransactionID to the upload answer and SenderID to the new-transactions calls; V2 clients skip
-// what they don't know. The DRG grouper is not rebuilt: the DRG calls answer that it is busy.
+// what they don't know. The DRG grouper is not rebuilt: the DRG calls answer that it is busy. An
+// upload refused for its content answers, beside the message, the error report the client reads: a
+// CSV of the errors (Type, Error Text), zipped unless the post office answers it plain (DHPO).
 using System;
 using System.Globalization;
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using Galvelin.Connect;
@@ -20,10 +25,12 @@ namespace PostOfficeServer
         private const string GrouperUnavailable = "The DRG grouper is not available.";
 
         private readonly PostOfficeStore _store;
+        private readonly bool _zipReport;
 
-        public DohPostOffice(PostOfficeStore store)
+        public DohPostOffice(PostOfficeStore store, bool zipReport = true)
         {
             _store = store;
+            _zipReport = zipReport;
         }
 
         public XElement Invoke(XElement operation)
@@ -85,7 +92,31 @@ namespace PostOfficeServer
             }
             catch (PostOfficeException ex)
             {
-                return Answer(name, ex.Code, "errorMessage", ex.Message);
+                var report = name == "UploadTransaction" && ex.Code == PostOfficeStore.ValidationErrors ? ErrorReport(ex.Message) : null;
+                return Answer(name, ex.Code, "errorMessage", ex.Message, "errorReport", report);
+            }
+        }
+
+        /// <summary>
+        /// The error report of a refused upload in base64: a CSV of its one error, zipped when _zipReport.
+        /// </summary>
+        private string ErrorReport(string error)
+        {
+            var csv = Encoding.UTF8.GetBytes("Type,Error Text\r\nError,\"" + error.Replace("\"", "\"\"") + "\"\r\n");
+            if (!_zipReport)
+            {
+                return Convert.ToBase64String(csv);
+            }
+
+            using (var zipped = new MemoryStream())
+            {
+                using (var archive = new ZipArchive(zipped, ZipArchiveMode.Create))
+                using (var entry = archive.CreateEntry("ErrorReport.csv").Open())
+                {
+                    entry.Write(csv, 0, csv.Length);
+                }
+
+                return Convert.ToBase64String(zipped.ToArray());
             }
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the regulators' post offices: the SOAP 1.1 host (document/literal, as ASMX services
 // answer) over HttpListener on 127.0.0.1. Each post office is an ISoapEndpoint registered under its
-// own path, as is each service that is not SOAP (an IHttpEndpoint).
+// own path, as is each service that is not SOAP (an IHttpEndpoint); a GET of an ISoapEndpoint's path
+// with "?wsdl" answers a short description of the service there.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -100,14 +101,21 @@ namespace PostOfficeServer
                     throw new InvalidOperationException("No web service at " + context.Request.Url.AbsolutePath + ".");
                 }
 
-                XDocument request;
-                using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
+                if (context.Request.HttpMethod == "GET" && string.Equals(context.Request.Url.Query, "?wsdl", StringComparison.OrdinalIgnoreCase))
                 {
-                    request = XDocument.Load(reader);
+                    body = Description(context.Request.Url);
                 }
+                else
+                {
+                    XDocument request;
+                    using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
+                    {
+                        request = XDocument.Load(reader);
+                    }
 
-                var operation = request.Descendants(XName.Get("Body", SoapNamespace)).Elements().First();
-                body = Envelope(endpoint.Invoke(operation));
+                    var operation = request.Descendants(XName.Get("Body", SoapNamespace)).Elements().First();
+                    body = Envelope(endpoint.Invoke(operation));
+                }
             }
             catch (Exception ex)
             {
@@ -122,6 +130,22 @@ namespace PostOfficeServer
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();
+        }
+
+        /// <summary>
+        /// The WSDL of the service at the address: its name and its SOAP 1.1 port there.
+        /// </summary>
+        private static string Description(Uri url)
+        {
+            XNamespace wsdl = "http://schemas.xmlsoap.org/wsdl/";
+            XNamespace soap = "http://schemas.xmlsoap.org/wsdl/soap/";
+            var name = Path.GetFileNameWithoutExtension(url.AbsolutePath);
+            return new XDocument(new XElement(wsdl + "definitions",
+                new XAttribute(XNamespace.Xmlns + "wsdl", wsdl.NamespaceName),
+                new XAttribute(XNamespace.Xmlns + "soap", soap.NamespaceName),
+                new XElement(wsdl + "service", new XAttribute("name", name),
+                    new XElement(wsdl + "port", new XAttribute("name", name + "Soap"),
+                        new XElement(soap + "address", new XAttribute("location", url.GetLeftPart(UriPartial.Path))))))).ToString(SaveOptions.DisableFormatting);
         }
 
         private static string Fault(string message)

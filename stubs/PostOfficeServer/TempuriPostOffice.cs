@@ -1,7 +1,7 @@
 // Stand-in for the KSA and the DHPO (OBTATIA) post offices (which can't be had here): the operations
 // of the DoH post office stand-in (login and pwd first, the int result first) over a store of files
 // per account of their own, under the XML namespace their clients use (http://tempuri.org/). Each
-// serves only the operations its clients call.
+// serves only the operations its clients call; the DHPO answers an upload's error report as plain CSV.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,20 +18,20 @@ namespace PostOfficeServer
         private readonly DohPostOffice _postOffice;
         private readonly HashSet<string> _operations;
 
-        private TempuriPostOffice(PostOfficeStore store, params string[] operations)
+        private TempuriPostOffice(PostOfficeStore store, bool zipReport, params string[] operations)
         {
-            _postOffice = new DohPostOffice(store);
+            _postOffice = new DohPostOffice(store, zipReport);
             _operations = new HashSet<string>(operations);
         }
 
         public static TempuriPostOffice Ksa(PostOfficeStore store)
         {
-            return new TempuriPostOffice(store, "UploadTransaction", "SearchTransactions", "DownloadTransactionFile");
+            return new TempuriPostOffice(store, true, "UploadTransaction", "SearchTransactions", "DownloadTransactionFile");
         }
 
         public static TempuriPostOffice Dhpo(PostOfficeStore store)
         {
-            return new TempuriPostOffice(store, "UploadTransaction", "SearchTransactions", "DownloadTransactionFile", "SetTransactionDownloaded");
+            return new TempuriPostOffice(store, false, "UploadTransaction", "SearchTransactions", "DownloadTransactionFile", "SetTransactionDownloaded");
         }
 
         public XElement Invoke(XElement operation)

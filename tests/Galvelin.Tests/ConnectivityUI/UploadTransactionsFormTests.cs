@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Windows.Forms;
 using Galvelin.Connect;
 using Galvelin.Connect.Services.Extensions;
@@ -148,6 +149,41 @@ namespace Galvelin.Tests.ConnectivityUI
                 new SearchingSettings(SendingDirectionEnum.SentOnly, DownloadStatusEnum.New).AddDateCondition(Start.AddDays(-1), Start.AddDays(1)));
             Assert.Equal(first.Select(x => x.TransactionId).OrderBy(x => x), sent.FoundedFiles.Select(x => x.Id).OrderBy(x => x));
             Assert.Equal(first.Select(x => x.TransactionFile).OrderBy(x => x), sent.FoundedFiles.Select(x => x.Name).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void UploadRefusedForASenderTheLoginHoldsNoLicenceForOpensThePostOfficesErrorReport()
+        {
+            _store.AddAccount("branch", "secret", new[] { "MF5678" });
+            var login = new PostOfficeLogin(PostOfficeEnvironmentTypeEnum.HaadSupportCustom, "branch", "secret")
+                { ResourceUrl = _server.Url + DohPostOffice.Path }.SetLicenses("MF5678");
+            IList<ValidationErrorMessageViewModel> errors = null;
+            Form Window() => FormScript.Shown("UploadTransactionsForm");
+
+            FormScript.Run(() =>
+                {
+                    using (var form = new UploadTransactionsForm(_connector, new List<PostOfficeTransaction> { ClaimSubmission("CLM-1") },
+                               new List<PostOfficeLogin> { login }, null, SystemIcons.Application))
+                        return form.ShowDialog();
+                },
+                new FormStep(() => Window() != null, () => Window().Press("btnUpload")),
+                new FormStep(() => FormScript.Shown("MessageDialogForm") != null, () => FormScript.Shown("MessageDialogForm").Press("buttonOk")),
+                // A click on the row's "Open report" link.
+                new FormStep(() => FormScript.Shown("MessageDialogForm") == null, () =>
+                {
+                    var grid = Window().Find<DataGridView>("gridUploadFiles");
+                    var report = grid.Columns.Cast<DataGridViewColumn>().Single(x => x.DataPropertyName == "ErrorReportDescription");
+                    typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(grid, new object[] { new DataGridViewCellEventArgs(report.Index, 0) });
+                }),
+                new FormStep(() => FormScript.Shown("ValidationReportForm") != null, () =>
+                {
+                    errors = ValidationReportFormTests.Rows(FormScript.Shown("ValidationReportForm"));
+                    FormScript.Shown("ValidationReportForm").ClickLink("linkClose");
+                }),
+                new FormStep(() => FormScript.Shown("ValidationReportForm") == null, () => Window().Press("btnClose")));
+
+            Assert.Equal("Header.SenderID 'MF1234' is not a licence of login 'branch'.", Assert.Single(errors).ErrorDescription);
         }
 
         [Fact]

@@ -48,7 +48,7 @@ namespace Galvelin.Tests.ConnectivityUI
             };
         }
 
-        private static IList<ValidationErrorMessageViewModel> Rows(Form form)
+        internal static IList<ValidationErrorMessageViewModel> Rows(Form form)
         {
             var view = (GridView)form.Find<GridControl>("gridValidationReports").MainView;
             var rows = new List<ValidationErrorMessageViewModel>();

@@ -234,6 +234,37 @@ namespace Galvelin.Tests.MainWindow
             Assert.Equal(250, _settings["MaxTransactionRecordsCount"]);
         }
 
+        /// <summary>
+        /// Tools > Post Office Login, add: the dialog's URI test passes for a custom-test-environment
+        /// login pointed at the post-office stand-in, and the login is kept with its URL.
+        /// </summary>
+        [Fact]
+        public void LoginDialogAcceptsACustomTestEnvironmentLoginAtThePostOfficeStandIn()
+        {
+            using (var server = new PostOfficeServer.SoapServer(GetClosedPort()))
+            {
+                server.Register(PostOfficeServer.DohPostOffice.Path, new PostOfficeServer.DohPostOffice(new PostOfficeServer.PostOfficeStore()));
+                server.Start();
+                var uri = server.Url + PostOfficeServer.DohPostOffice.Path;
+
+                var login = DialogDriver.Run(() =>
+                {
+                    using (var loginForm = new GMViewLogin(null))
+                        return loginForm.ShowDialog() == DialogResult.OK ? loginForm.Login : null;
+                }, nameof(GMViewLogin), form =>
+                {
+                    form.Find<ComboBox>("cbPostOfficeEnvironments").SelectedItem = PostOfficeEnvironmentTypeEnum.HaadSupportCustom.ToPostOfficeEnvironmentTypeAsString();
+                    form.Find<TextBox>("txtLogin").Text = "provider";
+                    form.Find<TextBox>("txtPassword").Text = "secret";
+                    form.Find<TextBox>("txtCustomPostOfficeWebServiceUri").Text = uri;
+                    form.Find<TextBox>("txtHealthAuthorityLicenses").Text = "MF1234";
+                    form.Find<Button>("cmdOK").PerformClick();
+                });
+
+                Assert.Equal(uri, login?.ResourceUrl);
+            }
+        }
+
         private static int RunProgram(ILicenseService licenseService)
         {
             // Program.Run configures AutoMapper's static mapper, which is initialised once unless reset.

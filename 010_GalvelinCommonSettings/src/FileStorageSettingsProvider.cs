@@ -114,13 +114,13 @@ namespace Galvelin.Common.Settings
                 {
                     if (property.Attributes.ContainsKey(typeof(ApplicationScopedSettingAttribute)))
                     {
-                        // Values start unset, so a missing file or missing element leaves the
-                        // property's default in place.
-                        applicationSettings.Add(new SettingsPropertyValue(property) {IsDirty = false});
+                        // Values start unset (no serialized value; Mono would give empty text),
+                        // so a missing file or missing element leaves the property's default in place.
+                        applicationSettings.Add(new SettingsPropertyValue(property) {IsDirty = false, SerializedValue = null});
                     }
                     else
                     {
-                        userSettings.Add(new SettingsPropertyValue(property) {IsDirty = false});
+                        userSettings.Add(new SettingsPropertyValue(property) {IsDirty = false, SerializedValue = null});
                     }
                 }
 
@@ -241,9 +241,9 @@ namespace Galvelin.Common.Settings
                         foreach (SettingsPropertyValue setting in propertyValueCollection)
                         {
                             xmlWriter.WriteStartElement(setting.Name);
-                            // A null value is written as an empty element, so on reload it comes
-                            // back as an empty string, not null.
-                            xmlWriter.WriteValue(setting.SerializedValue ?? string.Empty);
+                            // A setting with no value (one never stored) is written with its
+                            // default; one without a default as an empty element.
+                            xmlWriter.WriteValue(setting.SerializedValue ?? setting.Property.DefaultValue ?? string.Empty);
                             xmlWriter.WriteEndElement();
                         }
 

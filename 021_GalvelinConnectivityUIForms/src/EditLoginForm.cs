@@ -92,13 +92,9 @@ namespace Galvelin.Connectivity.UI.Forms
         {
             if (!IsStateValid())
             {
-                // btnSave has DialogResult.OK in the designer, so it is reset to None here to keep
-                // the modal dialog open when validation fails.
-                DialogResult = DialogResult.None;
                 return;
             }
 
-            DialogResult = DialogResult.OK;
             var toClose = true;
 
             try
@@ -133,6 +129,8 @@ namespace Galvelin.Connectivity.UI.Forms
 
             if (toClose)
             {
+                // Set only once the save succeeded: under Mono setting it closes a modal form.
+                DialogResult = DialogResult.OK;
                 Close();
             }
         }

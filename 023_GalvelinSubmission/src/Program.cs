@@ -43,9 +43,14 @@ namespace Galvelin.Submission
 
             using (ILicenseService licenseService = new LicenseServiceFactory().Create(appSettings))
             {
-                // The "Settings" link of the licence form: the proxy the licence server is
-                // reached through is read again after the settings are changed.
-                licenseService.InitializeValidationLicenseService(licenseService.ReadLicenseProxySettings);
+                // The "Settings" link of the licence form shows the settings form; the proxy the
+                // licence server is reached through is read again after the settings are changed.
+                licenseService.InitializeValidationLicenseService(() =>
+                {
+                    using (var settingsForm = new SettingsForm())
+                        settingsForm.ShowDialog();
+                    licenseService.ReadLicenseProxySettings();
+                });
                 licenseService.ReadLicenseProxySettings();
                 // ValidateLicense calls Application.Exit itself on a refusal; Main must still
                 // leave here, since no message loop runs yet.

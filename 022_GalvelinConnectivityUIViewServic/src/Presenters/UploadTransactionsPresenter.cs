@@ -109,7 +109,8 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Presenters
                 return;
             }
 
-            // Runs off the calling thread, so view methods below are called from worker threads.
+            // Runs off the calling thread on the default scheduler (not a UI scheduler the caller
+            // may run under), so view methods below are called from worker threads.
             Task.Factory.StartNew(() =>
             {
                 try
@@ -190,7 +191,7 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Presenters
                 {
                     _view.ShowUnexpectedErrorMessage(error);
                 }
-            }, token);
+            }, token, TaskCreationOptions.None, TaskScheduler.Default);
         }
 
         /// <summary>Free up resources.</summary>

@@ -69,5 +69,24 @@ namespace Galvelin.Tests.CommonSettings
                         Directory.Delete(directory, true);
             }
         }
+
+        [Fact]
+        public void TheFirstSaveKeepsTheDefaultsOfSettingsNeverStored()
+        {
+            var settings = new TestSettings("GalvelinTests" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                settings.PageSize = 50;
+                settings.Save();
+
+                Assert.Equal("C:\\", new TestSettings(settings.Provider.ApplicationName).LastOpenFolder);
+            }
+            finally
+            {
+                foreach (var directory in new[] {settings.Provider.ApplicationSettingsDirectory, settings.Provider.UserSettingsDirectory})
+                    if (Directory.Exists(directory))
+                        Directory.Delete(directory, true);
+            }
+        }
     }
 }

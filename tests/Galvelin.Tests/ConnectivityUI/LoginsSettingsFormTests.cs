@@ -158,5 +158,34 @@ namespace Galvelin.Tests.ConnectivityUI
             Assert.Equal("n3w", saved.Password);
             Assert.Equal(new[] { "MF1", "MF4" }, saved.Licenses);
         }
+
+        [Fact]
+        public void ARefusedSaveKeepsTheEditorOpenWithItsInput()
+        {
+            var model = new FileRepositoryModel(new ConnectivitySettingsFileRepository());
+            var logins = model.GetLoginsSettings();
+            model.Save(logins.CreateNewLogin(PostOfficeEnvironmentTypeEnum.Doh, "clinic", "s3cret").SetLicenses("MF1"));
+            var branch = logins.CreateNewLogin(PostOfficeEnvironmentTypeEnum.Doh, "branch", "pw2").SetLicenses("MF2");
+            model.Save(branch);
+            string nameAfterRefusal = null;
+
+            // Renamed to a login of the same environment: the duplicate is refused with a message.
+            var result = FormScript.Run(() => EditLoginForm.ShowEditLoginMode(branch, model),
+                new FormStep(() => Editor() != null, () =>
+                {
+                    Editor().Find<TextEdit>("tbLoginName").Text = "clinic";
+                    Editor().Press("btnSave");
+                }),
+                new FormStep(() => FormScript.Shown("MessageDialogForm") != null, () => FormScript.Shown("MessageDialogForm").Press("buttonOk")),
+                new FormStep(() => FormScript.Shown("MessageDialogForm") == null, () =>
+                {
+                    nameAfterRefusal = Editor().Find<TextEdit>("tbLoginName").Text;
+                    Editor().Press("btnClose");
+                }));
+
+            Assert.Equal("clinic", nameAfterRefusal);
+            Assert.Equal(DialogResult.Cancel, result);
+            Assert.Equal(new[] { "branch", "clinic" }, ReadSettings().LoginsSettings.Logins.Select(x => x.Name).OrderBy(x => x));
+        }
     }
 }

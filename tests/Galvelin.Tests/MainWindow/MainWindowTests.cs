@@ -25,6 +25,7 @@ using Galvelin.Submission.UI.PostOfficeLogins;
 using Galvelin.Tests.CommonUI;
 using Galvelin.Tests.Falcon;
 using Falcon;
+using Galvelin.Tests.ConnectivityUI;
 using Xunit;
 
 namespace Galvelin.Tests.MainWindow
@@ -263,6 +264,82 @@ namespace Galvelin.Tests.MainWindow
 
                 Assert.Equal(uri, login?.ResourceUrl);
             }
+        }
+
+        /// <summary>
+        /// Upload from the success dialog, the DOH claim workbook generated as two files of one
+        /// claim each, through a custom-test-environment login to the post office stand-in.
+        /// </summary>
+        [Fact]
+        public void UploadFromTheSuccessDialogSendsBothGeneratedFilesToThePostOffice()
+        {
+            var excelFile = CopyWorkbook("DohClaimSubmission.xlsx");
+            _settings["MaxTransactionRecordsCount"] = 1;
+            var store = new PostOfficeServer.PostOfficeStore();
+            store.AddAccount("provider", "secret", new[] { "MF1001" });
+            var logins = GlobalSettings.ConnectivitySettingsRepository.ConnectivitySettings.LoginsSettings;
+            Form Shown(string name) => FormScript.Shown(name);
+
+            using (var server = new PostOfficeServer.SoapServer(GetClosedPort()))
+            {
+                server.Register(PostOfficeServer.DohPostOffice.Path, new PostOfficeServer.DohPostOffice(store));
+                server.Start();
+                var login = new PostOfficeLogin(PostOfficeEnvironmentTypeEnum.HaadSupportCustom, "provider", "secret")
+                    { ResourceUrl = server.Url + PostOfficeServer.DohPostOffice.Path }.SetLicenses("MF1001");
+                logins.Add(login);
+                try
+                {
+                    FormScript.Run(() => RunProgram(new LicenseServiceDouble("ALLMIGHTY")),
+                        new FormStep(() => Shown(nameof(MainForm)) != null, () =>
+                        {
+                            var form = Shown(nameof(MainForm));
+                            SynchronizationContext.SetSynchronizationContext(new FormSynchronizationContext(form));
+                            typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+                                .Invoke(form.Find<Submission.UI.Views.MainView>("MainView"), new object[] { DropOf(excelFile) });
+                            // The success dialog and the upload open while the generation ends.
+                            form.Press("buttonGenerate");
+                            form.Close();
+                        }),
+                        new FormStep(() => Shown(nameof(SuccessfulGenerationForm)) != null, () => Shown(nameof(SuccessfulGenerationForm)).Press("buttonUpload")),
+                        new FormStep(() => Shown("UploadTransactionsForm") != null, () => Shown("UploadTransactionsForm").Press("btnUpload")),
+                        new FormStep(() => Shown("MessageDialogForm") != null, () => Shown("MessageDialogForm").Press("buttonOk")),
+                        new FormStep(() => Shown("MessageDialogForm") == null, () => Shown("UploadTransactionsForm").Press("btnClose")));
+                }
+                finally
+                {
+                    logins.Remove(login);
+                }
+            }
+
+            var sent = store.Search(store.Authenticate("provider", "secret"), new PostOfficeServer.SearchCriteria { Direction = 1 });
+            Assert.Equal(2, sent.Select(x => x.Name).Distinct().Count());
+            Assert.All(sent, x => Assert.Equal(1, x.RecordCount));
+        }
+
+        [Fact]
+        public void ARefusedSettingsOkLeavesTheVatTrnAsItWasAfterALaterSave()
+        {
+            var vatTrn = new SettingsService().VatTrn;
+
+            FormScript.Run(() =>
+                {
+                    using (var settingsForm = new SettingsForm())
+                        return settingsForm.ShowDialog();
+                },
+                new FormStep(() => FormScript.Shown(nameof(SettingsForm)) != null, () =>
+                {
+                    var form = FormScript.Shown(nameof(SettingsForm));
+                    form.Find<TextBox>("textBoxVatTrn").Text = "100999999900003";
+                    form.Find<TextBox>("textBoxMaxRecordCount").Text = "many";
+                    form.Press("buttonOk");
+                }),
+                new FormStep(() => FormScript.Shown("MessageDialogForm") != null, () => FormScript.Shown("MessageDialogForm").Press("buttonOk")),
+                new FormStep(() => FormScript.Shown("MessageDialogForm") == null, () => FormScript.Shown(nameof(SettingsForm)).Press("buttonCancel")));
+
+            // A later save of the program's settings, made for another setting.
+            new Submission.AppSettings.AppSettings().Save();
+            _settings.Reload();
+            Assert.Equal(vatTrn, new SettingsService().VatTrn);
         }
 
         private static int RunProgram(ILicenseService licenseService)

@@ -170,6 +170,12 @@ namespace Galvelin.Submission.UI.PostOfficeLogins
             }
 
             var selectedRow = gridPostOfficeCredentials.SelectedRows[0];
+            // Under Mono a new row is selected before its cells hold values; it selects no login.
+            if (selectedRow.Cells[colLogin.Index].Value == null || selectedRow.Cells[colPostOfficeEnvironment.Index].Value == null)
+            {
+                return null;
+            }
+
             // The row keeps no reference to its login. The login is found again by name plus
             // environment text, so the environment column must hold text that is a key of
             // AllEnvironmentTypes.

@@ -125,8 +125,6 @@ namespace Galvelin.Submission.UI.Views
                 return false;
             }
 
-            Settings.Default.VatTrn = textBoxVatTrn.Text;
-
             int result;
 
             if (!int.TryParse(textBoxMaxRecordCount.Text, out result))
@@ -135,6 +133,7 @@ namespace Galvelin.Submission.UI.Views
                 return false;
             }
 
+            Settings.Default.VatTrn = textBoxVatTrn.Text;
             Settings.Default.MaxTransactionRecordsCount = int.Parse(textBoxMaxRecordCount.Text);
             Settings.Default.UpdatePersonRegisterDetails = cbPersonRegisterDetails.Checked;
             Settings.Default.FlagIsResidentIsMandatory = cbResident.Checked;

@@ -41,6 +41,9 @@ namespace Falcon.Services
                 MaxReceivedMessageSize = Int32.MaxValue,
                 MaxBufferSize = Int32.MaxValue
             }, new EndpointAddress(uri));
+            // Opened once here, before the callers' parallel calls: under Mono several first calls
+            // opening the client at once fail ("not at created state but at Opening state").
+            _falconWebServiceSoapClient.Open();
             // This sets the process-wide default proxy, so it affects every WebRequest in the
             // process; passing null clears it.
             WebRequest.DefaultWebProxy = proxy;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -10,14 +11,18 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
+using Galvelin.Common.Services.SpreadsheetService;
+using Galvelin.Common.UI.WinForms.Controls;
 using Galvelin.Connect;
 using Galvelin.Connectivity.Common.Entities;
 using Galvelin.Connectivity.UI.Forms;
 using Galvelin.Connectivity.UI.ViewServiceLayer.ViewModel;
 using Galvelin.Submission;
 using Galvelin.Submission.Entities;
+using Galvelin.Submission.PRIROTIA.Entities;
 using Galvelin.Submission.Services;
 using Galvelin.Submission.Services.Interfaces;
 using Galvelin.Submission.UI.Forms;
@@ -26,6 +31,8 @@ using Galvelin.Tests.CommonUI;
 using Galvelin.Tests.Falcon;
 using Falcon;
 using Galvelin.Tests.ConnectivityUI;
+using GemBox.Spreadsheet;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace Galvelin.Tests.MainWindow
@@ -40,6 +47,7 @@ namespace Galvelin.Tests.MainWindow
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "main-window-" + Guid.NewGuid().ToString("N"));
         private readonly ApplicationSettingsBase _settings;
         private readonly Dictionary<string, object> _savedSettings = new Dictionary<string, object>();
+        private string _database;
 
         public MainWindowTests()
         {
@@ -59,6 +67,10 @@ namespace Galvelin.Tests.MainWindow
                 _settings[setting.Key] = setting.Value;
             _settings.Save();
             Directory.Delete(_folder, true);
+            if (_database == null)
+                return;
+            ConfigurationManager.ConnectionStrings.Remove("HealthFortressDbConnectionString");
+            Mysql($"DROP DATABASE {_database};");
         }
 
         /// <summary>
@@ -215,6 +227,27 @@ namespace Galvelin.Tests.MainWindow
             Assert.Equal(new[] { 2.0, 85.0 }, new[] { files.Cells[1, 3].Value, files.Cells[1, 4].Value }.Select(Convert.ToDouble));
         }
 
+        /// <summary>
+        /// Find Claim Submission over PRIROTIA's database on MariaDB lists the claims created in
+        /// November, not October's.
+        /// </summary>
+        [Fact]
+        public void FindClaimSubmissionListsTheClaimsOfADateRangeFromMariaDb()
+        {
+            UsePrirotiaDatabase();
+            IList<string> claims = null;
+
+            RunPrirotiaScreen("menuFindClaimSubmission", "FindClaimSubmissionForm",
+                new FormStep(() => FormScript.Shown("FindClaimSubmissionForm") != null, () => SearchNovember(Screen("FindClaimSubmissionForm"))),
+                new FormStep(() => ClaimsListed() != null, () =>
+                {
+                    claims = ClaimsListed();
+                    FormScript.Shown("FindClaimSubmissionForm").Close();
+                }));
+
+            Assert.Equal(new[] { "CL-1", "CL-2" }, claims.OrderBy(x => x));
+        }
+
         [Fact]
         public void SettingsFormSavesTheVatTrnAndTheMaximumRecordsCount()
         {
@@ -342,6 +375,142 @@ namespace Galvelin.Tests.MainWindow
             Assert.Equal(vatTrn, new SettingsService().VatTrn);
         }
 
+        /// <summary>
+        /// The database for PRIROTIA's screens, made afresh on this machine's MariaDB with its user,
+        /// as root over the server's socket: the schema the program ships and the test's claims. The code sets the screens look codes up in come
+        /// from the Falcon stand-in.
+        /// </summary>
+        private void UsePrirotiaDatabase()
+        {
+            // The program's config names the database (README); Mono reads the config file once, so
+            // the entry goes into the loaded section.
+            var settings = new ConnectionStringSettings("HealthFortressDbConnectionString",
+                "Server=127.0.0.1;Database=galvelin_tests;Uid=galvelin;Pwd=galvelin;SslMode=None", "MySql.Data.MySqlClient");
+            ConfigurationManager.ConnectionStrings.Remove(settings.Name);
+            ConfigurationManager.ConnectionStrings.Add(settings);
+            _database = new MySqlConnectionStringBuilder(settings.ConnectionString).Database;
+            Mysql($"DROP DATABASE IF EXISTS {_database}; CREATE DATABASE {_database}; " +
+                  $"CREATE USER IF NOT EXISTS 'galvelin'@'127.0.0.1' IDENTIFIED BY 'galvelin'; GRANT ALL ON {_database}.* TO 'galvelin'@'127.0.0.1';");
+            Mysql(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HealthFortressDb.sql")) +
+                  File.ReadAllText(Path.Combine(DataFolder(), "data", "Prirotia", "HealthFortressClaims.sql")), _database);
+            foreach (var codeSet in new Dictionary<CodeTypeEnum, string> { { CodeTypeEnum.PayerLicense, "DC8.json" }, { CodeTypeEnum.ClinicianLicensesDoh, "DC1.json" },
+                         { CodeTypeEnum.DohTradeDrugCodes, "DC6.2.json" }, { CodeTypeEnum.Icd10Cm2015Codes, "DC4.3.json" } })
+                FalconStandIn.FillCodeSets(new[] { codeSet.Key }, codeSet.Value);
+        }
+
+        private static string Mysql(string sql, string database = null)
+        {
+            var info = new ProcessStartInfo("mysql", "-N -B" + (database == null ? "" : " " + database))
+            {
+                UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true
+            };
+            using (var process = Process.Start(info))
+            {
+                process.StandardInput.Write(sql);
+                process.StandardInput.Close();
+                var output = process.StandardOutput.ReadToEnd();
+                var error = process.StandardError.ReadToEnd();
+                process.WaitForExit();
+                Assert.True(process.ExitCode == 0, error);
+                return output;
+            }
+        }
+
+        /// <summary>
+        /// The main window of a PRIROTIA licence, the Tools menu's screen opened and driven by the
+        /// steps, which close it; the window is closed after.
+        /// </summary>
+        private static void RunPrirotiaScreen(string menuItem, string screen, params FormStep[] steps)
+        {
+            FormScript.Run(() => RunProgram(new LicenseServiceDouble("PF2761")), new[]
+            {
+                new FormStep(() => FormScript.Shown(nameof(MainForm)) != null, () =>
+                {
+                    var form = FormScript.Shown(nameof(MainForm));
+                    SynchronizationContext.SetSynchronizationContext(new FormSynchronizationContext(form));
+                    ((ToolStripMenuItem)form.MainMenuStrip.Items["menuTools"]).DropDownItems[menuItem].PerformClick();
+                })
+            }.Concat(steps).Concat(new[]
+            {
+                new FormStep(() => FormScript.Shown(screen) == null, () => FormScript.Shown(nameof(MainForm)).Close())
+            }).ToArray());
+        }
+
+        /// <summary>
+        /// The visible screen, made the target of the continuations its presenter schedules on the
+        /// current context: Mono's modal loop installs its own WindowsFormsSynchronizationContext,
+        /// which posts to the process's first UI thread, another test's.
+        /// </summary>
+        private static Form Screen(string name)
+        {
+            var form = FormScript.Shown(name);
+            SynchronizationContext.SetSynchronizationContext(new FormSynchronizationContext(form));
+            return form;
+        }
+
+        /// <summary>The screen when no dialog or wait form is open over it, or null.</summary>
+        private static Form OnTop(string name)
+        {
+            var form = Application.OpenForms.Cast<Form>().LastOrDefault();
+            return form != null && form.GetType().Name == name && form.Visible ? form : null;
+        }
+
+        private static void SearchNovember(Form form)
+        {
+            foreach (var date in new[] { "dateCreationFrom", "dateCreationTo" })
+            {
+                var picker = form.Find<DateTimePicker>(date);
+                picker.Value = date == "dateCreationFrom" ? new DateTime(2026, 11, 1) : new DateTime(2026, 11, 30);
+                picker.Checked = true;
+            }
+            form.Press("buttonSearch");
+        }
+
+        private static IList<string> ClaimsListed()
+        {
+            var grid = OnTop("FindClaimSubmissionForm")?.Find<DataGridView>("gridClaims");
+            return (grid?.DataSource as IList<ClaimsViewModel>)?.Select(x => x.ClaimId).ToList();
+        }
+
+        /// <summary>Mono's file dialog: the file's path typed in its name box and accepted.</summary>
+        private static FormStep ChooseFile(string path)
+        {
+            return new FormStep(() => FormScript.Shown("DialogForm") != null, () =>
+            {
+                var dialog = FormScript.Shown("DialogForm");
+                dialog.Controls.OfType<ComboBox>().First(x => x.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                dialog.Accept();
+            });
+        }
+
+        private static FormStep ReadMessage(IList<string> messages)
+        {
+            return new FormStep(() => FormScript.Shown("MessageDialogForm") != null, () =>
+            {
+                var dialog = FormScript.Shown("MessageDialogForm");
+                messages.Add(dialog.Find<Label>("lblMessage").Text);
+                dialog.Press("buttonOk");
+            });
+        }
+
+        private static IEnumerable<int> Rows(ExcelWorksheet sheet)
+        {
+            return Enumerable.Range(1, sheet.Rows.Count - 1).Where(x => !string.IsNullOrEmpty(Cell(sheet, x, "Claim ID")));
+        }
+
+        private static string Cell(ExcelWorksheet sheet, int row, string column)
+        {
+            return sheet.Rows[row].Cells[new WorksheetColumnMap(sheet).GetColumnIndex(column)].Value?.ToString();
+        }
+
+        private static string DataFolder()
+        {
+            var dataFolder = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dataFolder, "data", "Submission")))
+                dataFolder = Path.GetDirectoryName(dataFolder);
+            return dataFolder;
+        }
+
         private static int RunProgram(ILicenseService licenseService)
         {
             // Program.Run configures AutoMapper's static mapper, which is initialised once unless reset.
@@ -391,12 +560,8 @@ namespace Galvelin.Tests.MainWindow
 
         private string CopyWorkbook(string name)
         {
-            var dataFolder = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dataFolder, "data", "Submission")))
-                dataFolder = Path.GetDirectoryName(dataFolder);
-
             var excelFile = Path.Combine(_folder, name);
-            File.Copy(Path.Combine(dataFolder, "data", "Submission", name), excelFile);
+            File.Copy(Path.Combine(DataFolder(), "data", "Submission", name), excelFile);
             return excelFile;
         }
 

@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Windows.Forms;
 using Galvelin.Common.Repositories.Db;
 using Galvelin.Common.Services;
@@ -38,13 +39,16 @@ namespace Galvelin.Submission.UI.Forms
         }
 
         /// <summary>
-        /// The SQL Server infrastructure over the connection string the main view has checked.
+        /// The infrastructure over the connection string the main view has checked: MySQL/MariaDB
+        /// (Galvelin.Common.MySql, found beside the program) for the providerName
+        /// MySql.Data.MySqlClient, SQL Server otherwise.
         /// </summary>
         internal static IDbInfrastructure CreateDbInfrastructure()
         {
-            var dbInfrastructure = new SqlDbInfrastructure();
+            var isMySql = ConfigurationManager.ConnectionStrings[ConnectionStringName].ProviderName == "MySql.Data.MySqlClient";
+            var dbInfrastructure = isMySql ? DbInfrastructureFactory.Create(DatabaseType.MySqlServer) : new SqlDbInfrastructure();
             dbInfrastructure.Initialize(new BaseConnectionStringManager()
-                .GetConnectionDetailsByName(ConnectionStringName, DatabaseType.MSSql).ConnectionString);
+                .GetConnectionDetailsByName(ConnectionStringName, dbInfrastructure.DatabaseType).ConnectionString);
             return dbInfrastructure;
         }
 

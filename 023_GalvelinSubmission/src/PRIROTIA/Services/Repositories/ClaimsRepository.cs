@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -119,10 +118,9 @@ namespace Galvelin.Submission.PRIROTIA.Services.Repositories
                 // StartRowIndex 20 and PageSize 10 become 21 and 9; StartRowIndex 0 is left as is.
                 // Both values are written back into the caller's criteria object.
                 searchCriteria.PageSize = searchCriteria.StartRowIndex == 0 ? searchCriteria.PageSize : searchCriteria.PageSize - 1;
-                using (SqlConnection connection = new SqlConnection(DbInfrastructure.ConnectionString))
+                var connection = DbInfrastructure.CreateOrGetExistingConnection();
+                try
                 {
-                    connection.Open();
-
                     // The fourth argument adds the activity join only when the search text filter
                     // needs it.
                     var query = string.Format(SqlQueries.SearchClaims, GetSafeSortableProperty(searchCriteria.SortableProperty), searchCriteria.IsAscendingSorted ? "ASC" : "DESC", whereClause, string.IsNullOrWhiteSpace(searchCriteria.SearchText) ? string.Empty : SqlQueries.ActivityJoin);
@@ -139,6 +137,10 @@ namespace Galvelin.Submission.PRIROTIA.Services.Repositories
                     var totalCount = connection.Query<int>(query, searchCriteria, commandTimeout: COMMAND_TIMEOUT).First();
 
                     return new ClaimsPagedList { List = resultList, TotalCount = totalCount };
+                }
+                finally
+                {
+                    if (DbInfrastructure.Transaction == null) connection.Dispose();
                 }
             }
             catch (Exception ex)
@@ -164,10 +166,9 @@ namespace Galvelin.Submission.PRIROTIA.Services.Repositories
                 var chunkedClaimsIdList = claimsIdList.Chunk(1000);
                 Parallel.ForEach(chunkedClaimsIdList, claimsIdListChunk =>
                 {
-                    using (SqlConnection connection = new SqlConnection(DbInfrastructure.ConnectionString))
+                    var connection = DbInfrastructure.CreateOrGetExistingConnection();
+                    try
                     {
-                        connection.Open();
-
                         var activitiesList = new Dictionary<string, ClaimActivity>();
                         var diagnosesList = new Dictionary<string, Diagnosis>();
                         // These dictionaries are local to each chunk, which is what makes them
@@ -183,6 +184,10 @@ namespace Galvelin.Submission.PRIROTIA.Services.Repositories
                         {
                             allClaims.Add(claim);
                         }
+                    }
+                    finally
+                    {
+                        if (DbInfrastructure.Transaction == null) connection.Dispose();
                     }
                 });
 
@@ -213,9 +218,9 @@ namespace Galvelin.Submission.PRIROTIA.Services.Repositories
             {
                 var whereClause = PrepareWhereClause(searchCriteria);
 
-                using (SqlConnection connection = new SqlConnection(DbInfrastructure.ConnectionString))
+                var connection = DbInfrastructure.CreateOrGetExistingConnection();
+                try
                 {
-                    connection.Open();
                     var linkQuery = string.Format(SqlQueries.SearchClaimWithActivitiesAndDiagnoses, GetSafeSortableProperty(searchCriteria.SortableProperty),
                                                   searchCriteria.IsAscendingSorted ? "ASC" : "DESC", whereClause);
 
@@ -229,6 +234,10 @@ namespace Galvelin.Submission.PRIROTIA.Services.Repositories
 
                     
                     return claimsDictionary.Values.ToList();
+                }
+                finally
+                {
+                    if (DbInfrastructure.Transaction == null) connection.Dispose();
                 }
             }
             catch (Exception ex)
@@ -249,9 +258,9 @@ namespace Galvelin.Submission.PRIROTIA.Services.Repositories
                 // Only the date range applies to this query. Other criteria are ignored.
                 var whereClause = PrepareWhereClause(searchCriteria, isOnlyDates: true);
 
-                using (SqlConnection connection = new SqlConnection(DbInfrastructure.ConnectionString))
+                var connection = DbInfrastructure.CreateOrGetExistingConnection();
+                try
                 {
-                    connection.Open();
                     var linkQuery = string.Format(SqlQueries.SearchDispensedClaimedClaimsWithActivities, whereClause);
 
                     var activitiesList = new Dictionary<string, ClaimActivity>();
@@ -263,6 +272,10 @@ namespace Galvelin.Submission.PRIROTIA.Services.Repositories
 
 
                     return claimsDictionary.Values.ToList();
+                }
+                finally
+                {
+                    if (DbInfrastructure.Transaction == null) connection.Dispose();
                 }
             }
             catch (Exception ex)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Linq;
 using System.Threading.Tasks;
 using Dapper;
@@ -65,10 +64,9 @@ namespace Galvelin.Submission.PRIROTIA.Services.Repositories
                 // order, and one failing chunk surfaces as an AggregateException wrapped below.
                 Parallel.ForEach(chunkedTransactionIdList, transactionIdListChunk =>
                 {
-                    using (SqlConnection connection = new SqlConnection(DbInfrastructure.ConnectionString))
+                    var connection = DbInfrastructure.CreateOrGetExistingConnection();
+                    try
                     {
-                        connection.Open();
-
                         var validationMessagesList = connection.Query<ValidationMessage>(Resources.SqlQueries.GetValidationMessagesByTransactionIds,
                             new { TransactionIdList = transactionIdListChunk }, commandTimeout: COMMAND_TIMEOUT).ToList();
 
@@ -76,6 +74,10 @@ namespace Galvelin.Submission.PRIROTIA.Services.Repositories
                         {
                             allValidationMessages.Add(validationMessage);
                         }
+                    }
+                    finally
+                    {
+                        if (DbInfrastructure.Transaction == null) connection.Dispose();
                     }
                 });
 

@@ -248,6 +248,41 @@ namespace Galvelin.Tests.MainWindow
             Assert.Equal(new[] { "CL-1", "CL-2" }, claims.OrderBy(x => x));
         }
 
+        /// <summary>
+        /// The payer picker's search finds A001 in Falcon's payer code set; the claims search then
+        /// keeps that payer's claims.
+        /// </summary>
+        [Fact]
+        public void FindClaimSubmissionPayerSearchPicksAPayerFromTheFalconCodeSets()
+        {
+            UsePrirotiaDatabase();
+            IList<string> claims = null;
+            string payer = null;
+
+            RunPrirotiaScreen("menuFindClaimSubmission", "FindClaimSubmissionForm",
+                new FormStep(() => FormScript.Shown("FindClaimSubmissionForm") != null, () =>
+                {
+                    var picker = FormScript.Shown("FindClaimSubmissionForm").Find<SearchResultPickerControl>("pickerPayer");
+                    picker.Text = "A001";
+                    picker.Press("cmdOpenSearch");
+                }),
+                new FormStep(() => FormScript.Shown("SearchInsuranceLicenseForm") != null, () => FormScript.Shown("SearchInsuranceLicenseForm").Press("cmdSelect")),
+                new FormStep(() => FormScript.Shown("SearchInsuranceLicenseForm") == null, () =>
+                {
+                    var form = Screen("FindClaimSubmissionForm");
+                    payer = form.Find<SearchResultPickerControl>("pickerPayer").Text;
+                    form.Press("buttonSearch");
+                }),
+                new FormStep(() => ClaimsListed() != null, () =>
+                {
+                    claims = ClaimsListed();
+                    FormScript.Shown("FindClaimSubmissionForm").Close();
+                }));
+
+            Assert.Equal("A001 : Payer A001", payer);
+            Assert.Equal(new[] { "CL-1", "CL-3" }, claims.OrderBy(x => x));
+        }
+
         [Fact]
         public void SettingsFormSavesTheVatTrnAndTheMaximumRecordsCount()
         {

@@ -507,37 +507,6 @@ namespace Galvelin.Tests.MainWindow
             return (grid?.DataSource as IList<ClaimsViewModel>)?.Select(x => x.ClaimId).ToList();
         }
 
-        /// <summary>Mono's file dialog: the file's path typed in its name box and accepted.</summary>
-        private static FormStep ChooseFile(string path)
-        {
-            return new FormStep(() => FormScript.Shown("DialogForm") != null, () =>
-            {
-                var dialog = FormScript.Shown("DialogForm");
-                dialog.Controls.OfType<ComboBox>().First(x => x.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-                dialog.Accept();
-            });
-        }
-
-        private static FormStep ReadMessage(IList<string> messages)
-        {
-            return new FormStep(() => FormScript.Shown("MessageDialogForm") != null, () =>
-            {
-                var dialog = FormScript.Shown("MessageDialogForm");
-                messages.Add(dialog.Find<Label>("lblMessage").Text);
-                dialog.Press("buttonOk");
-            });
-        }
-
-        private static IEnumerable<int> Rows(ExcelWorksheet sheet)
-        {
-            return Enumerable.Range(1, sheet.Rows.Count - 1).Where(x => !string.IsNullOrEmpty(Cell(sheet, x, "Claim ID")));
-        }
-
-        private static string Cell(ExcelWorksheet sheet, int row, string column)
-        {
-            return sheet.Rows[row].Cells[new WorksheetColumnMap(sheet).GetColumnIndex(column)].Value?.ToString();
-        }
-
         private static string DataFolder()
         {
             var dataFolder = AppDomain.CurrentDomain.BaseDirectory;

@@ -310,6 +310,7 @@ namespace Galvelin.Tests.MainWindow
         [Fact]
         public void LoginDialogAcceptsACustomTestEnvironmentLoginAtThePostOfficeStandIn()
         {
+            FalconStandIn.FillCodeSets(new[] { CodeTypeEnum.PayerLicense, CodeTypeEnum.TpaLicense }, "DC8.json", "DC12.json");
             using (var server = new PostOfficeServer.SoapServer(GetClosedPort()))
             {
                 server.Register(PostOfficeServer.DohPostOffice.Path, new PostOfficeServer.DohPostOffice(new PostOfficeServer.PostOfficeStore()));

@@ -228,24 +228,84 @@ namespace Galvelin.Tests.MainWindow
         }
 
         /// <summary>
-        /// Find Claim Submission over PRIROTIA's database on MariaDB lists the claims created in
-        /// November, not October's.
+        /// Dispensed vs Claimed for November writes one row per activity with its claimed and
+        /// dispensed amount.
         /// </summary>
         [Fact]
-        public void FindClaimSubmissionListsTheClaimsOfADateRangeFromMariaDb()
+        public void DispensedVsClaimedWritesItsReportForADateRange()
         {
             UsePrirotiaDatabase();
-            IList<string> claims = null;
+            var report = Path.Combine(_folder, "Dispensed vs Claimed.xlsx");
+            var messages = new List<string>();
+
+            RunPrirotiaScreen("menuDispensedClaimedAmountsReport", "DispensedClaimedAmountsReportForm",
+                new FormStep(() => FormScript.Shown("DispensedClaimedAmountsReportForm") != null, () =>
+                {
+                    var form = Screen("DispensedClaimedAmountsReportForm");
+                    form.Find<DateEdit>("dtClaimCreationDateFrom").DateTime = new DateTime(2026, 11, 1);
+                    form.Find<DateEdit>("dtClaimCreationDateTo").DateTime = new DateTime(2026, 11, 30, 23, 59, 59);
+                    form.Press("buttonGenerateReport");
+                }),
+                ChooseFile(report),
+                ReadMessage(messages),
+                new FormStep(() => OnTop("DispensedClaimedAmountsReportForm") != null, () => FormScript.Shown("DispensedClaimedAmountsReportForm").Close()));
+
+            Assert.Equal(new[] { "The claims were exported successfully." }, messages);
+            var sheet = ExcelFile.Load(report).Worksheets["Dispensed vs Claimed"];
+            Assert.Equal(new[] { "CL-1 40 45", "CL-2 30 28" }, Rows(sheet)
+                .Select(x => $"{Cell(sheet, x, "Claim ID")} {Cell(sheet, x, "Claimed Amount")} {Cell(sheet, x, "Dispensed Amount")}").OrderBy(x => x));
+        }
+
+        /// <summary>
+        /// Find Claim Submission over PRIROTIA's database on MariaDB lists the claims created in
+        /// November, not October's, and exports them with their validation messages; in the
+        /// workbook CL-2 is cleared and CL-1's claimed code corrected to the dispensed one, and the
+        /// import writes it to the database and drops CL-1's validation messages and transaction.
+        /// </summary>
+        [Fact]
+        public void FindClaimSubmissionExportsClaimsAndImportsACorrectedOne()
+        {
+            UsePrirotiaDatabase();
+            var workbook = Path.Combine(_folder, "Claims.xlsx");
+            var messages = new List<string>();
+            IList<string> listed = null, exported = null;
+            string error = null;
 
             RunPrirotiaScreen("menuFindClaimSubmission", "FindClaimSubmissionForm",
                 new FormStep(() => FormScript.Shown("FindClaimSubmissionForm") != null, () => SearchNovember(Screen("FindClaimSubmissionForm"))),
                 new FormStep(() => ClaimsListed() != null, () =>
                 {
-                    claims = ClaimsListed();
-                    FormScript.Shown("FindClaimSubmissionForm").Close();
-                }));
+                    listed = ClaimsListed();
+                    Screen("FindClaimSubmissionForm").Press("buttonExport");
+                }),
+                ChooseFile(workbook),
+                ReadMessage(messages),
+                new FormStep(() => OnTop("FindClaimSubmissionForm") != null, () =>
+                {
+                    var file = ExcelFile.Load(workbook);
+                    var claims = file.Worksheets["Claims"];
+                    exported = Rows(claims).Select(x => Cell(claims, x, "Claim ID")).ToList();
+                    error = Cell(file.Worksheets["Validation Errors"], 1, "Message");
+                    var map = new WorksheetColumnMap(claims);
+                    foreach (var row in Rows(claims).ToList())
+                    {
+                        if (Cell(claims, row, "Claim ID") == "CL-2")
+                            claims.Rows[row].Cells[map.GetColumnIndex("Claim ID")].Value = null;
+                        else
+                            claims.Rows[row].Cells[map.GetColumnIndex("Code")].Value = "B10-0001-00001-09";
+                    }
+                    file.Save(workbook, GemBox.Spreadsheet.SaveOptions.XlsxDefault);
+                    Screen("FindClaimSubmissionForm").Press("buttonImport");
+                }),
+                ChooseFile(workbook),
+                ReadMessage(messages),
+                new FormStep(() => OnTop("FindClaimSubmissionForm") != null, () => FormScript.Shown("FindClaimSubmissionForm").Close()));
 
-            Assert.Equal(new[] { "CL-1", "CL-2" }, claims.OrderBy(x => x));
+            Assert.Equal(new[] { "CL-1", "CL-2" }, listed.OrderBy(x => x));
+            Assert.Equal(new[] { "CL-1", "CL-2" }, exported.OrderBy(x => x));
+            Assert.Equal("The claimed code differs from the dispensed code.", error);
+            Assert.Equal(new[] { "The claims were exported successfully.", "The claims were imported successfully." }, messages);
+            Assert.Equal("B10-0001-00001-09\t0\t0", Mysql("SELECT ActivityCode, (SELECT COUNT(*) FROM ValidationMessages), (SELECT COUNT(*) FROM Transactions) FROM Activity WHERE ActivityID = 'A-1'", _database).Trim());
         }
 
         /// <summary>
@@ -458,24 +518,34 @@ namespace Galvelin.Tests.MainWindow
         /// </summary>
         private static void RunPrirotiaScreen(string menuItem, string screen, params FormStep[] steps)
         {
-            FormScript.Run(() => RunProgram(new LicenseServiceDouble("PF2761")), new[]
+            // Each control Mono builds (a file dialog, a wait form) would otherwise install Mono's
+            // own context over the one Screen sets.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            try
             {
-                new FormStep(() => FormScript.Shown(nameof(MainForm)) != null, () =>
+                FormScript.Run(() => RunProgram(new LicenseServiceDouble("PF2761")), new[]
                 {
-                    var form = FormScript.Shown(nameof(MainForm));
-                    SynchronizationContext.SetSynchronizationContext(new FormSynchronizationContext(form));
-                    ((ToolStripMenuItem)form.MainMenuStrip.Items["menuTools"]).DropDownItems[menuItem].PerformClick();
-                })
-            }.Concat(steps).Concat(new[]
+                    new FormStep(() => FormScript.Shown(nameof(MainForm)) != null, () =>
+                    {
+                        var form = FormScript.Shown(nameof(MainForm));
+                        SynchronizationContext.SetSynchronizationContext(new FormSynchronizationContext(form));
+                        ((ToolStripMenuItem)form.MainMenuStrip.Items["menuTools"]).DropDownItems[menuItem].PerformClick();
+                    })
+                }.Concat(steps).Concat(new[]
+                {
+                    new FormStep(() => FormScript.Shown(screen) == null, () => FormScript.Shown(nameof(MainForm)).Close())
+                }).ToArray());
+            }
+            finally
             {
-                new FormStep(() => FormScript.Shown(screen) == null, () => FormScript.Shown(nameof(MainForm)).Close())
-            }).ToArray());
+                WindowsFormsSynchronizationContext.AutoInstall = true;
+            }
         }
 
         /// <summary>
         /// The visible screen, made the target of the continuations its presenter schedules on the
-        /// current context: Mono's modal loop installs its own WindowsFormsSynchronizationContext,
-        /// which posts to the process's first UI thread, another test's.
+        /// current context: Mono's WindowsFormsSynchronizationContext posts to the process's first
+        /// UI thread, another test's.
         /// </summary>
         private static Form Screen(string name)
         {
@@ -506,6 +576,37 @@ namespace Galvelin.Tests.MainWindow
         {
             var grid = OnTop("FindClaimSubmissionForm")?.Find<DataGridView>("gridClaims");
             return (grid?.DataSource as IList<ClaimsViewModel>)?.Select(x => x.ClaimId).ToList();
+        }
+
+        /// <summary>Mono's file dialog: the file's path typed in its name box and accepted.</summary>
+        private static FormStep ChooseFile(string path)
+        {
+            return new FormStep(() => FormScript.Shown("DialogForm") != null, () =>
+            {
+                var dialog = FormScript.Shown("DialogForm");
+                dialog.Controls.OfType<ComboBox>().First(x => x.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                dialog.Accept();
+            });
+        }
+
+        private static FormStep ReadMessage(IList<string> messages)
+        {
+            return new FormStep(() => FormScript.Shown("MessageDialogForm") != null, () =>
+            {
+                var dialog = FormScript.Shown("MessageDialogForm");
+                messages.Add(dialog.Find<Label>("lblMessage").Text);
+                dialog.Press("buttonOk");
+            });
+        }
+
+        private static IEnumerable<int> Rows(ExcelWorksheet sheet)
+        {
+            return Enumerable.Range(1, sheet.Rows.Count - 1).Where(x => !string.IsNullOrEmpty(Cell(sheet, x, "Claim ID")));
+        }
+
+        private static string Cell(ExcelWorksheet sheet, int row, string column)
+        {
+            return sheet.Rows[row].Cells[new WorksheetColumnMap(sheet).GetColumnIndex(column)].Value?.ToString();
         }
 
         private static string DataFolder()

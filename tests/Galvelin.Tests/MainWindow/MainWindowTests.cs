@@ -578,12 +578,18 @@ namespace Galvelin.Tests.MainWindow
             return (grid?.DataSource as IList<ClaimsViewModel>)?.Select(x => x.ClaimId).ToList();
         }
 
-        /// <summary>Mono's file dialog: the file's path typed in its name box and accepted.</summary>
+        /// <summary>
+        /// Mono's file dialog: its view opened at the file's folder, as a click there does (the
+        /// dialog refuses a file while the folder it shows, by default the missing ~/Desktop,
+        /// does not exist), then the file's path typed and accepted.
+        /// </summary>
         private static FormStep ChooseFile(string path)
         {
             return new FormStep(() => FormScript.Shown("DialogForm") != null, () =>
             {
                 var dialog = FormScript.Shown("DialogForm");
+                var view = dialog.Controls.Cast<Control>().Single(x => x.GetType().Name == "MWFFileView");
+                view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(view, new object[] { null, Path.GetDirectoryName(path) });
                 dialog.Controls.OfType<ComboBox>().First(x => x.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
                 dialog.Accept();
             });

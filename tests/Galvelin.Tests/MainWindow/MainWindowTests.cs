@@ -252,8 +252,10 @@ namespace Galvelin.Tests.MainWindow
 
             Assert.Equal(new[] { "The claims were exported successfully." }, messages);
             var sheet = ExcelFile.Load(report).Worksheets["Dispensed vs Claimed"];
-            Assert.Equal(new[] { "CL-1 40 45", "CL-2 30 28" }, Rows(sheet)
-                .Select(x => $"{Cell(sheet, x, "Claim ID")} {Cell(sheet, x, "Claimed Amount")} {Cell(sheet, x, "Dispensed Amount")}").OrderBy(x => x));
+            var map = new WorksheetColumnMap(sheet);
+            Assert.Equal(new[] { "CL-1 40 45", "CL-2 30 28" }, ClaimRows(sheet, map)
+                .Select(x => string.Join(" ", new[] { "Claim ID", "Claimed Amount", "Dispensed Amount" }.Select(column => x.GetCellValueAsString(map, column))))
+                .OrderBy(x => x));
         }
 
         /// <summary>
@@ -284,15 +286,17 @@ namespace Galvelin.Tests.MainWindow
                 {
                     var file = ExcelFile.Load(workbook);
                     var claims = file.Worksheets["Claims"];
-                    exported = Rows(claims).Select(x => Cell(claims, x, "Claim ID")).ToList();
-                    error = Cell(file.Worksheets["Validation Errors"], 1, "Message");
                     var map = new WorksheetColumnMap(claims);
-                    foreach (var row in Rows(claims).ToList())
+                    var rows = ClaimRows(claims, map);
+                    exported = rows.Select(x => x.GetCellValueAsString(map, "Claim ID")).ToList();
+                    var errors = file.Worksheets["Validation Errors"];
+                    error = errors.Rows[1].GetCellValueAsString(new WorksheetColumnMap(errors), "Message");
+                    foreach (var row in rows)
                     {
-                        if (Cell(claims, row, "Claim ID") == "CL-2")
-                            claims.Rows[row].Cells[map.GetColumnIndex("Claim ID")].Value = null;
+                        if (row.GetCellValueAsString(map, "Claim ID") == "CL-2")
+                            row.SetCellValue(null, map, "Claim ID");
                         else
-                            claims.Rows[row].Cells[map.GetColumnIndex("Code")].Value = "B10-0001-00001-09";
+                            row.SetCellValue("B10-0001-00001-09", map, "Code");
                     }
                     file.Save(workbook, GemBox.Spreadsheet.SaveOptions.XlsxDefault);
                     Screen("FindClaimSubmissionForm").Press("buttonImport");
@@ -605,14 +609,11 @@ namespace Galvelin.Tests.MainWindow
             });
         }
 
-        private static IEnumerable<int> Rows(ExcelWorksheet sheet)
+        /// <summary>The rows below the title row that name a claim.</summary>
+        private static IList<ExcelRow> ClaimRows(ExcelWorksheet sheet, WorksheetColumnMap map)
         {
-            return Enumerable.Range(1, sheet.Rows.Count - 1).Where(x => !string.IsNullOrEmpty(Cell(sheet, x, "Claim ID")));
-        }
-
-        private static string Cell(ExcelWorksheet sheet, int row, string column)
-        {
-            return sheet.Rows[row].Cells[new WorksheetColumnMap(sheet).GetColumnIndex(column)].Value?.ToString();
+            return Enumerable.Range(1, sheet.Rows.Count - 1).Select(x => sheet.Rows[x])
+                .Where(x => !string.IsNullOrEmpty(x.GetCellValueAsString(map, "Claim ID"))).ToList();
         }
 
         private static string DataFolder()

@@ -170,11 +170,6 @@ namespace Galvelin.Connectivity.UI.Forms {
 
             // Cancel savings result.
             if (MessageDialog.ShowQuestionMessage("Close without savings?", "Confirmation") == DialogResult.No) {
-                // btnClose has DialogResult.Cancel set in the designer, so the button click has
-                // already marked the form to close. Resetting it to None keeps the dialog open
-                // when the user answers No. Escape also comes here, since btnClose is the
-                // CancelButton.
-                DialogResult = DialogResult.None;
                 return;
             }
 
@@ -413,7 +408,6 @@ namespace Galvelin.Connectivity.UI.Forms {
             // 
             // btnClose
             // 
-            this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnClose.Location = new System.Drawing.Point(2, 46);
             this.btnClose.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
             this.btnClose.Name = "btnClose";
@@ -600,6 +594,9 @@ namespace Galvelin.Connectivity.UI.Forms {
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.btnClose;
+            // Setting CancelButton gives btnClose DialogResult.Cancel, which under Mono closes the
+            // form before the handler asks; the handler closes it once the user confirms.
+            this.btnClose.DialogResult = System.Windows.Forms.DialogResult.None;
             this.ClientSize = new System.Drawing.Size(721, 337);
             this.Controls.Add(this.lytLogins);
             this.Controls.Add(this.pnlMainButtons);

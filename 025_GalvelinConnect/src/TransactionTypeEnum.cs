@@ -1,36 +1,36 @@
-using System;
+using System.ComponentModel;
 
 namespace Galvelin.Connect
 {
     /// <summary>
-    /// Transaction types as flags, so a search can ask for several at once. ClaimSubmission to
+    /// Transaction types as bit values, so a search can ask for several at once. ClaimSubmission to
     /// PriorAuthorization are the post office transaction ids. Names that mean one type are
-    /// aliases of its value.
+    /// aliases of its value, described by its name. The enum has no [Flags]: a flags enum's name
+    /// lists every zero-valued alias, so a type would not read as one name.
     /// </summary>
-    [Flags]
     public enum TransactionTypeEnum
     {
         None = 0,
-        NONE = None,
-        NotSpecified = None,
+        [Description("None")] NONE = None,
+        [Description("None")] NotSpecified = None,
         ClaimSubmission = 2,
-        Claims = ClaimSubmission,
-        ObtatiaClaimSubmit = ClaimSubmission,
+        [Description("Claim submission")] Claims = ClaimSubmission,
+        [Description("Claim submission")] ObtatiaClaimSubmit = ClaimSubmission,
         PersonRegister = 4,
-        Person_Register = PersonRegister,
-        PersonRegisterRequest = PersonRegister,
+        [Description("Person register")] Person_Register = PersonRegister,
+        [Description("Person register")] PersonRegisterRequest = PersonRegister,
         RemittanceAdvice = 8,
-        ObtatiaRemittanceAdvice = RemittanceAdvice,
+        [Description("Remittance advice")] ObtatiaRemittanceAdvice = RemittanceAdvice,
         PriorRequest = 16,
         PriorAuthorization = 32,
-        PreAuthorization = PriorAuthorization,
+        [Description("Prior authorization")] PreAuthorization = PriorAuthorization,
         ePrescription = 64,
-        RxRequest = ePrescription,
+        [Description("E prescription")] RxRequest = ePrescription,
         MemberRegister = 128,
-        MemberRegistration = MemberRegister,
+        [Description("Member register")] MemberRegistration = MemberRegister,
         InpatientSubmission = 256,
         OutpatientSubmission = 512,
         EncounterSubmission = 1024,
-        Ksa = EncounterSubmission
+        [Description("Encounter submission")] Ksa = EncounterSubmission
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the regulators' post offices: the SOAP 1.1 host (document/literal, as ASMX services
 // answer) over HttpListener on 127.0.0.1. Each post office is an ISoapEndpoint registered under its
-// own path, as is each service that is not SOAP (an IHttpEndpoint); a GET of an ISoapEndpoint's path
-// with "?wsdl" answers a short description of the service there.
+// own path, as is each service that is not SOAP (an IHttpEndpoint); any GET of an ISoapEndpoint's path
+// (with "?wsdl" or without) answers a short description of the service there.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -101,7 +101,7 @@ namespace PostOfficeServer
                     throw new InvalidOperationException("No web service at " + context.Request.Url.AbsolutePath + ".");
                 }
 
-                if (context.Request.HttpMethod == "GET" && string.Equals(context.Request.Url.Query, "?wsdl", StringComparison.OrdinalIgnoreCase))
+                if (context.Request.HttpMethod == "GET")
                 {
                     body = Description(context.Request.Url);
                 }

@@ -7,6 +7,7 @@ using Galvelin.Common.Services.ConnectionStringWizard.ConnectionStringBuilders;
 using Galvelin.Common.Services.ConnectionStringWizard.Db;
 using Galvelin.Common.Services.ConnectionStringWizard.Models;
 using Galvelin.Common.UI.WinForms.ConnectionStringWizard;
+using Galvelin.Tests.MainWindow;
 using Xunit;
 
 namespace Galvelin.Tests.CommonUI
@@ -51,6 +52,29 @@ namespace Galvelin.Tests.CommonUI
             Assert.Equal("submission", parsed["user id"]);
             Assert.Equal("s3cret", parsed["password"]);
             Assert.Equal("claims", parsed["database"]);
+        }
+
+        [Fact]
+        public void MySqlConnectorListsTheServersDatabases()
+        {
+            const string database = "galvelin_tests";
+            MainWindowTests.Mysql($"CREATE DATABASE IF NOT EXISTS {database}; " +
+                                  $"CREATE USER IF NOT EXISTS 'galvelin'@'127.0.0.1' IDENTIFIED BY 'galvelin'; GRANT ALL ON {database}.* TO 'galvelin'@'127.0.0.1';");
+            try
+            {
+                var model = new ConnectionStringWizardModel(new DatabaseFactory(), new ConnectionStringBuilderFactory(), DatabaseType.MySqlServer)
+                {
+                    ServerName = "127.0.0.1",
+                    Login = "galvelin",
+                    Password = "galvelin"
+                };
+
+                Assert.Contains(database, model.GetDatabasesNamesList());
+            }
+            finally
+            {
+                MainWindowTests.Mysql($"DROP DATABASE {database};");
+            }
         }
 
         [Fact]

@@ -498,7 +498,7 @@ namespace Galvelin.Tests.MainWindow
                 FalconStandIn.FillCodeSets(new[] { codeSet.Key }, codeSet.Value);
         }
 
-        private static string Mysql(string sql, string database = null)
+        internal static string Mysql(string sql, string database = null)
         {
             var info = new ProcessStartInfo("mysql", "-N -B" + (database == null ? "" : " " + database))
             {

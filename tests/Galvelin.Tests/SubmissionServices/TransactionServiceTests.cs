@@ -6,6 +6,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Linq;
+using Galvelin.Common.Services.SpreadsheetService;
 using Galvelin.Submission.AppSettings;
 using Galvelin.Submission.Entities;
 using Galvelin.Submission.Enums;
@@ -146,6 +147,24 @@ namespace Galvelin.Tests.SubmissionServices
 
             Assert.Null(service.Exception);
             Assert.Equal(new[] { "CL-1", "CL-2" }, ReadSingleXml(outputDirectory).Root.Elements("Claim").Select(x => x.Element("ID").Value));
+        }
+
+        [Fact]
+        public async Task ValidationReportRowOfADohClaimFileNamesItsTransactionType()
+        {
+            var service = CreateService("ALLMIGHTY");
+            var excelFile = CopyWorkbook("DohClaimSubmission.xlsx");
+            var workbook = GemBox.Spreadsheet.ExcelFile.Load(excelFile);
+            var claims = workbook.Worksheets["Claims"];
+            claims.Rows[2].SetCellValue(null, new WorksheetColumnMap(claims), "Patient ID");
+            workbook.Save(excelFile, GemBox.Spreadsheet.SaveOptions.XlsxDefault);
+            var pattern = SelectExcelFile(service, excelFile, out var outputDirectory);
+
+            await Generate(service, excelFile, outputDirectory, pattern);
+
+            Assert.Null(service.Exception);
+            Assert.NotEmpty(service.ValidationErrors.Errors);
+            Assert.All(service.ValidationErrors.Errors, x => Assert.Equal("Claim submission", x.TransactionType));
         }
 
         private static XDocument ReadSingleXml(string outputDirectory)

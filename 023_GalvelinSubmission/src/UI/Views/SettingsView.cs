@@ -133,16 +133,16 @@ namespace Galvelin.Submission.UI.Views
                 return false;
             }
 
-            Settings.Default.VatTrn = textBoxVatTrn.Text;
-            Settings.Default.MaxTransactionRecordsCount = int.Parse(textBoxMaxRecordCount.Text);
-            Settings.Default.UpdatePersonRegisterDetails = cbPersonRegisterDetails.Checked;
-            Settings.Default.FlagIsResidentIsMandatory = cbResident.Checked;
-
             if (proxyControl.UseProxy && string.IsNullOrEmpty(proxyControl.Address))
             {
                 MessageDialog.ShowErrorMessage("Please specify the proxy address.", "Error");
                 return false;
             }
+
+            Settings.Default.VatTrn = textBoxVatTrn.Text;
+            Settings.Default.MaxTransactionRecordsCount = int.Parse(textBoxMaxRecordCount.Text);
+            Settings.Default.UpdatePersonRegisterDetails = cbPersonRegisterDetails.Checked;
+            Settings.Default.FlagIsResidentIsMandatory = cbResident.Checked;
 
             // The manual address, port and credentials are stored even when the proxy is off, so
             // they are still there when it is switched back on.

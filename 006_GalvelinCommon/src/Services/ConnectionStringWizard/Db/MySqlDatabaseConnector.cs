@@ -13,7 +13,7 @@ namespace Galvelin.Common.Services.ConnectionStringWizard.Db
         {
         }
 
-        // MySQL's "Databases" schema begins with the catalog ("def"); the database name is in SCHEMA_NAME.
+        // MySql.Data's "Databases" schema begins with the catalog ("def"); the database name is in database_name.
         public override IList<string> GetDatabasesNamesList(string connectionString)
         {
             try
@@ -24,7 +24,7 @@ namespace Galvelin.Common.Services.ConnectionStringWizard.Db
                     var data = connection.GetSchema("Databases");
                     connection.Close();
 
-                    return data.Rows.Cast<DataRow>().Select(row => row["SCHEMA_NAME"].ToString()).ToList();
+                    return data.Rows.Cast<DataRow>().Select(row => row["database_name"].ToString()).ToList();
                 }
             }
             catch (Exception e)

@@ -58,8 +58,7 @@ namespace Galvelin.Tests.CommonUI
         public void MySqlConnectorListsTheServersDatabases()
         {
             const string database = "galvelin_tests";
-            MainWindowTests.Mysql($"CREATE DATABASE IF NOT EXISTS {database}; " +
-                                  $"CREATE USER IF NOT EXISTS 'galvelin'@'127.0.0.1' IDENTIFIED BY 'galvelin'; GRANT ALL ON {database}.* TO 'galvelin'@'127.0.0.1';");
+            MainWindowTests.CreateDatabase(database);
             try
             {
                 var model = new ConnectionStringWizardModel(new DatabaseFactory(), new ConnectionStringBuilderFactory(), DatabaseType.MySqlServer)

@@ -489,13 +489,21 @@ namespace Galvelin.Tests.MainWindow
             ConfigurationManager.ConnectionStrings.Remove(settings.Name);
             ConfigurationManager.ConnectionStrings.Add(settings);
             _database = new MySqlConnectionStringBuilder(settings.ConnectionString).Database;
-            Mysql($"DROP DATABASE IF EXISTS {_database}; CREATE DATABASE {_database}; " +
-                  $"CREATE USER IF NOT EXISTS 'galvelin'@'127.0.0.1' IDENTIFIED BY 'galvelin'; GRANT ALL ON {_database}.* TO 'galvelin'@'127.0.0.1';");
+            CreateDatabase(_database);
             Mysql(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HealthFortressDb.sql")) +
                   File.ReadAllText(Path.Combine(DataFolder(), "data", "Prirotia", "HealthFortressClaims.sql")), _database);
             foreach (var codeSet in new Dictionary<CodeTypeEnum, string> { { CodeTypeEnum.PayerLicense, "DC8.json" }, { CodeTypeEnum.ClinicianLicensesDoh, "DC1.json" },
                          { CodeTypeEnum.DohTradeDrugCodes, "DC6.2.json" }, { CodeTypeEnum.Icd10Cm2015Codes, "DC4.3.json" } })
                 FalconStandIn.FillCodeSets(new[] { codeSet.Key }, codeSet.Value);
+        }
+
+        /// <summary>
+        /// An empty database on this machine's MariaDB, made afresh, that the tests' user may use.
+        /// </summary>
+        internal static void CreateDatabase(string database)
+        {
+            Mysql($"DROP DATABASE IF EXISTS {database}; CREATE DATABASE {database}; " +
+                  $"CREATE USER IF NOT EXISTS 'galvelin'@'127.0.0.1' IDENTIFIED BY 'galvelin'; GRANT ALL ON {database}.* TO 'galvelin'@'127.0.0.1';");
         }
 
         internal static string Mysql(string sql, string database = null)

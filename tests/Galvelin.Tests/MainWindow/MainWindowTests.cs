@@ -49,6 +49,11 @@ namespace Galvelin.Tests.MainWindow
         private readonly Dictionary<string, object> _savedSettings = new Dictionary<string, object>();
         private string _database;
 
+        // The codes update each window starts asks a Falcon stand-in that holds no code sets, so it
+        // ends at once with no updates; at a closed port its retries would wait for minutes on
+        // pool threads after the window has closed, starving the later tests.
+        private static readonly string FalconUrl = new FalconStandIn().Start();
+
         public MainWindowTests()
         {
             Directory.CreateDirectory(_folder);
@@ -57,8 +62,7 @@ namespace Galvelin.Tests.MainWindow
                 .GetProperty("Default").GetValue(null);
             foreach (var name in new[] { "FalconWebServiceUrl", "VatTrn", "MaxTransactionRecordsCount", "LastOpenFolder", "UpdatePersonRegisterDetails" })
                 _savedSettings[name] = _settings[name];
-            // The codes update the window starts goes to a closed port on this machine.
-            _settings["FalconWebServiceUrl"] = $"http://127.0.0.1:{GetClosedPort()}/FalconWebService.asmx";
+            _settings["FalconWebServiceUrl"] = FalconUrl;
         }
 
         public void Dispose()

@@ -41,7 +41,7 @@ namespace Falcon
                     // date on either side skips the window.
                     if (currentStatusChange.EffectiveDate.HasValue && currentStatusChange.EffectiveDate.Value <= activityStart && nextStatusChange.EffectiveDate.HasValue && nextStatusChange.EffectiveDate.Value > activityStart)
                     {
-                        // Equal statuses on both sides give no answer, and the loop moves on.
+                        // Equal statuses on both sides keep the current status.
                         if (currentStatusChange.IsActive && !nextStatusChange.IsActive)
                         {
                             return true;
@@ -51,6 +51,8 @@ namespace Falcon
                         {
                             return false;
                         }
+
+                        return currentStatusChange.IsActive;
                     }
                 }
                 else if (currentStatusChange.EffectiveDate.HasValue && currentStatusChange.EffectiveDate.Value <= activityStart)

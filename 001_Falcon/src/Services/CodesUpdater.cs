@@ -59,6 +59,7 @@ namespace Falcon.Services
             // A new token source is created for each run and is disposed when that run's
             // continuation finishes.
             _cancellationTokenSource = new CancellationTokenSource();
+            var cancellationTokenSource = _cancellationTokenSource;
             _updateTask = _codeUpdatesManager.UpdateStart( _cancellationTokenSource.Token);
 
             // The continuation runs on a pool thread, so the events are raised off the caller's
@@ -71,7 +72,7 @@ namespace Falcon.Services
                                          {
                                              UpdateCancelled?.Invoke();
 
-                                             DisposeCancellationToken();
+                                             DisposeCancellationToken(cancellationTokenSource);
 
                                              return;
                                          }
@@ -87,7 +88,7 @@ namespace Falcon.Services
                                              UpdateFailed?.Invoke(task.Exception?.Flatten());
                                          }
 
-                                         DisposeCancellationToken();
+                                         DisposeCancellationToken(cancellationTokenSource);
                                      });
         }
 
@@ -104,6 +105,12 @@ namespace Falcon.Services
         {
             _cancellationTokenSource.Dispose();
             _cancellationTokenSource = null;
+        }
+
+        private void DisposeCancellationToken(CancellationTokenSource cancellationTokenSource)
+        {
+            Interlocked.CompareExchange(ref _cancellationTokenSource, null, cancellationTokenSource);
+            cancellationTokenSource.Dispose();
         }
         #endregion
 

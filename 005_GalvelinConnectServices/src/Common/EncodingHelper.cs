@@ -26,11 +26,11 @@ namespace Galvelin.Connect.Services.Common
             if (bufferLength == null || bufferLength == 0)
                 return null;
 
-            // The UTF-32 check must come first. Note that FE FF at bytes 2 and 3 is the big-endian
-            // form while Encoding.UTF32 is little-endian.
+            // The UTF-32 check must come first. 00 00 FE FF is the big-endian form, so a
+            // big-endian UTF-32 encoding is returned.
             if (bufferLength >= _utf32Bom.Length
                 && buffer[0] == _utf32Bom[0] && buffer[1] == _utf32Bom[1] && buffer[2] == _utf32Bom[2] && buffer[3] == _utf32Bom[3])
-                return Encoding.UTF32;
+                return new UTF32Encoding(true, true);
 
             // UTF-16 LE is tested before UTF-8 and UTF-7; since a UTF-32 LE BOM also starts with
             // FF FE, such content is reported as Unicode.

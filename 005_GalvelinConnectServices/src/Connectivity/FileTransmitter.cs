@@ -72,9 +72,9 @@ namespace Galvelin.Connect.Services.Connectivity
         /// </summary>
         public Task Complete()
         {
-            // Only the final block is completed, so files still waiting in the transmitter block
-            // may never reach it. The returned task ends when the final block drains.
-            _fileFinalProcessingBlock.Complete();
+            // The transmitter block is completed first and its continuation completes the final
+            // block, so queued files still flow through. The returned task ends when the final block drains.
+            _fileTransmitterBlock.Complete();
             return _fileFinalProcessingBlock.Completion;
         }
 

@@ -17,14 +17,24 @@ namespace Galvelin.Connect.Services
         /// <summary>
         /// Spaces are removed before parsing, so "Government related services" maps to
         /// GovernmentRelatedServices. The private-company descriptions do not match their member
-        /// names once spaces are gone, so those strings give None. Null and undefined values also
-        /// give None.
+        /// names once spaces are gone, so those strings are matched against the descriptions first.
+        /// Null and undefined values give None.
         /// </summary>
         public static ContractPolicyHolderEnum ToContractPolicyHolder(this string s)
         {
             if (s == null)
             {
                 return ContractPolicyHolderEnum.None;
+            }
+
+            if (string.Equals(s, PRIVATE_COMPANY_WITH_LT_1000_EMPLOYEES_DESCRIPTION, StringComparison.OrdinalIgnoreCase))
+            {
+                return ContractPolicyHolderEnum.PrivateCompanyWithLess1000Employees;
+            }
+
+            if (string.Equals(s, PRIVATE_COMPANY_WITH_1000_OR_MORE_EMPLOYEES_DESCRIPTION, StringComparison.OrdinalIgnoreCase))
+            {
+                return ContractPolicyHolderEnum.PrivateCompanyWithMore1000Employees;
             }
 
             s = s.Replace(" ", "");

@@ -8,7 +8,7 @@ namespace Galvelin.Connect.Services {
             if (s == null) {
                 return EncounterEndTypeEnum.Unspecified;
             }
-            s = s.Replace(" ", "");
+            s = s.Replace(" ", "").Replace("-", "");
             EncounterEndTypeEnum encounterEndType;
             if (!EncounterEndTypeEnum.TryParse(s, true, out encounterEndType)) {
                 return EncounterEndTypeEnum.Unspecified;

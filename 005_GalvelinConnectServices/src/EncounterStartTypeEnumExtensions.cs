@@ -1,6 +1,6 @@
 namespace Galvelin.Connect.Services {
     /// <summary>
-    /// Maps encounter start types to text and back. Spaces are removed and case is ignored when
+    /// Maps encounter start types to text and back. Spaces and hyphens are removed and case is ignored when
     /// parsing.
     /// </summary>
     public static class EncounterStartTypeEnumExtensions {
@@ -9,7 +9,7 @@ namespace Galvelin.Connect.Services {
                 return DohEncounterStartTypeEnum.Unspecified;
             }
 
-            s = s.Replace(" ", "");
+            s = s.Replace(" ", "").Replace("-", "");
 
             DohEncounterStartTypeEnum startType;
             if (!DohEncounterStartTypeEnum.TryParse(s, true, out startType)) {

@@ -109,16 +109,26 @@ namespace Galvelin.Connect.Services.Repositories.Csv
                         error.ValidationRuleId + "," +
                         error.OwnerObjectName + "," +
                         error.OwnerObjectPropertyName + "," +
-                        $"\"{error.OwnerObjectPropertyValue}\"," +
-                        "\"" + error.ErrorDescription + "\"," +
+                        "\"" + EscapeCsvValue(error.OwnerObjectPropertyValue) + "\"," +
+                        "\"" + EscapeCsvValue(error.ErrorDescription) + "\"," +
                         error.ReferenceObjectName + "," +
                         error.ReferenceObjectPropertyName + "," +
-                        $"\"{error.ReferenceObjectPropertyValue}\""
+                        "\"" + EscapeCsvValue(error.ReferenceObjectPropertyValue) + "\""
                     );
                 }
             }
 
             return csvContent.ToString();
+        }
+
+        /// <summary>
+        /// Doubles any double-quote characters so the value can sit inside a quoted CSV field.
+        /// </summary>
+        /// <param name="value">The value to write.</param>
+        /// <returns>The value text with quotes doubled.</returns>
+        private static string EscapeCsvValue(object value)
+        {
+            return Convert.ToString(value)?.Replace("\"", "\"\"");
         }
 
         /// <summary>

@@ -88,9 +88,8 @@ namespace Galvelin.Connect.Services.Repositories.Csv
             };
 
         /// <summary>
-        /// Key order doesn't matter here; column order comes from the chosen mapping. Only
-        /// ErrorText doubles embedded quotes; the two value columns are quoted without escaping, so
-        /// a quote inside them ends the cell early.
+        /// Key order doesn't matter here; column order comes from the chosen mapping. ErrorText and
+        /// the two value columns are quoted, with embedded quotes doubled.
         /// </summary>
         private readonly IDictionary<string, Func<UploadValidationErrorMessage, string>> _getValueForReport =
             new Dictionary<string, Func<UploadValidationErrorMessage, string>>()
@@ -100,10 +99,10 @@ namespace Galvelin.Connect.Services.Repositories.Csv
                 { RULE_ID, err => err.ValidationRuleId },
                 { OBJECT_NAME, err => err.OwnerObjectName },
                 { FIELD_NAME, err => err.OwnerObjectPropertyName },
-                { FIELD_VALUE, err => $"\"{err.OwnerObjectPropertyValue}\"" },
+                { FIELD_VALUE, err => $"\"{err.OwnerObjectPropertyValue?.Replace("\"", "\"\"")}\"" },
                 { REF_OBJECT, err => err.ReferenceObjectName },
                 { REF_NAME, err => err.ReferenceObjectPropertyName },
-                { REF_VALUE, err => $"\"{err.ReferenceObjectPropertyValue}\"" },
+                { REF_VALUE, err => $"\"{err.ReferenceObjectPropertyValue?.Replace("\"", "\"\"")}\"" },
                 { ADD_REF, err => err.AdditionalReference },
                 { ERROR_TEXT, err => $"\"{err.ErrorDescription?.Replace("\"", "\"\"")}\"" }
             };

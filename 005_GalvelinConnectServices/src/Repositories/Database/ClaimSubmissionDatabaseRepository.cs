@@ -249,7 +249,10 @@ namespace Galvelin.Connect.Services.Repositories.Database
 
             DohDiagnosis diagnosis = claim.Diagnoses.SingleOrDefault(x => x.UniqueId == diagnosisUniqueId);
             if (diagnosis != null)
+            {
+                ParseDxInfo(diagnosis, dataReader);
                 return;
+            }
 
             diagnosis = new DohDiagnosis();
             claim.AddDiagnosis(diagnosis);
@@ -258,8 +261,8 @@ namespace Galvelin.Connect.Services.Repositories.Database
             diagnosis.Type = dataReader["diagnosistype"].ToString().ToSourceableDohDiagnosisType();
             diagnosis.Code = dataReader["diagnosiscode"].ToString().ToSourceableString();
 
-            // DxInfo is parsed only when the diagnosis is new, so a dxinfo that appears only on a
-            // later row for a diagnosis already seen is not added.
+            // DxInfo is parsed on every row, so a dxinfo that appears only on a later row for a
+            // diagnosis already seen is still added.
             ParseDxInfo(diagnosis, dataReader);
         }
 

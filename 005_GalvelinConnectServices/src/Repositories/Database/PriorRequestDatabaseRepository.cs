@@ -132,7 +132,11 @@ namespace Galvelin.Connect.Services.Repositories.Database
             if (diagnosisUniqueId.IsNullOrWhiteSpace()) return;
 
             var diagnosis = (DohDiagnosis)authorization.Diagnoses.SingleOrDefault(x => x.UniqueId == diagnosisUniqueId);
-            if (diagnosis != null) return;
+            if (diagnosis != null)
+            {
+                ParseDxInfo(diagnosis, dataReader);
+                return;
+            }
 
             diagnosis = new DohDiagnosis();
             authorization.AddDiagnosis(diagnosis);
@@ -141,8 +145,7 @@ namespace Galvelin.Connect.Services.Repositories.Database
             diagnosis.Type = dataReader["diagnosistype"].ToString().ToSourceableDohDiagnosisType();
             diagnosis.Code = dataReader["diagnosiscode"].ToString().ToSourceableString();
 
-            // Reached only when the diagnosis is new. Indicators on later rows of an already seen
-            // diagnosis are never added.
+            // Indicators on later rows of an already seen diagnosis are added above.
             ParseDxInfo(diagnosis, dataReader);
         }
 

@@ -192,9 +192,9 @@ namespace Galvelin.Connect.Services
             }
             var parts = number.Split(new[] {'.'});
             parts[0] = parts[0].IsNullOrEmpty() ? "0" : parts[0];
-            // The integer part must fit in an int. The "#,#" format writes zero as empty text,
+            // The integer part is parsed as a decimal. The "#,#" format writes zero as empty text,
             // which is why the next line falls back to the raw part.
-            var integerPart = int.Parse(parts[0]).ToString("#,#", System.Globalization.CultureInfo.InvariantCulture);
+            var integerPart = decimal.Parse(parts[0]).ToString("#,#", System.Globalization.CultureInfo.InvariantCulture);
             integerPart = integerPart.IsNullOrEmpty() ? parts[0] : integerPart;
             var decimalPart = "00";
             if (parts.Count() == 2)

@@ -72,7 +72,7 @@ namespace Galvelin.Connect.Services.TempCodes
                 { "NCOV-002", "Pre-existing conditions are not covered" },
                 { "NCOV-003", "Service(s) is (are) not covered" },
                 { "NCOV-025", "Service(s) is (are) not performed (used after audit)" },
-                { "NCOV-0026", "Drug not listed in formulary" },
+                { "NCOV-026", "Drug not listed in formulary" },
                 { "PRCE-001", "Calculation discrepancy" },
                 { "PRCE-002", "Payment is included in the allowance for another service" },
                 { "PRCE-003", "Recovery of Payment" },

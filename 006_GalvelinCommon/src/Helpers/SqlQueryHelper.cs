@@ -17,13 +17,13 @@ namespace Galvelin.Common.Helpers
 
             foreach (var parameter in parameters) {
                 if (parameter.Type != SqlDbType.VarBinary && parameter.Type != SqlDbType.Binary && parameter.Type != SqlDbType.Image) {
-                    query = Regex.Replace(query, @"@\b" + parameter.Name.Replace("@", string.Empty), string.Format("'{0}'", parameter.Value));
+                    query = Regex.Replace(query, @"@\b" + parameter.Name.Replace("@", string.Empty) + @"\b", string.Format("'{0}'", parameter.Value));
                 }
                 else if (!skipBlob) {
                     var str = parameter.Value == null
                         ? null
                         : "0x" + string.Concat(((byte[]) parameter.Value).Select(b => b.ToString("X2")));
-                    query = Regex.Replace(query, @"@\b" + parameter.Name.Replace("@", string.Empty), string.Format("'{0}'", str));
+                    query = Regex.Replace(query, @"@\b" + parameter.Name.Replace("@", string.Empty) + @"\b", string.Format("'{0}'", str));
                 }
             }
 

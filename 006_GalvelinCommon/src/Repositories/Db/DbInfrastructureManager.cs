@@ -49,8 +49,8 @@ namespace Galvelin.Common.Repositories.Db
 
             foreach (var assemblyFileName in _assemblyWhiteList)
             {
-                // Relative to the current working directory, not the assembly location.
-                var parentCatalog = new DirectoryCatalog(".", assemblyFileName);
+                // Relative to the application base directory, not the current working directory.
+                var parentCatalog = new DirectoryCatalog(AppDomain.CurrentDomain.BaseDirectory, assemblyFileName);
                 aggregateCatalog.Catalogs.Add(parentCatalog);
                 // Also searches each immediate subdirectory, one level deep, for the same file
                 // name.

@@ -154,9 +154,9 @@ namespace Galvelin.Common.Repositories.Db
             if(rowsCount <= 0)
                 return selectStatement;
 
-            // With Multiline, ^ matches at the start of every line, so any line that begins with
-            // SELECT, including subqueries on their own lines, gets TOP added.
-            var rgx = new Regex(@"^\s*select\s+", RegexOptions.IgnoreCase | RegexOptions.Multiline);
+            // Without Multiline, ^ matches only at the start of the statement, so only the outer
+            // SELECT gets TOP added.
+            var rgx = new Regex(@"^\s*select\s+", RegexOptions.IgnoreCase);
             // Produces, for example, "SELECT TOP(10) * FROM t" for the input "select * from t"
             // with rowsCount 10.
             var statementToReturn =  rgx.Replace(selectStatement, string.Format("SELECT TOP({0}) ", rowsCount));

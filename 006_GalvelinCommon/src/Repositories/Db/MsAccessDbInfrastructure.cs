@@ -74,8 +74,8 @@ namespace Galvelin.Common.Repositories.Db
         {
             var conn = new OleDbConnection(ConnectionString);
             conn.Open();
-            // The connection is held only through the transaction; CurrentDbConnection is not set,
-            // so the Connection property stays null.
+            // The connection is kept in CurrentDbConnection alongside the transaction.
+            CurrentDbConnection = conn;
             CurrentDbTransaction = conn.BeginTransaction();
         }
 
@@ -151,17 +151,20 @@ namespace Galvelin.Common.Repositories.Db
 
         private TResult DataItemsManager<TResult>(string sqlStatement)
         {
-            // A separate connection from any transaction, so writes commit on their own and
-            // RollBackTransaction does not undo them.
-            using (var connection = new OleDbConnection(ConnectionString))
+            // Inside a transaction the writes run on the transaction's connection, so
+            // RollBackTransaction undoes them.
+            using (var ownConnection = CurrentDbTransaction == null ? new OleDbConnection(ConnectionString) : null)
             {
+                var connection = ownConnection ?? (OleDbConnection)CurrentDbTransaction.Connection;
                 using (var cmd = new OleDbCommand())
                 {
                     cmd.Connection = connection;
+                    cmd.Transaction = (OleDbTransaction)CurrentDbTransaction;
                     cmd.CommandType = CommandType.Text;
                     cmd.CommandText = sqlStatement;
                     cmd.CommandTimeout = _commandTimeout;
-                    connection.Open();
+                    if (ownConnection != null)
+                        connection.Open();
                     cmd.ExecuteNonQuery();
 
                     // @@Identity is scoped to the connection, so it has to run on the same open

@@ -9,7 +9,7 @@ namespace Galvelin.Common.Services.ConnectionStringWizard.Models
     {
         private readonly IDatabaseFactory _databaseFactory;
         private readonly IConnectionStringBuilderFactory _connectionStringBuilderFactory;
-        private static DatabaseType _databaseType;
+        private DatabaseType _databaseType;
 
         public string ConnectionString
         {
@@ -73,7 +73,7 @@ namespace Galvelin.Common.Services.ConnectionStringWizard.Models
             }
         }
 
-        private static IConnectionStringBuilder _builder = new ConnectionStringBuilderMsSql();
+        private IConnectionStringBuilder _builder = new ConnectionStringBuilderMsSql();
 
         public ConnectionStringWizardModel(IDatabaseFactory databaseFactory, IConnectionStringBuilderFactory connectionStringBuilderFactory, DatabaseType databaseType = DatabaseType.SqlServer, string connectionString = null)
         {

@@ -15,7 +15,11 @@ namespace Galvelin.Common.Services.CryptoServices
 			{
                 throw new ArgumentNullException("Parameter 'input' is null");
 			}
-			var data = Md5Hasher.ComputeHash(Encoding.Default.GetBytes(input));
+			byte[] data;
+			lock (Md5Hasher)
+			{
+				data = Md5Hasher.ComputeHash(Encoding.Default.GetBytes(input));
+			}
             return Convert.ToBase64String(data);
         }
     }

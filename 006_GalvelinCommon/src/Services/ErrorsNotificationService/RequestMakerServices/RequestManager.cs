@@ -26,9 +26,16 @@ namespace Galvelin.Common.Services.ErrorsNotificationService.RequestMakerService
             }
             finally
             {
-                // Close on a faulted WCF channel can throw itself, which would replace the
-                // CommonException.
-                dnsClient.Close();
+                // Close on a faulted WCF channel can throw itself, so a failed Close aborts
+                // the channel instead of replacing the CommonException.
+                try
+                {
+                    dnsClient.Close();
+                }
+                catch (Exception)
+                {
+                    dnsClient.Abort();
+                }
             }
         }
 

@@ -35,9 +35,9 @@ namespace Galvelin.Common.Services.TaskService
             {
                 ProcessStartInfo processStartInfo = new ProcessStartInfo(SCHTASKS_APPLICATION_PATH);
 
-                // exeFilePath is joined to the current directory even though File.Exists above
-                // checked it against that same directory, so a relative path is expected.
-                string applicationPath = string.Format("{0}\\{1}", Directory.GetCurrentDirectory(), exeFilePath);
+                // A relative exeFilePath is joined to the current directory, the same one File.Exists
+                // above checked it against; an absolute path is used as given.
+                string applicationPath = Path.Combine(Directory.GetCurrentDirectory(), exeFilePath);
 
                 processStartInfo.Arguments = string.Format("/create /tn {0} /tr {1}\"\"{2}{3}\"\" /sc DAILY /st {4} /ru {5} /rp {6}",
                     QuoteArgument(taskName),

@@ -85,7 +85,10 @@ namespace Galvelin.Common.Services.ZipArchivingService
                         }
                     }
 
-                    zOutputStream.CloseEntry();
+                    if (zipArchiveEntities.Count > 0)
+                    {
+                        zOutputStream.CloseEntry();
+                    }
                     zOutputStream.IsStreamOwner = false; //DeflaterOutputStreamm can close stream and MemoryStream will be without bytes
                     zOutputStream.Close();
 

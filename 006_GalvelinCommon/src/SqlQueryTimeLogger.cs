@@ -22,7 +22,7 @@ namespace Galvelin.Common
             if (!LoggingService.Log.IsDebugEnabled)
                 return;
 
-            _queryExecutionTimeTracker.Start();
+            _queryExecutionTimeTracker.Restart();
         }
 
         public void End(string sqlStatement, IList<QueryParameter<SqlDbType, object>> parameters = null)

@@ -43,7 +43,7 @@ namespace Galvelin.Common
             });
 
             // A timer made with the single-argument constructor stays idle until Change arms it.
-            timer.Change(millisecondsDelay, millisecondsDelay);
+            timer.Change(millisecondsDelay, Timeout.Infinite);
 
             return taskCompletionSource.Task;
         }

@@ -86,6 +86,10 @@ namespace Galvelin.Common.log4net
         protected override void OnClose() {
             try {
                 base.OnClose();
+                if (_logConsumer != null) {
+                    _logConsumer.Complete();
+                    _logConsumer.Completion.Wait();
+                }
                 _cancelTokenSource.Cancel();
             }
             catch (Exception ex) {
@@ -95,6 +99,9 @@ namespace Galvelin.Common.log4net
 
         private void Initialize() {
             lock (_syncContext) {
+                if (_logConsumer != null) {
+                    return;
+                }
                 var executionDataflowBlockOptions = new ExecutionDataflowBlockOptions
                 {
                     BoundedCapacity = BoundedCapacity,
@@ -103,7 +110,7 @@ namespace Galvelin.Common.log4net
                     CancellationToken = _cancelTokenSource.Token
                 };
 
-                _logConsumer = new ActionBlock<global::log4net.Core.LoggingEvent>(OnMessageAppearHandler, executionDataflowBlockOptions);
+                var logConsumer = new ActionBlock<global::log4net.Core.LoggingEvent>(OnMessageAppearHandler, executionDataflowBlockOptions);
 
                 DatabaseType databaseType;
                 if (!Enum.TryParse(DbType, out databaseType)) {
@@ -116,6 +123,7 @@ namespace Galvelin.Common.log4net
                 }
                 _dbInfrastructure = DbInfrastructureFactory.Create(databaseType);
                 _dbInfrastructure.Initialize(connectionStringSettings.ConnectionString, 120);
+                _logConsumer = logConsumer;
             }
         }
 

@@ -39,7 +39,7 @@ namespace Galvelin.Common.log4net
                     message = new LoggingMessage {LogDescription = (string) loggingEvent.MessageObject};
                 }
                 else {
-                    message = new LoggingMessage {LogDescription = "Error in Galvelin.LogReaderService.MassTransitAsyncAppender.SendBuffer()"};
+                    message = new LoggingMessage {LogDescription = loggingEvent.RenderedMessage};
                 }
                 var value = new LoggingMessageDto
                 {

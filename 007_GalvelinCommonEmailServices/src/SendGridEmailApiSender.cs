@@ -98,14 +98,20 @@ namespace Galvelin.Common.Email.Services
                     return false;
                 }
 
-                // A body that cannot be parsed throws out of this catch block and is not turned
-                // into false here.
-                using (var stream = e.Response.GetResponseStream())
-                using (var reader = new StreamReader(stream))
+                // A body that cannot be parsed is logged and still turned into false here.
+                try
                 {
-                    var stringResponse = reader.ReadToEnd();
-                    var errors = ParseErrorMessages(null, stringResponse);
-                    LoggingService.Log.Error($"There was an error during sending email. URL: {URL},{Environment.NewLine}Request: {jsonMessage},{Environment.NewLine}Error response: {errors}");
+                    using (var stream = e.Response.GetResponseStream())
+                    using (var reader = new StreamReader(stream))
+                    {
+                        var stringResponse = reader.ReadToEnd();
+                        var errors = ParseErrorMessages(null, stringResponse);
+                        LoggingService.Log.Error($"There was an error during sending email. URL: {URL},{Environment.NewLine}Request: {jsonMessage},{Environment.NewLine}Error response: {errors}");
+                    }
+                }
+                catch (Exception parseException)
+                {
+                    LoggingService.Log.Error($"There was an error during sending email. URL: {URL},{Environment.NewLine}Request: {jsonMessage},{Environment.NewLine}Error: {e}{Environment.NewLine}Error response could not be read: {parseException}");
                 }
 
                 return false;
@@ -169,10 +175,10 @@ namespace Galvelin.Common.Email.Services
                 settings.ToEmailAddress = settings.BccEmailAddresses.First();
             }
 
-            // The threshold counts Bcc if present, otherwise the To list, plus one for the single
-            // ToEmailAddress; the To list is ignored when Bcc is non-null. Example: 600 To and 500
-            // Bcc gives 500 + 1 = 501, so one message is built.
-            if ((settings.BccEmailAddresses?.Count ?? settings.ToEmailAddresses?.Count ?? 0) + (string.IsNullOrWhiteSpace(settings.ToEmailAddress) ? 0 : 1) < 1000)
+            // The threshold counts both the Bcc and To lists, plus one for the single
+            // ToEmailAddress. Example: 600 To and 500 Bcc gives 600 + 500 + 1 = 1101, so the
+            // lists are split into batches.
+            if ((settings.BccEmailAddresses?.Count ?? 0) + (settings.ToEmailAddresses?.Count ?? 0) + (string.IsNullOrWhiteSpace(settings.ToEmailAddress) ? 0 : 1) < 1000)
             {
                 result.Add(CreateJsonMessage(settings));
             }

@@ -112,8 +112,8 @@ namespace Galvelin.Common.Settings
                 }
 
                 // GroupJoin keeps every requested property even when no row matches; a missing row
-                // yields an empty string. Single() throws if a name appears twice in the stored
-                // rows.
+                // yields the property's default value. Single() throws if a name appears twice in
+                // the stored rows.
                 var applicationSettings = applicationSettingsProperties.Count <= 0
                     ? Enumerable.Empty<SettingsPropertyValue>()
                     : applicationSettingsProperties
@@ -126,7 +126,7 @@ namespace Galvelin.Common.Settings
                             {
                                 IsDirty = false,
                                 SerializedValue = pairs.IsNullOrEmpty()
-                                    ? string.Empty
+                                    ? property.DefaultValue
                                     : pairs.Single().Value
                             });
 
@@ -141,7 +141,7 @@ namespace Galvelin.Common.Settings
                             (property, pairs) => new SettingsPropertyValue(property)
                             {
                                 IsDirty = false,
-                                SerializedValue = pairs.IsNullOrEmpty() ? string.Empty : pairs.Single().Value
+                                SerializedValue = pairs.IsNullOrEmpty() ? property.DefaultValue : pairs.Single().Value
                             })
                     : Enumerable.Empty<SettingsPropertyValue>();
 
@@ -168,9 +168,13 @@ namespace Galvelin.Common.Settings
             catch (Exception exception)
             {
                 LoggingService.WriteMessageToLog(exception.Message);
-                // Any failure yields an empty collection, so callers then see every setting at its
-                // default.
-                return new SettingsPropertyValueCollection();
+                // Any failure yields every requested setting at its default.
+                var defaultValues = new SettingsPropertyValueCollection();
+                foreach (SettingsProperty property in properties)
+                {
+                    defaultValues.Add(new SettingsPropertyValue(property) { IsDirty = false });
+                }
+                return defaultValues;
             }
         }
 

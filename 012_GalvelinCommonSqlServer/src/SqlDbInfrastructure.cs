@@ -115,18 +115,20 @@ namespace Galvelin.Common.SqlServer
                     AddParametersToCommand(cmd, parameters);
 
                     connection.Open();
+                    object mappedResult;
                     using (var reader = cmd.ExecuteReader())
                     {
-                        // An "OperationStatus" parameter, normally declared as output, takes
-                        // priority. If it holds a value, dataMapper is never called and the rows
-                        // are discarded.
-                        object operationResult = cmd.Parameters.Contains("OperationStatus")
-                                          ? cmd.Parameters["OperationStatus"].Value : DBNull.Value;
-
-                        return operationResult != DBNull.Value
-                                   ? operationResult : dataMapper != null
-                                                           ? dataMapper(reader) : null;
+                        mappedResult = dataMapper != null ? dataMapper(reader) : null;
                     }
+
+                    // An "OperationStatus" parameter, normally declared as output, takes
+                    // priority. It is read once the reader is closed. If it holds a value, the
+                    // mapped rows are discarded.
+                    object operationResult = cmd.Parameters.Contains("OperationStatus")
+                                      ? cmd.Parameters["OperationStatus"].Value : DBNull.Value;
+
+                    return operationResult != DBNull.Value
+                               ? operationResult : mappedResult;
                 }
             }
         }
@@ -155,36 +157,37 @@ namespace Galvelin.Common.SqlServer
                     AddParametersToCommand(cmd, parameters);
 
                     connection.Open();
+                    var resultObject = new OperationResultObject();
+                    OperationResultObject mappedResult;
                     using (var reader = cmd.ExecuteReader())
                     {
-                        var resultObject = new OperationResultObject();
-
-                        // Output parameter values are read while the reader is still open.
-                        // SqlClient may not have filled them in yet at that point, so the status
-                        // can read as DBNull even when the procedure set it.
-                        object operationResult = cmd.Parameters.Contains("OperationStatus")
-                                                     ? cmd.Parameters["OperationStatus"].Value
-                                                     : DBNull.Value;
-
-                        // A missing or null status counts as Failed, even when the procedure
-                        // returned rows.
-                        if (operationResult != DBNull.Value && operationResult != null)
-                        {
-                            resultObject.OperationResult = (OperationResultStatus)operationResult;
-                        }
-                        else
-                        {
-                            resultObject.OperationResult = OperationResultStatus.Failed;
-                        }
-
                         // The mapper is skipped when the result set is empty, so it only ever sees
                         // a reader with at least one row.
-                        return dataMapper == null
+                        mappedResult = dataMapper == null
                                    ? resultObject
                                    : reader.HasRows 
                                          ? dataMapper(reader, resultObject) 
                                          : resultObject;
                     }
+
+                    // Output parameter values are read once the reader is closed, when
+                    // SqlClient has filled them in.
+                    object operationResult = cmd.Parameters.Contains("OperationStatus")
+                                                 ? cmd.Parameters["OperationStatus"].Value
+                                                 : DBNull.Value;
+
+                    // A missing or null status counts as Failed, even when the procedure
+                    // returned rows.
+                    if (operationResult != DBNull.Value && operationResult != null)
+                    {
+                        resultObject.OperationResult = (OperationResultStatus)operationResult;
+                    }
+                    else
+                    {
+                        resultObject.OperationResult = OperationResultStatus.Failed;
+                    }
+
+                    return mappedResult;
                 }
             }
         }
@@ -424,7 +427,10 @@ namespace Galvelin.Common.SqlServer
                 // Must match the connection's open transaction. SqlClient rejects commands that
                 // have no transaction on a connection that has one.
                 cmd.Transaction = (SqlTransaction)CurrentDbTransaction;
-                cmd.CommandText = sqlStatement;
+                // SCOPE_IDENTITY() is the last identity value generated in this batch's scope,
+                // so rows inserted by triggers are not counted. It is NULL when the statement
+                // inserts nothing.
+                cmd.CommandText = sqlStatement + Environment.NewLine + "Select SCOPE_IDENTITY()";
 
                 if (parameters != null)
                     AddParametersToCommand(cmd, parameters);
@@ -436,16 +442,11 @@ namespace Galvelin.Common.SqlServer
                     dbConnection.Open(); 
                 }
 
-                cmd.ExecuteNonQuery();
-                // Parameters are cleared so the identity query below does not resend them.
+                var identity = cmd.ExecuteScalar();
+                // Parameters are cleared once the statement has run.
                 cmd.Parameters.Clear();
 
-                // @@IDENTITY is the last identity value generated in this session, in any table,
-                // including by triggers. After a statement that inserts nothing it may be an older
-                // value or NULL.
-                cmd.CommandText = "Select @@Identity";
-
-                return cmd.ExecuteScalar().ConvertType<TResult>();
+                return identity.ConvertType<TResult>();
             }
         }
 

@@ -36,6 +36,9 @@ namespace Galvelin.Common.UI.WinForms.ConnectionStringWizard
         /// </summary>
         public DialogResult ShowDialog(ref DatabaseType databaseType, ref string connectionString)
         {
+            if (_presenter == null)
+                _presenter = new ConnectionStringWizardPresenter(connectionStringWizardView, Model);
+
             Model.DatabaseType = databaseType;
             Model.ConnectionString = connectionString;
 

@@ -96,7 +96,7 @@ namespace Galvelin.Common.UI.WinForms.Controls
         private void OnCmdNextHandler(object sender, EventArgs e)
         {
             // On the last page, e.g. 5/5, Next does nothing and raises no event.
-            if (CurrentPageNumber == _pagesCount)
+            if (CurrentPageNumber >= _pagesCount)
                 return;
             PreviousPageNumber = CurrentPageNumber;
             CurrentPageNumber += 1;

@@ -166,11 +166,9 @@ namespace Galvelin.Connect.Obtatia.Entities
                 return false;
             }
 
-            // Source is ignored here. A null Value hashes to 0, so it matches any Value whose hash
-            // is 0.
-            var valueHash = Value == null ? 0 : Value.GetHashCode();
-            var otherValueHash = sourceableObj.Value == null ? 0 : sourceableObj.Value.GetHashCode();
-            return valueHash == otherValueHash;
+            // Source is ignored here. Only Value is compared, and a null Value matches only
+            // another null Value.
+            return Equals(Value, sourceableObj.Value);
         }
 
         public override int GetHashCode()

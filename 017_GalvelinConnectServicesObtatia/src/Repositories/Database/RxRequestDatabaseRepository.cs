@@ -80,6 +80,7 @@ namespace Galvelin.Connect.Services.Obtatia.Repositories.Database
 
                 if (rootObject == null)
                 {
+                    dbInfra.CommitTransaction();
                     return;
                 }
 
@@ -91,6 +92,7 @@ namespace Galvelin.Connect.Services.Obtatia.Repositories.Database
 
                 if (encounter == null)
                 {
+                    dbInfra.CommitTransaction();
                     return;
                 }
 

@@ -85,8 +85,8 @@ namespace Galvelin.Connect.Services.Obtatia.Repositories.Xml.Generators
                 XElement personNode = CreatePersonNode(person);
                 obtatiaMemberRegisterXmlDocument.Root.Add(personNode);
 
-                // Members are written only when present, but CreatePersonNode already reads
-                // person.Member, so a Person is expected to carry one.
+                // Members are written only when present; CreatePersonNode likewise reads
+                // person.Member only when a Person carries one.
                 if (person.Member != null)
                 {
                     XElement memberNode = CreateMemberNode(person.Member);
@@ -132,8 +132,11 @@ namespace Galvelin.Connect.Services.Obtatia.Repositories.Xml.Generators
             }
 
             // Birth date uses day/month/year with no time part.
-            personNode.Add(new XElement("BirthDate", person.Member.BirthDate.Value.ToFormattedString("dd/MM/yyyy")));
-            personNode.Add(new XElement("Gender", (int)person.Member.Gender.Value));
+            if (person.Member != null)
+            {
+                personNode.Add(new XElement("BirthDate", person.Member.BirthDate.Value.ToFormattedString("dd/MM/yyyy")));
+                personNode.Add(new XElement("Gender", (int)person.Member.Gender.Value));
+            }
             personNode.Add(new XElement("Nationality", person.Nationality));
             personNode.Add(new XElement("PassportNumber", person.PassportNumber));
             personNode.Add(new XElement("MaritalStatus", (int)person.MaritalStatus.Value));
@@ -148,7 +151,10 @@ namespace Galvelin.Connect.Services.Obtatia.Repositories.Xml.Generators
             personNode.Add(new XElement("Salary", (int)person.Salary.Value));
             personNode.Add(new XElement("Commission", (int)person.Commission.Value));
 
-            personNode.AddOptionalElement("EmiratesIDNumber", person.Member.EmiratesIdNumber);
+            if (person.Member != null)
+            {
+                personNode.AddOptionalElement("EmiratesIDNumber", person.Member.EmiratesIdNumber);
+            }
             personNode.AddOptionalElement("UIDNumber", person.UidNumber);
             personNode.AddOptionalElement("GDRFAFileNumber", person.GdrfaFileNumber);
             personNode.AddOptionalElement("BirthCertificateID", person.BirthCertificateId);

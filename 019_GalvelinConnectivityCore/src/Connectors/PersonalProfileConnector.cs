@@ -273,7 +273,8 @@ namespace Galvelin.Connectivity.Core.Connectors
                     if (!isCached)
                     {
                         var emiratesId = result.PersonalProfileResponse.PersonalProfile.IdentityCard?.Number;
-                        if (!emiratesId.IsNullOrEmpty())
+                        if (!emiratesId.IsNullOrEmpty() &&
+                            !(originalEmiratesIdNumber.IsDefaultEmirateIdNumber() && emiratesId == identityCardNumber))
                         {
                             // TryAdd keeps the first reply stored for a key when parallel lookups
                             // race.
@@ -888,6 +889,7 @@ namespace Galvelin.Connectivity.Core.Connectors
             PersonalProfileRequest request,
             ref PersonalProfileResponse response)
         {
+            var originalDateOfBirth = request.DateOfBirth;
             #region Month change
 
             if (response.ErrorMessage.ToUpper().Contains(PersonalProfileConstants.ERROR_INVALID_DATE_OF_BIRTH))
@@ -927,6 +929,7 @@ namespace Galvelin.Connectivity.Core.Connectors
                 }
             }
 
+            request.DateOfBirth = originalDateOfBirth;
             return false;
             #endregion
         }

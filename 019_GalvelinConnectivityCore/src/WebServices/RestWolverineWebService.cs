@@ -60,9 +60,8 @@ namespace Galvelin.Connectivity.Core.WebServices
 
         protected internal override Tuple<byte[], Encoding> EncodeContent(string content)
         {
-            // ASCII maps every non-ASCII character to '?', so such text does not reach the service
-            // intact.
-            var encoding = Encoding.ASCII;
+            // UTF-8 carries every character, so the text reaches the service intact.
+            var encoding = Encoding.UTF8;
             var contentBytes = encoding.GetBytes(content);
 
             return new Tuple<byte[], Encoding>(contentBytes, encoding);

@@ -14,6 +14,7 @@ namespace Galvelin.Connectivity.Settings.Extensions
         {
             // An empty withStr leaves jsonStr unchanged, unparsed and unformatted.
             if (withStr.IsNullOrEmpty()) return jsonStr;
+            if (jsonStr.IsNullOrEmpty()) return withStr;
 
             var first = JObject.Parse(jsonStr);
             var second = JObject.Parse(withStr);

@@ -177,7 +177,9 @@ namespace Galvelin.Connectivity.UI.Forms
 			if (!(e.Control && e.KeyCode == Keys.C))
 				return;
 
-			Clipboard.SetText(gridViewValidationReports.GetFocusedDisplayText());
+			var focusedText = gridViewValidationReports.GetFocusedDisplayText();
+			if (!string.IsNullOrEmpty(focusedText))
+				Clipboard.SetText(focusedText);
 			// Marking the key handled keeps the grid from running its own copy after ours.
 			e.Handled = true;
 		}

@@ -100,9 +100,9 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Presenters
         private void CancelChanges()
         {
             "Cancel LoginsSettings changes".ToLog(Level.Debug);
-            // Reloads from the model; with no model the cache becomes null and
-            // UpdatedLoginsSettings returns null.
-            _loginsSettings = _model?.GetLoginsSettings();
+            // Reloads from the model; with no model the cached settings are kept as they are.
+            if (_model != null)
+                _loginsSettings = _model.GetLoginsSettings();
         }
 
         private void UpdateView()

@@ -175,6 +175,11 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Presenters
 
                             _view.UpdateUploadStatus(i, response);
                         }
+                        catch (OperationCanceledException)
+                        {
+                            _transactions[i].DispositionFlag = oldDispositionFlag;
+                            throw;
+                        }
                         catch (Exception error)
                         {
                             _transactions[i].DispositionFlag = oldDispositionFlag;
@@ -186,6 +191,10 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Presenters
                     // Not reached when cancellation stops Parallel.For; the exception goes to the
                     // outer catch instead.
                     _view.ShowUploadFinishedMessage();
+                }
+                catch (OperationCanceledException)
+                {
+                    // Cancelled by the user; no error is shown.
                 }
                 catch (Exception error)
                 {

@@ -68,9 +68,11 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Presenters
         private void CancelChanges()
         {
             "Cancel WebService changes".ToLog(Level.Debug);
-            // Cancel clears the cache instead of rereading the model, so UpdatedWebServiceSettings
-            // is null afterwards.
-            _webServiceSettings = null;
+            // Cancel rereads the model when one is given; otherwise the cached value is kept.
+            if (_model != null)
+            {
+                _webServiceSettings = _model.GetWebServiceSettings();
+            }
         }
 
         public void Dispose()

@@ -287,6 +287,7 @@ namespace Galvelin.Submission.Helper
                         switch (transactionType)
                         {
                             case SubTransactionTypeEnum.DohClaimSubmission:
+                            case SubTransactionTypeEnum.DohClaimSubmissionPrirotia:
                                 var dohObservations = activity.Observations.Cast<DohObservation>().ToList();
                                 if (observation is DohObservation dohObservation && dohObservations.All(x =>
                                         x.Code.Value != dohObservation.Code.Value))

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlTypes;
+using System.Globalization;
 using System.Linq;
 using Falcon.Shafafiya;
 using GemBox.Spreadsheet;
@@ -219,19 +220,19 @@ namespace Galvelin.Submission.PRIROTIA.Services.Repositories
             activity.FillCounter = row.GetCellValue(columnMap, FILL_COUNTER_COLUMN).ToNullableInteger();
 
             var quantity = row.GetCellValue(columnMap, QUANTITY_COLUMN);
-            decimal.TryParse((quantity != null ? quantity.ToInvariantString() : null), out var quantityValue);
+            decimal.TryParse((quantity != null ? quantity.ToInvariantString() : null), NumberStyles.Number, CultureInfo.InvariantCulture, out var quantityValue);
 
             var dispensedQuantity = row.GetCellValue(columnMap, DISPENSED_QUANTITY_COLUMN);
-            decimal.TryParse((dispensedQuantity != null ? dispensedQuantity.ToInvariantString() : null), out var dispensedQuantityValue);
+            decimal.TryParse((dispensedQuantity != null ? dispensedQuantity.ToInvariantString() : null), NumberStyles.Number, CultureInfo.InvariantCulture, out var dispensedQuantityValue);
 
             var dispensedAmount = row.GetCellValue(columnMap, DISPENSED_AMOUNT_COLUMN);
-            decimal.TryParse((dispensedAmount != null ? dispensedAmount.ToInvariantString() : null), out var dispensedAmountValue);
+            decimal.TryParse((dispensedAmount != null ? dispensedAmount.ToInvariantString() : null), NumberStyles.Number, CultureInfo.InvariantCulture, out var dispensedAmountValue);
 
             var patientShare = row.GetCellValue(columnMap, PATIENT_SHARE_COLUMN);
-            decimal.TryParse((patientShare != null ? patientShare.ToInvariantString() : null), out var patientShareValue);
+            decimal.TryParse((patientShare != null ? patientShare.ToInvariantString() : null), NumberStyles.Number, CultureInfo.InvariantCulture, out var patientShareValue);
 
             var claimedAmount = row.GetCellValue(columnMap, CLAIMED_AMOUNT_COLUMN);
-            decimal.TryParse((claimedAmount != null ? claimedAmount.ToInvariantString() : null), out var claimedAmountValue);
+            decimal.TryParse((claimedAmount != null ? claimedAmount.ToInvariantString() : null), NumberStyles.Number, CultureInfo.InvariantCulture, out var claimedAmountValue);
 
             activity.Quantity = Math.Round(quantityValue, 4);
             activity.ActivityPatientShare = Math.Round(patientShareValue, 2);

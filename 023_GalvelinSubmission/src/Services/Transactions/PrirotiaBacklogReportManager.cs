@@ -117,7 +117,7 @@ namespace Galvelin.Submission.Services.Transactions
                     // all transactions, starting from 0. For example, claims with 1, 4 and 2 such
                     // diagnoses give 4, so the indexed column becomes "Name 1" to "Name 4". With
                     // no such diagnoses, no column is written for it.
-                    var maxDiagnosisCount = transactions.Select(transaction => transaction as DohPostOfficeTransaction)
+                    var maxDiagnosisCount = transactions.OfType<DohPostOfficeTransaction>()
                         .Aggregate(0, (current, t) => t.RootObjects
                             .Select(claim => claim.Diagnoses.Count(diagnosis => diagnosis.Type.Value != DohDiagnosisTypeEnum.Principal))
                             .Concat(new[] {current}).Max());

@@ -131,6 +131,10 @@ namespace Galvelin.Submission.Services.Transactions.Split
             // tags. A file written in another layout does not split into claims.
             List<string> splittedXml = XmlSplit(text);
             List<string> claims = XmlGetClaims(splittedXml);
+            if (claims.Count == 0)
+            {
+                return null;
+            }
 
             // The first and last fragments are the text around the claims.
             splitInfo.HeaderSize = splittedXml.First().Length + splittedXml.Last().Length;

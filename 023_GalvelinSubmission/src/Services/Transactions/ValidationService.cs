@@ -153,13 +153,13 @@ namespace Galvelin.Submission.Services.Transactions
             Connect.ValidationErrorsCollection validationMessages;
             XmlRepositoryFactory parser;
 
-            // The KSA setting takes priority over postOfficeType. DohPrirotia falls through to the OBTATIA
+            // The KSA setting takes priority over postOfficeType. DohPrirotia shares the Doh
             // parser here.
             if (appSettings.IsKsaVersion)
             {
                 parser = new Connect.Aladdin.Services.Xml.Repositories.KsaXmlRepositoryFactory();
             }
-            else if (postOfficeType == OrganizationType.Doh)
+            else if (postOfficeType == OrganizationType.Doh || postOfficeType == OrganizationType.DohPrirotia)
             {
                 parser = new XmlRepositoryFactory();
             }

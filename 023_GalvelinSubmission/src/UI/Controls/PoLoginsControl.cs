@@ -135,8 +135,17 @@ namespace Galvelin.Submission.UI.Controls
             }
             IList<PostOfficeLogin> logins =
                 _poItems.First(x => x.PoType == poType).Logins;
-            cbLogin.DataSource = logins;
-            cbLogin.SelectedItem = GetDefaultLogin(logins);
+            bool wasInitialization = _isInitialization;
+            _isInitialization = true;
+            try
+            {
+                cbLogin.DataSource = logins;
+                cbLogin.SelectedItem = GetDefaultLogin(logins);
+            }
+            finally
+            {
+                _isInitialization = wasInitialization;
+            }
         }
 
         private void GetDefaultPostOfficeItem()

@@ -6,7 +6,7 @@ namespace Galvelin.Submission.UI.PostOfficeLogins {
 
     public static class GlobalSettings {
         private static readonly object _locker = new object();
-        private static IFileRepository _connectivitySettingsRepository;
+        private static volatile IFileRepository _connectivitySettingsRepository;
 
         public static bool IsKsaVersion {
             get { return global::Galvelin.Submission.AppSettings.Settings.Default.IsKsaVersion; }
@@ -21,20 +21,22 @@ namespace Galvelin.Submission.UI.PostOfficeLogins {
                 if (_connectivitySettingsRepository == null) {
                     lock (_locker) {
                         if (_connectivitySettingsRepository == null) {
-                            _connectivitySettingsRepository = new ConnectivitySettingsFileRepository();
-                            _connectivitySettingsRepository.ReadFromRepository();
+                            IFileRepository repository = new ConnectivitySettingsFileRepository();
+                            repository.ReadFromRepository();
 
-                            if(_connectivitySettingsRepository.IsNewVersion()) {
+                            if(repository.IsNewVersion()) {
                                 // Only storage below version 2 is patched here. A newer-version
                                 // file at version 2 or above is used as read.
-                                if(_connectivitySettingsRepository.Storage.Version < 2) {
+                                if(repository.Storage.Version < 2) {
                                     //this called to patch settings data file version from 1.0 to current version
-                                    _connectivitySettingsRepository.PatchStorageVersion();
+                                    repository.PatchStorageVersion();
                                     // Read again so the in-memory settings reflect the patched
                                     // file rather than the version-1 data.
-                                    _connectivitySettingsRepository.ReadFromRepository();
+                                    repository.ReadFromRepository();
                                 }
                             }
+
+                            _connectivitySettingsRepository = repository;
                         }
                     }
                 }

@@ -169,17 +169,20 @@ namespace Galvelin.Submission.UI.Views
         }
 
         /// <summary>
-        /// Enter saves and closes only when validation passes; Escape closes without saving. Either
-        /// way the key is still passed to the base handler.
+        /// Enter on the Cancel button closes without saving; otherwise Enter saves and closes only
+        /// when validation passes. Enter is marked handled; Escape closes without saving and is
+        /// still passed to the base handler.
         /// </summary>
         protected override bool ProcessDialogKey(Keys keyData)
         {
             switch (keyData)
             {
                 case Keys.Return:
-                    if (SaveSettings())
+                    if (buttonCancel.Focused)
                         ParentForm?.Close();
-                    break;
+                    else if (SaveSettings())
+                        ParentForm?.Close();
+                    return true;
 
                 case Keys.Escape:
                     ParentForm?.Close();

@@ -432,10 +432,9 @@ namespace Galvelin.Connect.Services.Repositories.Database
 
                 foreach (DohRootObject claim in claimSubmissionTransaction.RootObjects)
                 {
-                    // A null claim leaves the method early, so CommitTransaction is never reached
-                    // for the claims already inserted in this loop.
+                    // A null claim ends the loop, and the claims already inserted are committed.
                     if (claim == null)
-                        return;
+                        break;
 
                     claimRepository.Insert(claim);
 

@@ -68,9 +68,11 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Presenters
         private void CancelChanges()
         {
             "Cancel ProxySettings changes".ToLog(Level.Debug);
-            // Cancel clears the cache rather than reloading from the model, so
-            // UpdatedProxySettings is null afterwards.
-            _proxySettings = null;
+            // Cancel rereads the model when one is given; otherwise the cached value is kept.
+            if (_model != null)
+            {
+                _proxySettings = _model.GetProxySettings();
+            }
         }
 
         public void Dispose()

@@ -67,9 +67,11 @@ namespace Galvelin.Connectivity.UI.ViewServiceLayer.Presenters
         private void CancelChanges()
         {
             "Cancel SearchSettings changes".ToLog(Level.Debug);
-            // Cancel clears the cache instead of rereading the model, so UpdatedSearchSettings is
-            // null afterwards.
-            _searchSettings = null;
+            // Cancel rereads the model when one is given; otherwise the cached value is kept.
+            if (_model != null)
+            {
+                _searchSettings = _model.GetSearchSettings();
+            }
         }
 
         public void Dispose()

@@ -107,9 +107,9 @@ namespace Galvelin.Connectivity.Core.Connectors
             string transactionFileName = transaction.TransactionFileName;
             byte[] transactionFileContent = transaction.TransactionFileContent;
             
-            LoggerExtensions.ToLog("Convert file content to string with ASCII encoding");
-            // The file is sent as ASCII text, so bytes above 127 do not survive the conversion.
-            var referenceContent = Encoding.ASCII.GetString(transactionFileContent);
+            LoggerExtensions.ToLog("Convert file content to string with UTF-8 encoding");
+            // The file is read as UTF-8 text, so characters above 127 survive the conversion.
+            var referenceContent = Encoding.UTF8.GetString(transactionFileContent);
 
             LoggerExtensions.ToLog("Initiate Web Service instance");
             var webService = GetNewInstanceOfWebService();

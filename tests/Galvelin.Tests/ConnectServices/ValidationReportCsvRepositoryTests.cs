@@ -16,8 +16,8 @@ namespace Galvelin.Tests.ConnectServices
                 new UploadValidationErrorMessage
                 {
                     TransactionType = "Claim.Submission", ErrorType = "Error", ValidationRuleId = "0042",
-                    OwnerObjectName = "Activity", OwnerObjectPropertyName = "Code", OwnerObjectPropertyValue = "99213, 99214",
-                    ReferenceObjectName = "Claim", ReferenceObjectPropertyName = "ID", ReferenceObjectPropertyValue = "CLM-1",
+                    OwnerObjectName = "Activity", OwnerObjectPropertyName = "Code", OwnerObjectPropertyValue = "99213, \"99214\"",
+                    ReferenceObjectName = "Claim", ReferenceObjectPropertyName = "ID", ReferenceObjectPropertyValue = "CLM \"1\"",
                     ErrorDescription = "Code \"99214\" is not allowed"
                 },
                 new UploadValidationErrorMessage
@@ -52,7 +52,7 @@ namespace Galvelin.Tests.ConnectServices
                 Assert.Equal(messages[i].OwnerObjectPropertyValue, read[i].OwnerObjectPropertyValue);
                 Assert.Equal(messages[i].ErrorDescription, read[i].ErrorDescription);
             }
-            Assert.Equal("CLM-1", read[0].ReferenceObjectPropertyValue);
+            Assert.Equal("CLM \"1\"", read[0].ReferenceObjectPropertyValue);
             // With reference data present the additional-reference column is left out.
             Assert.Null(read[0].AdditionalReference);
         }

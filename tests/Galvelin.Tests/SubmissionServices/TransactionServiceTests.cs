@@ -167,6 +167,28 @@ namespace Galvelin.Tests.SubmissionServices
             Assert.All(service.ValidationErrors.Errors, x => Assert.Equal("Claim submission", x.TransactionType));
         }
 
+        [Fact]
+        public async Task EncounterTypesWrittenWithAHyphenKeepTheirCodesInTheGeneratedXml()
+        {
+            var service = CreateService("ALLMIGHTY");
+            var excelFile = CopyWorkbook("DohClaimSubmission.xlsx");
+            var workbook = GemBox.Spreadsheet.ExcelFile.Load(excelFile);
+            var claims = workbook.Worksheets["Claims"];
+            claims.Cells[0, 11].Value = "Encounter Start Type";
+            claims.Cells[1, 11].Value = "Transfer Admission From Non-Acute Care";
+            claims.Cells[0, 12].Value = "Encounter End Type";
+            claims.Cells[1, 12].Value = "Discharge Transfer To Non-Acute Care";
+            workbook.Save(excelFile, GemBox.Spreadsheet.SaveOptions.XlsxDefault);
+            var pattern = SelectExcelFile(service, excelFile, out var outputDirectory);
+
+            await Generate(service, excelFile, outputDirectory, pattern);
+
+            Assert.Null(service.Exception);
+            var encounter = ReadSingleXml(outputDirectory).Root.Element("Claim").Element("Encounter");
+            Assert.Equal("8", (string)encounter.Element("StartType"));
+            Assert.Equal("7", (string)encounter.Element("EndType"));
+        }
+
         private static XDocument ReadSingleXml(string outputDirectory)
         {
             using (var zip = ZipFile.OpenRead(Assert.Single(Directory.GetFiles(outputDirectory))))

@@ -957,12 +957,11 @@ namespace Galvelin.Connectivity.Core.Connectors
             T secondValue,
             ref bool isAnyChangeFound)
         {
-            // This returns true when the values differ. The local name means "equal", which is the
-            // opposite of the return value.
-            var isChange = EqualityComparer<T>.Default.Equals(firstValue, secondValue);
-            if (!isChange)
+            // This returns true when the values differ.
+            var isEqual = EqualityComparer<T>.Default.Equals(firstValue, secondValue);
+            if (!isEqual)
                 isAnyChangeFound = true;
-            return !isChange;
+            return !isEqual;
         }
 
         private DohRootObject RootObjectCopy(DohRootObject originalRootObject)

@@ -1,4 +1,4 @@
-// Stand-in for two DevExpress namespaces that 023 names in a using directive but takes nothing from
+// Stand-in for two DevExpress namespaces that Galvelin.Submission names in a using directive but takes nothing from
 // (MainView: DevExpress.XtraEditors.Styles; DohPersonalProfileService: DevExpress.DataProcessing).
 // A namespace exists for the compiler only with a public type in it, so each holds one empty type.
 namespace DevExpress.XtraEditors.Styles

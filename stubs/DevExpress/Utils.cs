@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.Utils (DevExpress WinForms is not served): the enums, appearance and format
-// objects, key shortcut, tooltip, image collection and behavior manager that the designers of 021 and 023
+// objects, key shortcut, tooltip, image collection and behavior manager that the designers of Galvelin.Connectivity.UI.Forms and Galvelin.Submission
 // set. Written from those callers. Appearance, format and tooltip values are stored; the editors in
 // XtraEditors apply the few that show (font, fore color, display format); the rest is ignored.
 using System;

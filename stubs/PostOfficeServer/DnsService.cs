@@ -1,5 +1,5 @@
 // Stand-in for the maker's DNS service (which can't be had here): answers IDNService.Ping, the
-// call 006's RequestManager makes at the end of each error-report run, as basicHttpBinding sends it
+// call Galvelin.Common's RequestManager makes at the end of each error-report run, as basicHttpBinding sends it
 // (SOAP 1.1, namespace http://tempuri.org/). A ping without a licence key is refused with a fault.
 using System;
 using System.Xml.Linq;

@@ -1,6 +1,6 @@
 // Stand-in for the maker's Wolverine REST validation service (which can't be had here): a posted
 // transaction file (header FileName; the XML names its own encoding) is read with the project's own XML reading of its
-// regulator and checked by 026's validator for that transaction type, as the program checks it. The
+// regulator and checked by Wolverine.Rules's validator for that transaction type, as the program checks it. The
 // answer carries the validator's code (header ValidationStatusCode, with Description when not 0) and
 // its errors as a JSON list in the body (header Encoding); a file that can't be read answers the
 // validation-errors code with the reason.

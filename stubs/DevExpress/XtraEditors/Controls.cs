@@ -1,6 +1,6 @@
 // Stand-in for DevExpress.XtraEditors.Controls (DevExpress WinForms is not served): editor buttons,
-// their kinds, the editor style enums and the InvalidValue / ButtonClick event arguments that the 021
-// and 023 screens use. Written from those callers; ButtonEdit (Editors.cs) draws the buttons.
+// their kinds, the editor style enums and the InvalidValue / ButtonClick event arguments that the Galvelin.Connectivity.UI.Forms
+// and Galvelin.Submission screens use. Written from those callers; ButtonEdit (Editors.cs) draws the buttons.
 using System;
 using System.Collections.ObjectModel;
 using System.Drawing;

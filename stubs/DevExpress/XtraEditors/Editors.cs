@@ -1,5 +1,5 @@
-// Stand-in for the DevExpress.XtraEditors editors (DevExpress WinForms is not served) that the 021 and
-// 023 screens use, drawn with plain WinForms controls: TextEdit, MemoEdit and HyperLinkEdit over a
+// Stand-in for the DevExpress.XtraEditors editors (DevExpress WinForms is not served) that the Galvelin.Connectivity.UI.Forms and
+// Galvelin.Submission screens use, drawn with plain WinForms controls: TextEdit, MemoEdit and HyperLinkEdit over a
 // TextBox, LookUpEdit over a drop-down ComboBox, DateEdit over a DateTimePicker, SimpleButton as a Button.
 // Written from those callers: Text, EditValue, DateTime, ItemIndex, IsModified, ErrorText (shown with an
 // ErrorProvider), DoValidate with the Validating / InvalidValue events, TextChanged, DateTimeChanged,

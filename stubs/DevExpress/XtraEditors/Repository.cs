@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.XtraEditors.Repository and .Mask (DevExpress WinForms is not served): the
-// editors' Properties objects and the grid's repository items, with the settings the 021 and 023
+// editors' Properties objects and the grid's repository items, with the settings the Galvelin.Connectivity.UI.Forms and Galvelin.Submission
 // designers make. Written from those callers. A change to a setting the editor shows (password char,
 // casing, text style, appearance, buttons, formats, lookup data) is handed to the owning editor, which
 // applies it to its WinForms control; the other settings are stored and ignored.

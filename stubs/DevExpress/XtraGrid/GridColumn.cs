@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.XtraGrid.Columns (DevExpress WinForms is not served): grid columns, their
-// options and sort info as the 021 and 023 designers and views set them. Written from those callers.
+// options and sort info as the Galvelin.Connectivity.UI.Forms and Galvelin.Submission designers and views set them. Written from those callers.
 // Caption, FieldName, Visible, VisibleIndex, Width, MinWidth, MaxWidth, AllowSort, a memo ColumnEdit and
 // SortInfo shape the GridView's DataGridView; the other options are stored and ignored.
 using System.Collections.ObjectModel;

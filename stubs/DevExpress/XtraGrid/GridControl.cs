@@ -1,6 +1,6 @@
 // Stand-in for DevExpress.XtraGrid.GridControl (DevExpress WinForms is not served): a control holding a
 // DataGridView that shows the rows of DataSource through its MainView (a GridView, see GridView.cs).
-// Written from the 021 and 023 callers: DataSource, MainView (switchable), ViewCollection, KeyPress
+// Written from the Galvelin.Connectivity.UI.Forms and Galvelin.Submission callers: DataSource, MainView (switchable), ViewCollection, KeyPress
 // (Enter included), and the level tree, repository items and navigator the designers set (stored only).
 using System;
 using System.Collections.ObjectModel;

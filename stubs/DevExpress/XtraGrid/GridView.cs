@@ -1,6 +1,6 @@
 // Stand-in for DevExpress.XtraGrid.Views (DevExpress WinForms is not served): BaseView and GridView, the
-// view a GridControl shows its rows through, drawn into the control's DataGridView. Written from the 021
-// and 023 callers. Rows are read from any list or list source by FieldName, sorted by SortInfo, and
+// view a GridControl shows its rows through, drawn into the control's DataGridView. Written from the Galvelin.Connectivity.UI.Forms
+// and Galvelin.Submission callers. Rows are read from any list or list source by FieldName, sorted by SortInfo, and
 // shown in the visible columns in VisibleIndex order; a row handle is the row's place on screen
 // (GridControl.InvalidRowHandle when none). Focus, GetRow, GetRowCellValue, GetFocusedDisplayText,
 // BestFitColumns, DoubleClick and KeyDown work; the Options* and Appearance settings are stored and,

@@ -10,7 +10,7 @@ namespace Galvelin.Tests.CommonSettings
     public class FileStorageSettingsProviderTests
     {
         /// <summary>
-        /// Persisted as 023's Settings is: the provider comes from the attribute and the
+        /// Persisted as Galvelin.Submission's Settings is: the provider comes from the attribute and the
         /// application name is handed to it before the first read.
         /// </summary>
         [SettingsProvider(typeof(FileStorageSettingsProvider))]

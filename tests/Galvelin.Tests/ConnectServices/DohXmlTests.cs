@@ -15,7 +15,7 @@ namespace Galvelin.Tests.ConnectServices
 {
     /// <summary>
     /// DOH transactions written by XmlGeneratorFactory and read back by XmlRepositoryFactory, which
-    /// checks them against the XSDs shipped with 005 (copied to Galvelin/GCF/Schemas/HAAD beside
+    /// checks them against the XSDs shipped with Galvelin.Connect.Services (copied to Galvelin/GCF/Schemas/HAAD beside
     /// the test assembly, the folder the factory reads under Mono).
     /// </summary>
     public class DohXmlTests

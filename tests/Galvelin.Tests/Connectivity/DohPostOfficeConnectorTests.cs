@@ -18,7 +18,7 @@ using Xunit;
 namespace Galvelin.Tests.Connectivity
 {
     /// <summary>
-    /// The DOH connector as 023 builds it (DohPostOfficeConnectorBuilder, API V3) against the post
+    /// The DOH connector as Galvelin.Submission builds it (DohPostOfficeConnectorBuilder, API V3) against the post
     /// office stand-in on a free 127.0.0.1 port, reached through custom-test-environment logins: a
     /// provider (licence MF1234) sends claims to a payer (licence A001).
     /// </summary>

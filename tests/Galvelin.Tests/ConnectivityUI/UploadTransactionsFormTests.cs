@@ -25,7 +25,7 @@ namespace Galvelin.Tests.ConnectivityUI
 {
     /// <summary>
     /// The upload window as MainView opens it (J9): UploadTransactionsForm with the DOH connector
-    /// 023 builds, generating and sending each claim file to the post office stand-in on a free
+    /// Galvelin.Submission builds, generating and sending each claim file to the post office stand-in on a free
     /// 127.0.0.1 port through a custom-test-environment login.
     /// </summary>
     [Collection(DialogDriver.Collection)]

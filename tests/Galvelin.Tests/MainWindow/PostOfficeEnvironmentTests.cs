@@ -10,7 +10,7 @@ namespace Galvelin.Tests.MainWindow
     public class PostOfficeEnvironmentTests
     {
         /// <summary>
-        /// The screens (023) and the connectors and XML services (025) sort every environment into the
+        /// The screens (Galvelin.Submission) and the connectors and XML services (Galvelin.Connect) sort every environment into the
         /// same regulator, the DOH and KSA environments logins are made with included.
         /// </summary>
         [Fact]

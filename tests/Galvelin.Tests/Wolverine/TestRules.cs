@@ -7,7 +7,7 @@ using Wolverine.Entities.Contracts;
 
 namespace Galvelin.Tests.Wolverine
 {
-    // Rules of this test assembly, found by 024's AssemblyService when the engine is handed this
+    // Rules of this test assembly, found by Wolverine's AssemblyService when the engine is handed this
     // assembly the way the Wolverine.Rules validators hand it their own. The abstract base is
     // found too and must not be created.
     public abstract class DohClaimTestRule : BaseRule

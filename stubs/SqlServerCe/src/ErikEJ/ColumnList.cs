@@ -1,4 +1,4 @@
-// Stand-in for ErikEJ.SqlCeScripting's ColumnList (not served): a list of column names, as 023 uses it.
+// Stand-in for ErikEJ.SqlCeScripting's ColumnList (not served): a list of column names, as Galvelin.Submission uses it.
 using System.Collections.Generic;
 
 namespace ErikEJ.SqlCeScripting

@@ -1,4 +1,4 @@
-// Stand-in for ErikEJ.SqlCe's bulk copy (not served): the members 011 calls. The rows of a DataTable are written with
+// Stand-in for ErikEJ.SqlCe's bulk copy (not served): the members Galvelin.Common.SqlCe calls. The rows of a DataTable are written with
 // one prepared SQLite INSERT, inside the caller's transaction or, without one, inside a transaction of its own.
 using System;
 using System.Collections.Generic;

@@ -61,16 +61,26 @@ namespace Galvelin.Tests.ConnectivityCore
             return person;
         }
 
-        [Fact]
-        public void PersonRegisterGetsTheServiceNamesForAKnownIdAndAnErrorForAnUnknownOne()
+        private PersonalProfileLogin Login()
         {
-            var settings = new Galvelin.Connectivity.Settings.ConnectivitySettings();
-            settings.ProxySettings.SetNoProxy();
-            var connector = new PersonalProfileConnectorBuilder().BuildWithCustomConnectivitySettings(settings);
-            var login = new PersonalProfileLogin(PostOfficeEnvironmentTypeEnum.Doh, new PersonalProfileSettings { Login = "pp-user", Password = "pp-secret" })
+            return new PersonalProfileLogin(PostOfficeEnvironmentTypeEnum.Doh, new PersonalProfileSettings { Login = "pp-user", Password = "pp-secret" })
             {
                 ResourceUrl = _server.Url + PersonalProfileService.Path
             };
+        }
+
+        private static IPersonalProfileConnector Connector()
+        {
+            var settings = new Galvelin.Connectivity.Settings.ConnectivitySettings();
+            settings.ProxySettings.SetNoProxy();
+            return new PersonalProfileConnectorBuilder().BuildWithCustomConnectivitySettings(settings);
+        }
+
+        [Fact]
+        public void PersonRegisterGetsTheServiceNamesForAKnownIdAndAnErrorForAnUnknownOne()
+        {
+            var connector = Connector();
+            var login = Login();
             var transaction = DohPostOfficeTransaction.CreateTransaction(TransactionTypeEnum.PersonRegister, "MF123", "DOH", DispositionFlagEnum.Test,
                 Person("784-1980-1234567-1", new DateTime(1980, 5, 1), "Ahmad", "Mansouri"), "persons.xml");
             transaction.AddRootObject(Person("784-1999-9999999-9", new DateTime(1999, 1, 2), "Nobody", "Known"));
@@ -94,6 +104,23 @@ namespace Galvelin.Tests.ConnectivityCore
             Assert.Equal("persons_Valid.xml", result.ValidPostOfficeTransaction.TransactionFileName);
             Assert.Equal("Mansoori", Assert.Single(result.ValidPostOfficeTransaction.RootObjects).LastNameEn.Value);
             Assert.Equal("Nobody", Assert.Single(result.FailedPostOfficeTransaction.RootObjects).FirstNameEn.Value);
+        }
+
+        [Fact]
+        public void ANewbornWithTheDefaultIdLeavesTheNextMemberWithThatIdToTheService()
+        {
+            var transaction = DohPostOfficeTransaction.CreateTransaction(TransactionTypeEnum.PersonRegister, "MF123", "DOH", DispositionFlagEnum.Test,
+                Person("111-1111-1111111-1", DateTime.Today.AddDays(-30), "Baby", "Born"), "persons.xml");
+            var member = Person("111-1111-1111111-1", new DateTime(1990, 11, 20), "Nobody", "Known");
+            member.UnifiedNumber = "1000002".ToSourceableString();
+            transaction.AddRootObject(member);
+
+            var result = Connector().GetPersonalProfileDetails(Login(), transaction, 1);
+
+            Assert.True(result.IsSuccess);
+            var modified = result.ModifiedPostOfficeTransaction.RootObjects;
+            Assert.Equal("Baby", modified[0].FirstNameEn.Value);
+            Assert.Equal(new[] { "Sara", "Haddad" }, new[] { modified[1].FirstNameEn.Value, modified[1].LastNameEn.Value });
         }
     }
 }

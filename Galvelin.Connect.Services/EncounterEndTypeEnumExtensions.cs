@@ -1,7 +1,7 @@
 namespace Galvelin.Connect.Services {
     /// <summary>
     /// Maps encounter end types to text and back, with the same null, space and case handling as
-    /// encounter types.
+    /// encounter types; hyphens are removed too when parsing.
     /// </summary>
     public static class EncounterEndTypeEnumExtensions {
         public static EncounterEndTypeEnum ToEncounterEndType(this string s) {

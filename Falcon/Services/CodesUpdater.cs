@@ -101,12 +101,6 @@ namespace Falcon.Services
             _cancellationTokenSource?.Cancel();
         }
 
-        private void DisposeCancellationToken()
-        {
-            _cancellationTokenSource.Dispose();
-            _cancellationTokenSource = null;
-        }
-
         private void DisposeCancellationToken(CancellationTokenSource cancellationTokenSource)
         {
             Interlocked.CompareExchange(ref _cancellationTokenSource, null, cancellationTokenSource);

@@ -153,9 +153,9 @@ namespace Galvelin.Common.Repositories.Db
         {
             // Inside a transaction the writes run on the transaction's connection, so
             // RollBackTransaction undoes them.
-            using (var ownConnection = CurrentDbTransaction == null ? new OleDbConnection(ConnectionString) : null)
+            var connection = (OleDbConnection)CreateOrGetExistingConnection();
+            try
             {
-                var connection = ownConnection ?? (OleDbConnection)CurrentDbTransaction.Connection;
                 using (var cmd = new OleDbCommand())
                 {
                     cmd.Connection = connection;
@@ -163,8 +163,6 @@ namespace Galvelin.Common.Repositories.Db
                     cmd.CommandType = CommandType.Text;
                     cmd.CommandText = sqlStatement;
                     cmd.CommandTimeout = _commandTimeout;
-                    if (ownConnection != null)
-                        connection.Open();
                     cmd.ExecuteNonQuery();
 
                     // @@Identity is scoped to the connection, so it has to run on the same open
@@ -172,6 +170,12 @@ namespace Galvelin.Common.Repositories.Db
                     cmd.CommandText = @"Select @@Identity";
                     return cmd.ExecuteScalar().ConvertType<TResult>();
                 }
+            }
+            finally
+            {
+                // Only a connection opened for this call is closed; the transaction's stays open.
+                if (CurrentDbTransaction == null)
+                    connection.Dispose();
             }
         }
     }

@@ -17,6 +17,8 @@ using Galvelin.Submission.Services.Interfaces;
 using Galvelin.Submission.Services.Patterns;
 using Galvelin.Submission.Services.Transactions;
 using Galvelin.Submission.Services.Transactions.Split;
+using Galvelin.Submission.UI.PostOfficeLogins;
+using Galvelin.Connectivity.Core.Connectors;
 using Xunit;
 
 namespace Galvelin.Tests.SubmissionServices
@@ -189,6 +191,26 @@ namespace Galvelin.Tests.SubmissionServices
             Assert.Equal("7", (string)encounter.Element("EndType"));
         }
 
+        [Fact]
+        public async Task PersonRegisterWithContractStartDatesButNoPackageNameColumnKeepsItsContracts()
+        {
+            var service = CreateService("ALLMIGHTY");
+            var excelFile = CopyWorkbook("DohPersonRegister.xlsx");
+            var workbook = GemBox.Spreadsheet.ExcelFile.Load(excelFile);
+            var persons = workbook.Worksheets[0];
+            persons.Cells[0, 13].Value = "Start Date";
+            persons.Cells[1, 13].Value = "01/02/2026";
+            workbook.Save(excelFile, GemBox.Spreadsheet.SaveOptions.XlsxDefault);
+            var pattern = SelectExcelFile(service, excelFile, out var outputDirectory);
+
+            await Generate(service, excelFile, outputDirectory, pattern);
+
+            Assert.Null(service.Exception);
+            var members = ReadSingleXml(outputDirectory).Root.Elements("Person").Select(x => x.Element("Member")).ToList();
+            Assert.Equal("01/02/2026", (string)members[0].Element("Contract").Element("StartDate"));
+            Assert.Null(members[1].Element("Contract"));
+        }
+
         private static XDocument ReadSingleXml(string outputDirectory)
         {
             using (var zip = ZipFile.OpenRead(Assert.Single(Directory.GetFiles(outputDirectory))))
@@ -199,9 +221,12 @@ namespace Galvelin.Tests.SubmissionServices
         private static TransactionService CreateService(params string[] organizationLicenses)
         {
             ILicenseService licenseService = new LicenseServiceDouble(organizationLicenses);
+            var validationErrors = new ValidationErrorsRepository();
+            var personalProfileService = new DohPersonalProfileService(new PersonalProfileConnectorBuilder().BuildWithCustomConnectivitySettings(
+                GlobalSettings.ConnectivitySettingsRepository.ConnectivitySettings), validationErrors);
             return new TransactionService(new TransactionFactory(), new FilePattens(), new ExcelFileManager(), new FileFolderService(),
-                licenseService, new LicenseValidationService(licenseService), null, new TransactionSplitter(), new ValidationService(),
-                new AppSettings(), new VerificationErrorsRepository(), new ValidationErrorsRepository());
+                licenseService, new LicenseValidationService(licenseService), personalProfileService, new TransactionSplitter(), new ValidationService(),
+                new AppSettings(), new VerificationErrorsRepository(), validationErrors);
         }
 
         // MainPresenter.SelectExcelFileHandler and LoadFile.

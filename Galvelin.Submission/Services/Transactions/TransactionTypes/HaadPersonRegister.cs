@@ -258,8 +258,8 @@ namespace Galvelin.Submission.Services.Transactions.TransactionTypes
                     for (int c = 0; c < startDateIndexedColumnInfo.Count; c++)
                     {
                         // This holds the package-name cell of slot c, and it is reused below as
-                        // PackageName.
-                        var tpaIdValue = FileInfo.GetStringCell(worksheetInfo, i, packageNameIndexedColumnInfo[c].OptimizedName, packageNameIndexedColumnInfo[c].Index);
+                        // PackageName; a sheet without package-name columns leaves it empty.
+                        var tpaIdValue = packageNameIndexedColumnInfo.IsNullOrEmpty() ? default(Sourceable<string, string>) : FileInfo.GetStringCell(worksheetInfo, i, packageNameIndexedColumnInfo[c].OptimizedName, packageNameIndexedColumnInfo[c].Index);
 
                         var startDateValue =
                             FileInfo.GetDateTimeCell(worksheetInfo, i, startDateIndexedColumnInfo[c].OptimizedName, verificationErrors, startDateIndexedColumnInfo[c].Index);

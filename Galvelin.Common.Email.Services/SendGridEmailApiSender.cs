@@ -160,19 +160,20 @@ namespace Galvelin.Common.Email.Services
         private IList<string> CreateJsonMessages(EmailSettings settings)
         {
             var result = new List<string>();
+            // ToEmailAddress is filled in below only for building the messages; the caller's value
+            // is given back before returning.
+            var toEmailAddress = settings.ToEmailAddress;
 
-            // This writes back into the caller's settings object, so the first To or Bcc address
-            // stays as ToEmailAddress after the call.
             if (string.IsNullOrWhiteSpace(settings.ToEmailAddress) && !settings.ToEmailAddresses.IsNullOrEmpty())
             {
                 settings.ToEmailAddress = settings.ToEmailAddresses.First();
             }
 
-            // Only reached when no To address exists; the first Bcc address then becomes the
-            // visible recipient as well.
+            // Only reached when no To address exists; the sender's own address then becomes the
+            // visible recipient, so every Bcc address stays hidden.
             if (string.IsNullOrWhiteSpace(settings.ToEmailAddress) && !settings.BccEmailAddresses.IsNullOrEmpty())
             {
-                settings.ToEmailAddress = settings.BccEmailAddresses.First();
+                settings.ToEmailAddress = settings.FromEmailAddress;
             }
 
             // The threshold counts both the Bcc and To lists, plus one for the single
@@ -206,6 +207,7 @@ namespace Galvelin.Common.Email.Services
                 }
             }
 
+            settings.ToEmailAddress = toEmailAddress;
             return result;
         }
 

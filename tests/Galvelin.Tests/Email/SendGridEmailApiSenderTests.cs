@@ -72,6 +72,26 @@ namespace Galvelin.Tests.Email
         }
 
         [Fact]
+        public void EmailWithOnlyBccRecipientsIsAddressedToTheSenderAndHidesThemAll()
+        {
+            var reply = Answer(202, string.Empty);
+            var settings = new EmailSettings
+            {
+                BccEmailAddresses = new[] { "a@example.org", "b@example.org" },
+                FromEmailAddress = "noreply@example.org",
+                Subject = "Codes updated",
+                MessageText = "done"
+            };
+
+            Assert.True(new SendGridEmailApiSender("key-1").SendEmail(settings));
+
+            var personalization = JObject.Parse(reply.Result.Item2)["personalizations"][0];
+            Assert.Equal(new[] { "noreply@example.org" }, personalization["to"].Select(x => (string)x["email"]));
+            Assert.Equal(new[] { "a@example.org", "b@example.org" }, personalization["bcc"].Select(x => (string)x["email"]));
+            Assert.Null(settings.ToEmailAddress);
+        }
+
+        [Fact]
         public void SendEmailReturnsFalseOnAnErrorReply()
         {
             var reply = Answer(400, "{\"errors\":[{\"message\":\"The from address is not verified.\",\"field\":\"from\"}]}");

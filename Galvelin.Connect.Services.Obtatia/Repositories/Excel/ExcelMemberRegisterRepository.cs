@@ -33,9 +33,8 @@ namespace Galvelin.Connect.Services.Obtatia.Repositories.Excel
         public List<MemberRegisterRecord> GetAllMemberRegisterRecords()
         {
             var _records = new List<MemberRegisterRecord>();
-            // One try covers every file. An error in any file stops the loop, but records already
-            // added from earlier files are still returned. A folder that does not exist makes
-            // EnumerateFiles throw, which ends up here and returns an empty list.
+            // One try covers every file. An error in any file, or a folder that does not exist, is
+            // logged and thrown on, so the caller never takes a partial list for the whole.
             try
             {
                 // Only .xlsx files directly in the folder are read; other extensions are ignored.
@@ -61,6 +60,7 @@ namespace Galvelin.Connect.Services.Obtatia.Repositories.Excel
             catch (Exception ex)
             {
                 Galvelin.Common.Services.LoggingService.Log.Error(ex.ToString());
+                throw;
             }
 
             // This list is new on each call and never shared between calls.

@@ -85,8 +85,7 @@ namespace Galvelin.Common.Repositories.Db
         }
 
         /// <summary>
-        /// The parameters are ignored; the statement runs as literal SQL. Returns -1 for an empty
-        /// statement or when there is no identity.
+        /// Returns -1 for an empty statement or when there is no identity.
         /// </summary>
         public int CudOperation(string sqlStatement, IEnumerable<QueryParameter<SqlDbType, object>> parameters = null)
         {
@@ -95,7 +94,7 @@ namespace Galvelin.Common.Repositories.Db
 
             // Returns @@Identity, so for updates or deletes the result is whatever identity the
             // connection last produced, not a row count.
-            var id = DataItemsManager<int?>(sqlStatement);
+            var id = DataItemsManager<int?>(sqlStatement, parameters);
 
             if (id == null)
                 return -1;
@@ -108,7 +107,7 @@ namespace Galvelin.Common.Repositories.Db
             if (string.IsNullOrEmpty(sqlStatement))
                 throw new ArgumentNullException("sqlStatement", string.Format("Null instead of parameter '{0}'.", "sqlStatement"));
 
-            return DataItemsManager<TResult>(sqlStatement);
+            return DataItemsManager<TResult>(sqlStatement, parameters);
         }
 
         public void BulkInsert(DataTable table, IDictionary<string, string> mapping = null)
@@ -132,6 +131,7 @@ namespace Galvelin.Common.Repositories.Db
                         cmd.CommandType = CommandType.Text;
                         cmd.CommandText = AddToSqlFetchedRowsCountLimitation(sqlStatement, rowsCount);
                         cmd.CommandTimeout = _commandTimeout;
+                        if (parameters != null) AddParametersToCommand(cmd, parameters);
                         conn.Open();
 
                         using (var reader = cmd.ExecuteReader())
@@ -149,7 +149,7 @@ namespace Galvelin.Common.Repositories.Db
             }
         }
 
-        private TResult DataItemsManager<TResult>(string sqlStatement)
+        private TResult DataItemsManager<TResult>(string sqlStatement, IEnumerable<QueryParameter<SqlDbType, object>> parameters)
         {
             // Inside a transaction the writes run on the transaction's connection, so
             // RollBackTransaction undoes them.
@@ -163,7 +163,9 @@ namespace Galvelin.Common.Repositories.Db
                     cmd.CommandType = CommandType.Text;
                     cmd.CommandText = sqlStatement;
                     cmd.CommandTimeout = _commandTimeout;
+                    if (parameters != null) AddParametersToCommand(cmd, parameters);
                     cmd.ExecuteNonQuery();
+                    cmd.Parameters.Clear();
 
                     // @@Identity is scoped to the connection, so it has to run on the same open
                     // connection straight after the insert.
@@ -177,6 +179,14 @@ namespace Galvelin.Common.Repositories.Db
                 if (CurrentDbTransaction == null)
                     connection.Dispose();
             }
+        }
+
+        private void AddParametersToCommand(OleDbCommand command, IEnumerable<QueryParameter<SqlDbType, object>> parameters)
+        {
+            // OLE DB binds the parameters by their order in the statement; a null value is sent
+            // as DBNull.
+            foreach (var parameter in parameters)
+                command.Parameters.AddWithValue(parameter.Name, parameter.Value ?? DBNull.Value).Direction = parameter.Direction;
         }
     }
 }
